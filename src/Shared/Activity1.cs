@@ -3,7 +3,6 @@ using Android.App;
 using Android.Content;
 using Android.OS;
 using Android.Widget;
-using Android.Webkit;
 using Android.Views;
 using Shared;
 using Android.Net;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TweenAccesors;
-using GameBase.Screens;
 using Microsoft.Xna.Framework.Graphics;
 using TweenEngine;
 using Toy_Blast;

@@ -8,7 +8,6 @@ using Android.Widget;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using MonoGame.Extended.Sprites;
 using Spine;
 using Toy_Blast;
 using Matrix = Microsoft.Xna.Framework.Matrix;
@@ -198,7 +197,7 @@ namespace Shared
            GamePlay.Instance.screenManager.skeletonRenderer.Begin();
            GamePlay.Instance.screenManager.skeletonRenderer.Draw(skeleton);
            GamePlay.Instance.screenManager.skeletonRenderer.End();
-            Matrix ViewProjectionMatrix = GamePlay.Instance.screenManager._camera.GetViewMatrix(Vector2.Zero);
+            Matrix ViewProjectionMatrix = GamePlay.Instance.screenManager._camera.GetViewMatrix(Microsoft.Xna.Framework.Vector2.Zero);
 
             spriteBatch.Begin(transformMatrix: ViewProjectionMatrix);
 

@@ -6,8 +6,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
 using MonoGame.Extended.BitmapFonts;
-using MonoGame.Extended.Sprites;
-using MonoGame.Extended.Timers;
 using Toy_Blast;
 
 namespace Shared
@@ -384,7 +382,7 @@ namespace Shared
         /// <param name="G">The green color value of the color object (0-255)</param>
         /// <param name="B">The blue color value of the color object (0-255)</param>
         /// <param name="A">The alpha color value of the color object (0-255)</param>
-        public Color ColorUpdate(byte R, byte G, byte B, byte A)
+        public Color ColorUpdate(byte R, byte G, byte B, byte A = 255)
         {
             _color.R = R;
             _color.G = G;

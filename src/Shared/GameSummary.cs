@@ -1,6 +1,5 @@
 using Android.App;
 using Android.Content;
-using Android.Views.InputMethods;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
@@ -12,7 +11,7 @@ using System.Collections.Generic;
 using Toy_Blast;
 using TweenAccesors;
 using TweenEngine;
-using static Shared.DBHelper;
+using DBHelper;
 
 namespace Shared
 {

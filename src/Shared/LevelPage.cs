@@ -14,8 +14,7 @@ using SpriteReader;
 using Toy_Blast;
 using TweenAccesors;
 using TweenEngine;
-using Toy_Blast.LIEs;
-using Penguin_Rescue;
+using SpineAnimation = Penguin_Rescue.SpineAnimation;
 using Android.App;
 using Shared.Helpers;
 
@@ -857,7 +856,7 @@ namespace Shared
 										selected_power[i] = false;
 									}
 								}
-								else if (screenManager.screen_orientation == ScreenManager.Screen_Orientation.Portrait)
+								else if (screenManager.screen_orientation == ScreenManager.Orientation.Portrait)
 								{
 									width = (int)(_textures[2].Width * 0.6f);
 									height = (int)(_textures[2].Height * 0.6f);
@@ -992,7 +991,7 @@ namespace Shared
 			_scale_button = 0.75f;
 			up = true;
 
-			if (actualLevel < 6 && screenManager.screen_orientation == ScreenManager.Screen_Orientation.Portrait)
+			if (actualLevel < 6 && screenManager.screen_orientation == ScreenManager.Orientation.Portrait)
 			{
 				CurrentYCord = 10;
 			}

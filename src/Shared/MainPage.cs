@@ -4,15 +4,11 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Toy_Blast.Code_Files;
 using MonoGame.Extended.BitmapFonts;
-using tweenEquationsAccesors;
 using Microsoft.Xna.Framework.Input.Touch;
 using Toy_Blast;
 using DBHelper;
-using Torque2D.Development.Sandbox.Lib;
-using Torque2D.Development.Sandbox;
 using Microsoft.Xna.Framework.Content;
 using Shared.Helpers;
-using Toy_Blast.GameObjects;
 using TweenEngine;
 
 namespace Shared
@@ -583,7 +579,7 @@ namespace Shared
                     }
 
                     DatabaseHelperClass db = new DatabaseHelperClass();
-                    db.UpdateLevelInfo("" + GamePlay.levelNumber, "" + GamePlay.levelStar, "" + GamePlay.levelScore);
+                    db.UpdateLevelInfo("" + GamePlay.levelNumber, "" + Instance.adventure_starList_[GamePlay.levelNumber - 1], "" + Instance.score_list[GamePlay.levelNumber - 1]);
                 }
             }
             catch

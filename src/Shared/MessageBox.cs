@@ -1,10 +1,7 @@
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework;
 using MonoGame.Extended.BitmapFonts;
-using tweenEquationsAccesors;
 using Microsoft.Xna.Framework.Input.Touch;
-using Torque2D.Development.Sandbox.Lib;
-using Toy_Blast.GameObjects;
 using Toy_Blast.Code_Files;
 using Toy_Blast;
 

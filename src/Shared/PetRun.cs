@@ -91,7 +91,7 @@ namespace Shared
             // The batch restarts with the camera view so sprites drawn after the pet share its
             // transform. Any sort mode, blend state or effect the caller had set is replaced by
             // Deferred and defaults.
-            Microsoft.Xna.Framework.Matrix transformMatrix = screenManager._camera.GetViewMatrix(Vector2.Zero);
+            Microsoft.Xna.Framework.Matrix transformMatrix = screenManager._camera.GetViewMatrix(Microsoft.Xna.Framework.Vector2.Zero);
             spriteBatch.Begin(SpriteSortMode.Deferred, null, null, null, null, null, transformMatrix);
         }
         private void state_Complete(Spine.AnimationState state, int trackIndex, int loopCount)

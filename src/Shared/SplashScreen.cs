@@ -1,9 +1,7 @@
 using Shared;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework;
-using Learning;
 using System.Threading;
-using LearningFruits;
 using Shared.Helpers;
 using MonoGame.Extended.BitmapFonts;
 

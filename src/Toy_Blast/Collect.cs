@@ -10,10 +10,8 @@
 using Android.App;
 using Android.Content;
 using Android.OS;
-using Android.Util;
 using Android.Views;
 using Android.Widget;
-using GoogleMobileAdsXamarin;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Graphics;
@@ -69,7 +67,7 @@ namespace Toy_Blast
             current = new Vector2(current_pos.X, current_pos.Y);
             final = GamePlay.Instance._list_of_target[position].position;
 
-            speed = Vector2.Distance(current, final) / 50;
+            speed = Microsoft.Xna.Framework.Vector2.Distance(current, final) / 50;
 
             scale = 0;
             score = 1;
@@ -146,7 +144,7 @@ namespace Toy_Blast
             current = new Vector2(current_pos.X, current_pos.Y);
             final = GamePlay.Instance._list_of_target[position].position;
 
-            speed = Vector2.Distance(current, final) / 50;
+            speed = Microsoft.Xna.Framework.Vector2.Distance(current, final) / 50;
 
             this.scale = 0;
             score = 1;
@@ -206,7 +204,7 @@ namespace Toy_Blast
                 (GamePlay.upperGap + (row) * GamePlay.imageHeight)) + new Vector2(GamePlay.imageWidth / 2, GamePlay.imageHeight / 2);
             final = GamePlay.Instance._list_of_target[position].position;
 
-            speed = Vector2.Distance(current, final) / 50;
+            speed = Microsoft.Xna.Framework.Vector2.Distance(current, final) / 50;
 
             this.scale = 0;
             score = 1;
@@ -248,7 +246,7 @@ namespace Toy_Blast
                 (GamePlay.upperGap + (row) * GamePlay.imageHeight)) + new Vector2(GamePlay.imageWidth / 2, GamePlay.imageHeight / 2);
             final = GamePlay.Instance._list_of_target[position].position;
 
-            speed = Vector2.Distance(current, final) / 50;
+            speed = Microsoft.Xna.Framework.Vector2.Distance(current, final) / 50;
 
             scale = 0;
             score = 1;

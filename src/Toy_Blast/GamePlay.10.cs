@@ -4,17 +4,13 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
 
 using Shared;
-using MonoGame.Extended.Animations;
 using MonoGame.Extended.BitmapFonts;
-using EasingSpace;
 using System.Xml.Linq;
-using MonoGame.Extended.Sprites;
 
 namespace Toy_Blast
 {

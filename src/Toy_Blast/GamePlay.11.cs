@@ -1,21 +1,15 @@
 using MonoGame.Extended.BitmapFonts;
-using MonoGame.Extended.ViewportAdapters;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Shared;
 using System;
 using System.Collections.Generic;
-using static Toy_Blast.Var;
 using Microsoft.AppCenter.Analytics;
 
 namespace Toy_Blast
 {
     sealed partial class GamePlay : GameScreen
     {
-        public const int SimpleGem = 100;
-        public float scale_for_orientation;
-        public static GamePlay Instance { get; private set; }
-        public static Dictionary<string, SpriteReader.SpriteFrame> _sprites;
         #region  Bonus fonksiyonları
         private void DrawRocketChangeDirectionHelp()
         {

@@ -2,9 +2,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Storage;
 using System;
-using Android.Util;
 using Microsoft.Xna.Framework.Media;
 using MonoGame.Extended;
 using MonoGame.Extended.BitmapFonts;
@@ -15,12 +13,10 @@ using System.Xml.Serialization;
 using Microsoft.Xna.Framework.Content;
 
 //#MORE OBJECTS
-using FruitCatapult.Objects;
 // Spine animation
 using Spine;
 
 // TweenEngine
-using TweenEngineCS;
 
 using Android.Content;
 using Android.Gms.Ads;

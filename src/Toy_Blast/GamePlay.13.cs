@@ -1,17 +1,12 @@
 using System;
-using Android.Graphics;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
 using Microsoft.Xna.Framework.Media;
 using MonoGame.Extended.BitmapFonts;
-using MonoGame.Extended.Tweening;
-using MonoGame.Extended.TextureAtlases;
-using TweenEngineManager;
 using System.Xml.Linq;
 
 using Shared;

@@ -22,7 +22,6 @@ using TweenAccesors;
 using TweenEngine;
 using SpriteReader;
 using Toy_Blast.Code_Files;
-using ClassLibrary1.Script.Code_Files;
 using Pet_Blast_Rescue.Script.Code_Files;
 
 namespace Toy_Blast
@@ -548,7 +547,7 @@ namespace Toy_Blast
         /// Only queues a "Bomb" merge action for the cell, skipping it when `NotInMergedAction`
         /// reports one. The blast itself runs later from that queue.
         /// </summary>
-        public void BombGemDeletion(int row, int col, bool canCheckForCollect)
+        public void BombGemDeletion(int row, int col, bool canCheckForCollect = false)
         {
             if (!NotInMergedAction(row, col))
                 _list_Of_Merge_Power.Add(new Merge_Power_Action(row, col, "Bomb",  "", -1, canCheckForCollect));

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Android.Speech;
 using System.Linq;
 using System.Runtime;
 using System.Security.Cryptography;
@@ -14,16 +13,11 @@ using Toy_Blast.Code_Files;
 using Point = Microsoft.Xna.Framework.Point;
 using Panda_Farm_Rescue.Toy_Blast_Mode.Fixed_Items;
 using Android.App;
-using Android.Graphics;
 using System.Collections.Generic;
 using Android.Content.Res;
 using Toy_Blast.Code_Files.Fixed_Items;
-using Toy_Blast.Code_Files.Events;
-using static Toy_Blast.Ui_Elements.Speed_Module;
-using Toy_Blast.Ui_Elements;
 using Texture2D = Microsoft.Xna.Framework.Graphics.Texture2D;
 using MonoGame.Extended;
-using Audio = Shared.Audio;
 using Microsoft.AppCenter.Analytics;
 
 namespace Toy_Blast

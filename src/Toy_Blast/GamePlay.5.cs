@@ -751,11 +751,11 @@ namespace Toy_Blast {
                         }
                         else {
                             if (horizontalBlasts > 0 && bombBlasts > 0)
-                                _listOfSpecialCreate.Add(new SpecialGemCreation(_listOfMatchedBlock, _row, _col, "Big_Cross_Blast"));
+                                _listOfSpecialCreate.Add(new SpecialGemCreation(_listOfMatchedBlock, _row, _col, "Big_Cross_Blast", true));
                             else if (horizontalBlasts > 0)
-                                _listOfSpecialCreate.Add(new SpecialGemCreation(_listOfMatchedBlock, _row, _col, "Move_Cross_Blast"));
+                                _listOfSpecialCreate.Add(new SpecialGemCreation(_listOfMatchedBlock, _row, _col, "Move_Cross_Blast", true));
                             else if (bombBlasts > 0)
-                                _listOfSpecialCreate.Add(new SpecialGemCreation(_listOfMatchedBlock, _row, _col, "Big_Bomb_Blast"));
+                                _listOfSpecialCreate.Add(new SpecialGemCreation(_listOfMatchedBlock, _row, _col, "Big_Bomb_Blast", true));
                         }
                         isRearrangementDone = false;
                         if (moves > 0 && counter_for_generate_toys < max_counter_for_toys) {

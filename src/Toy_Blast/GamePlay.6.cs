@@ -148,9 +148,9 @@ namespace Toy_Blast
 					}
 
 					isRearrangementDone = false;
-					if (this.moves > 0)
+					if (moves > 0)
 					{
-						this.moves -= 1;
+						moves -= 1;
 						if (counter_for_generate_toys < max_counter_for_toys)
 						{
 							counter_for_generate_toys += 1;
@@ -189,9 +189,9 @@ namespace Toy_Blast
 					var _point = (10 + _listOfMatchedBlock.Count) * _listOfMatchedBlock.Count;
 					listOfMovingScore.Add(new ShowPoints(Vector2(leftGap + _col * imageWidth + imageWidth / 2, upperGap + _row * imageHeight), _point, _matrix[_row, _col]));
 					isRearrangementDone = false;
-					if (this.moves > 0)
+					if (moves > 0)
 					{
-						this.moves -= 1;
+						moves -= 1;
 						if (counter_for_generate_toys < max_counter_for_toys)
 						{
 							counter_for_generate_toys += 1;
@@ -233,7 +233,7 @@ namespace Toy_Blast
 			}
 			if (index == "Move_Beach" || index == "Move_Ufo_Two" || index == "Fixed_Gum") {
 				if (ResourcesToCollect(index, out position)) {
-					Instance._listOfCollect.Add(new Collect(rowIndex, colIndex, position, this.delayCollect));
+					Instance._listOfCollect.Add(new Collect(rowIndex, colIndex, position, delayCollect));
 					if (index == "Move_Beach") {
 						if (Instance._max_element_in_board.ContainsKey("Move_Beach") == true)
 							Instance._max_element_in_board["Move_Beach"] += 1;
@@ -249,13 +249,13 @@ namespace Toy_Blast
 					} else
 						this._supernova_particle_effects.Add(new SuperNova_Particle_Effect(index, rowIndex, colIndex, false));
 				}
-				this._matrix[rowIndex, colIndex] = "Blank";
+				_matrix[rowIndex, colIndex] = "Blank";
 			} else if (index == "Fixed_Brick") {
 				brick.PlaySound();
 				if (ResourcesToCollect(index, out position)) {
-					Instance._listOfCollect.Add(new Collect(rowIndex, colIndex, position, this.delayCollect));
+					Instance._listOfCollect.Add(new Collect(rowIndex, colIndex, position, delayCollect));
 				}
-				this._matrix[rowIndex, colIndex] = "Blank";
+				_matrix[rowIndex, colIndex] = "Blank";
 				this._supernova_particle_effects.Add(new SuperNova_Particle_Effect(index, rowIndex, colIndex, false));
 			} else if (index == "Fixed_Rotor") {
 				_is_adjacent_touch[rowIndex, colIndex] = true;
@@ -328,20 +328,20 @@ namespace Toy_Blast
             } else if (index == "Move_Pumpkin_Three") {
 				_is_adjacent_touch[rowIndex, colIndex] = true;
 				if (ResourcesToCollect("Pearl", out position)) {
-					Instance._listOfCollect.Add(new Collect(rowIndex, colIndex, position, 13, "Pearl", 0.67f, this.delayCollect));
+					Instance._listOfCollect.Add(new Collect(rowIndex, colIndex, position, 13, "Pearl", 0.67f, delayCollect));
 				}
 
 				if (Instance._max_element_in_board.ContainsKey("Move_Pumpkin_One") == true)
 					Instance._max_element_in_board["Move_Pumpkin_One"] += 1;
 
 				Instance._supernova_particle_effects.Add(new SuperNova_Particle_Effect("collect", Vector2(leftGap + colIndex * imageWidth + imageWidth / 2, upperGap + rowIndex * imageHeight + imageHeight / 2)));
-				this._matrix[rowIndex, colIndex] = "Blank";
+				_matrix[rowIndex, colIndex] = "Blank";
 			} else if (index.Contains("Cage")) {
 				this._is_adjacent_touch[rowIndex, colIndex] = true;
 				if ((index[index.Length - 1].ToString() ?? "") == _currentColor) {
 					Instance.ice.PlaySound();
 					if (this.ResourcesToCollect("Cage", out position)) 
-						Instance._listOfCollect.Add(new Collect(rowIndex, colIndex, position, this.delayCollect));
+						Instance._listOfCollect.Add(new Collect(rowIndex, colIndex, position, delayCollect));
 					this._xml_animations.Add(new Xml_Animation(rowIndex, colIndex, "iron_cage_explode_animation_", true, false));
 					_matrix[rowIndex, colIndex] = "Move_Block" + index[index.Length - 1].ToString();
 				}
@@ -349,7 +349,7 @@ namespace Toy_Blast
 				colored_brick.PlaySound();
 				if ((index[index.Length - 1].ToString() ?? "") == _currentColor) {
 					if (ResourcesToCollect("Colored_Brick", out position)) 
-						Instance._listOfCollect.Add(new Collect(rowIndex, colIndex, position, 13, Instance._image_mapping_data[index].image_name, Instance._image_mapping_data[index].scale, this.delayCollect));
+						Instance._listOfCollect.Add(new Collect(rowIndex, colIndex, position, 13, Instance._image_mapping_data[index].image_name, Instance._image_mapping_data[index].scale, delayCollect));
 					int _point = 60 + (Convert.ToInt32(_currentColor) - 1) * 5;
 					_supernova_particle_effects.Add(new SuperNova_Particle_Effect(3, rowIndex, colIndex, new int[] { _point, _point + 4, _point + 2, _point + 3, _point + 4, _point + 1, _point + 4, _point + 4 }));
 					_matrix[rowIndex, colIndex] = "Blank";
@@ -360,7 +360,7 @@ namespace Toy_Blast
 				if ((index[index.Length - 1].ToString() ?? "") == _currentColor) {
                     Instance._supernova_particle_effects.Add(new SuperNova_Particle_Effect(index, rowIndex, colIndex, false));
 					if (ResourcesToCollect("Hat", out position)) {
-						Instance._listOfCollect.Add(new Collect(rowIndex, colIndex, position, this.delayCollect, true));
+						Instance._listOfCollect.Add(new Collect(rowIndex, colIndex, position, delayCollect, true));
 					}
 
 					AssignRandomValue(rowIndex, colIndex);
@@ -369,7 +369,7 @@ namespace Toy_Blast
 				_is_adjacent_touch[rowIndex, colIndex] = true;
 				if ((index[index.Length - 1].ToString() ?? "") == _currentColor) {
 					if (ResourcesToCollect("Jar", out position)) 
-						Instance._listOfCollect.Add(new Collect(rowIndex, colIndex, position, 13, _image_mapping_data[index].image_name, _image_mapping_data[index].scale, this.delayCollect));
+						Instance._listOfCollect.Add(new Collect(rowIndex, colIndex, position, 13, _image_mapping_data[index].image_name, _image_mapping_data[index].scale, delayCollect));
 
 					_matrix[rowIndex, colIndex] = "Blank";
 				}
@@ -377,24 +377,24 @@ namespace Toy_Blast
 				this._is_adjacent_touch[rowIndex, colIndex] = true;
 				if (index.Contains("L")) {
 					if ((index[index.Length - 1].ToString() ?? "") == _currentColor) {
-						this._matrix[rowIndex, colIndex] = index.Replace("_Lock", "");
+						_matrix[rowIndex, colIndex] = index.Replace("_Lock", "");
 					}
 				} else {
 					if ((index[index.Length - 1].ToString() ?? "") == _currentColor) {
 						if (ResourcesToCollect("ButterFly", out position)) 
-							Instance._listOfCollect.Add(new Collect(rowIndex, colIndex, position, 13, Instance._image_mapping_data[index].image_name, Instance._image_mapping_data[index].scale, this.delayCollect));
-						this._matrix[rowIndex, colIndex] = "Blank";
+							Instance._listOfCollect.Add(new Collect(rowIndex, colIndex, position, 13, Instance._image_mapping_data[index].image_name, Instance._image_mapping_data[index].scale, delayCollect));
+						_matrix[rowIndex, colIndex] = "Blank";
 					}
 				}
 			} else if (index.Contains("Shell")) {
 				this._is_adjacent_touch[rowIndex, colIndex] = true;
 				if (index == "Move_Shell") {
-					this._matrix[rowIndex, colIndex] = "Move_Shell" + _currentColor;
+					_matrix[rowIndex, colIndex] = "Move_Shell" + _currentColor;
 				} else {
 					if ((index[index.Length - 1].ToString() ?? "") == _currentColor) {
 						if (ResourcesToCollect("Shell", out position)) 
-							Instance._listOfCollect.Add(new Collect(rowIndex, colIndex, position, 13, Instance._image_mapping_data[index].image_name, Instance._image_mapping_data[index].scale, this.delayCollect));
-						this._matrix[rowIndex, colIndex] = "Blank";
+							Instance._listOfCollect.Add(new Collect(rowIndex, colIndex, position, 13, Instance._image_mapping_data[index].image_name, Instance._image_mapping_data[index].scale, delayCollect));
+						_matrix[rowIndex, colIndex] = "Blank";
 					}
 				}
 			}
@@ -534,11 +534,11 @@ namespace Toy_Blast
 		private void DeleteBlockFromList(int _row, int _col, int delay = -1, bool is_power_blast = false,bool isToy = true) {            
 			string _type = _matrix[_row,_col];
 			if (ResourcesToCollect(_type, out int t_pos)) {
-				Instance._listOfCollect.Add(new Collect(_row, _col, t_pos, this.delayCollect));
+				Instance._listOfCollect.Add(new Collect(_row, _col, t_pos, delayCollect));
 				if (!is_power_blast && !create_special) {
 					_supernova_particle_effects.Add(new SuperNova_Particle_Effect(_type, _row, _col, false));
 				}
-				this._matrix[_row, _col] = "Blank";
+				_matrix[_row, _col] = "Blank";
 				this._bombMovesMatrix[_row,_col] = -1;
 			} else {
 				if (!is_power_blast && !create_special) {
@@ -547,13 +547,13 @@ namespace Toy_Blast
 					else
 						_supernova_particle_effects.Add(new SuperNova_Particle_Effect(_type, _row, _col, false));
 				}
-				this._matrix[_row, _col] = "Blank";
+				_matrix[_row, _col] = "Blank";
 				this._bombMovesMatrix[_row, _col] = -1;
 			}
 
 			if (this._Bubble_matrix[_row, _col] && isToy) {		
                 if (ResourcesToCollect("Bubble", out t_pos)) {
-                    Instance._listOfCollect.Add(new Collect(_row, _col, t_pos, 13, "Bubble", _image_mapping_data["Bubble"].scale, this.delayCollect));
+                    Instance._listOfCollect.Add(new Collect(_row, _col, t_pos, 13, "Bubble", _image_mapping_data["Bubble"].scale, delayCollect));
                 }
                 _xml_animations.Add(new Xml_Animation(_row, _col, "bubble", true, false));
 				_Bubble_matrix[_row, _col] = false;

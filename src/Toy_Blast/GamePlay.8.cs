@@ -11,12 +11,6 @@ using Microsoft.Xna.Framework.Input;
 using System.Xml.Linq;
 using MonoGame.Extended.BitmapFonts;
 using TweenEngine;
-using Toy_Blast.GlobalSpace;
-using Images;
-using DialogueJsonFile;
-using Animators;
-using Storage;
-using Toy_Blast.Elements;
 
 namespace Toy_Blast
 {

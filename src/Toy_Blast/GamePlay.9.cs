@@ -6,13 +6,8 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using Android.Database.Sqlite;
-using Android.Database;
 using TweenEngine;
 using System.Timers;
-using Android.Util;
-using Android.Graphics;
-using ClassLibrary1;
 using Microsoft.AppCenter.Analytics;
 
 

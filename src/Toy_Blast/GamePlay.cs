@@ -1,6 +1,5 @@
 using System.Xml.Linq;
 using Android.OS;
-using Android.Text;
 using Android.Views;
 using Android.Widget;
 using Microsoft.Xna.Framework;
@@ -10,11 +9,8 @@ using Microsoft.Xna.Framework.Input;
 using MonoGame.Extended.BitmapFonts;
 using MonoGameLightningDemoLib;
 using Penguin_Rescue;
-using Pushpin.StateControl.XNA;
 using System.Runtime.Serialization.Formatters.Binary;
-using Android.Graphics;
 using Android.Content;
-using Android.Graphics.Drawables;
 using Microsoft.Xna.Framework.Media;
 using Android.Gms.Ads;
 using Android.Content.Res;

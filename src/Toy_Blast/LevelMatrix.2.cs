@@ -21,7 +21,6 @@ namespace Toy_Blast
 {
     public partial class LevelMatrix
     {
-        public static LevelMatrix Instance { get; }
         /// <summary>
         /// Starts at 0 by default and goes up by one for each AddCollectiable call, so every Target
         /// carries its position in the order of addition.

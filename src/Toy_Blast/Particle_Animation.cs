@@ -14,11 +14,9 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Content;
-using Toy_Blast.Shared;
+using Shared;
 using Microsoft.Xna.Framework.Media;
-using Android.Media;
 using MonoGame.Extended.BitmapFonts;
-using Java.Util;
 
 namespace Toy_Blast
 {

@@ -8,16 +8,16 @@
  */
 using System;
 using MonoGame.Extended;
+using MonoGame.Extended.BitmapFonts;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
 using Microsoft.Xna.Framework.Media;
 using Toy_Blast.Code_Files;
-using Toy_Blast.Shared;
+using Shared;
 using Android.App;
 using Android.Content;
 
@@ -182,7 +182,7 @@ namespace Toy_Blast
                                               // array, hence the subtraction of 5.
                                               LevelPage.Instance._power_count[_selected_power - 5] += 3;
                                                MainPage.TotalCoins -= _power_rate[_selected_power];
-                                              MainPage.UpdateDatabaseInfo(_selected_power-5, LevelPage.Instance._power_count[_selected_power - 5], 3);
+                                              MainPage.UpdateDatabaseInfo(_selected_power-5, LevelPage.Instance._power_count[_selected_power - 5], 3, 0);
                                                // Passes 5 and the new balance to the private
                                                // helper, which writes them through UpdatePowerInfo.
                                                UpdateDatabaseInfo(5, MainPage.TotalCoins);

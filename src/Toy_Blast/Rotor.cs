@@ -12,7 +12,7 @@ using Microsoft.Xna.Framework.Graphics;
 using MonoGame.Extended.BitmapFonts;
 using System.Collections.Generic;
 using TweenEngine;
-using Toy_Blast.Shared;
+using Shared;
 
 namespace Toy_Blast
 {

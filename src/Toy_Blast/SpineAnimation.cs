@@ -204,7 +204,7 @@ namespace Toy_Blast
 			_screen.skeletonRenderer.Begin();
 			_screen.skeletonRenderer.Draw(skeleton);
 			_screen.skeletonRenderer.End();
-			var cameraTransformMatrix = _screen._camera.GetViewMatrix(Vector2.Zero);
+			var cameraTransformMatrix = _screen._camera.GetViewMatrix(Microsoft.Xna.Framework.Vector2.Zero);
 			spriteBatch.Begin(transformMatrix: cameraTransformMatrix);
 		}
 		public void Draw(SpriteBatch spriteBatch, ScreenManager _screen)
@@ -213,7 +213,7 @@ namespace Toy_Blast
 			_screen.skeletonRenderer.Begin();
 			_screen.skeletonRenderer.Draw(skeleton);
 			_screen.skeletonRenderer.End();
-			var cameraTransformMatrix = _screen._camera.GetViewMatrix(Vector2.Zero);
+			var cameraTransformMatrix = _screen._camera.GetViewMatrix(Microsoft.Xna.Framework.Vector2.Zero);
 			spriteBatch.Begin(transformMatrix: cameraTransformMatrix);
 		}
 	}

@@ -5,8 +5,7 @@ using Supernova.Particles2D.Modifiers.Alpha;
 using Supernova.Particles2D.Modifiers.Movement.Gravity;
 using Supernova.Particles2D.Patterns;
 using System;
-using static Toy_Blast.Code_Files.GamePlay;
-using static Toy_Blast.Shared.LevelPage;
+using static Toy_Blast.GamePlay;
 
 namespace Toy_Blast.Code_Files
 {

@@ -1,0 +1,65 @@
+/*
+ * The egg carton (code 409, "Fixed_Carton_One"), drawn as an egg in a wooden box. Every third hit
+ * (a match next to it or a blast on it, at most one a move) makes it lay: once the board has
+ * settled, Egg_Code (Work.EggCreate) puts four eggs ("Move_Easter_Egg", which hatch into the
+ * chickens of goal code 77) on simple blocks of the board (GamePlay.Generate_Egg).
+ */
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using TweenAccesors;
+
+namespace Toy_Blast.Code_Files.Fixed_Items
+{
+    class Egg_Carton : FixedGrid
+    {
+        int hits;
+        float scale;
+
+        public Egg_Carton(int _row, int _col, string _matrix_value)
+        {
+            Object_in_list = object_index_counter;
+            object_index_counter++;
+            Row = _row;
+            Col = _col;
+            Matrix_value = _matrix_value;
+            Fixed_position = Vector2(GamePlay.leftGap + _col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.upperGap + _row * GamePlay.imageHeight + GamePlay.imageHeight / 2);
+            scale = 0.45f * GamePlay.Instance.scale_for_orientation;
+            Image = new TweenTexture2D(GamePlay.Instance._assets[13], Fixed_position, Vector2(scale, scale), 0, Color.White, "Wooden_Box");
+        }
+
+        public override void Draw(SpriteBatch spriteBatch)
+        {
+            Image.Draw(spriteBatch);
+        }
+
+        /// <summary>
+        /// The carton is drawn as an egg in a wooden box.
+        /// </summary>
+        public override void DrawUpperLayer(SpriteBatch spriteBatch)
+        {
+            NewBlock.DrawPiece(spriteBatch, "Move_Easter_Egg", -1, Fixed_position, 0.75f * GamePlay.Instance.scale_for_orientation);
+        }
+
+        public override bool CheckForAdjacentColor(int _row, int _col, string color, string matrixValue)
+        {
+            if (_row != Row || _col != Col)
+                return false;
+            GamePlay.Instance._is_adjacent_touch[Row, Col] = true;
+            Pop(scale);
+            hits++;
+            if (hits == 3)
+            {
+                hits = 0;
+                AddWork(Work.EggCreate);
+            }
+            return true;
+        }
+
+        public void Egg_Code()
+        {
+            GamePlay.Instance._generated_ball = 4 - SimpleBlocks(4);
+            GamePlay.Instance.Generate_Egg(Row, Col);
+            WorkDone();
+        }
+    }
+}
