@@ -4,8 +4,11 @@ using System.IO;
 using DBHelper;
 using Xunit;
 
+// In the game's collection: the database path is shared with the started game.
+[Collection("Game")]
 public class DatabaseTests : IDisposable
 {
+    private readonly string gamePath = DatabaseHelperClass.DatabasePath;
     private readonly string folder = Path.Combine(Path.GetTempPath(), "dbtest_" + Guid.NewGuid().ToString("N"));
 
     public DatabaseTests()
@@ -17,6 +20,7 @@ public class DatabaseTests : IDisposable
 
     public void Dispose()
     {
+        DatabaseHelperClass.DatabasePath = gamePath;
         Directory.Delete(folder, true);
     }
 

@@ -27,6 +27,9 @@ public static class GameHost
         .GetMethod("Run", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
 
     public static Assembly Asm => typeof(Program).Assembly;
+    public static Game Game => game;
+    /// <summary>The highest level reached, as the level map read it from the database at start.</summary>
+    public static int LevelAtStart;
 
     /// <summary>
     /// Runs action on the game's thread, starting the game (up to the level map) the first time.
@@ -73,11 +76,13 @@ public static class GameHost
         AppDomain.CurrentDomain.ProcessExit += (sender, e) => File.Delete(path);
         object db = Activator.CreateInstance(database, true);
         db.GetType().GetMethod("CreateDatabase").Invoke(db, null);
+        db.GetType().GetMethod("UpdateMainLevel", new[] { typeof(string), typeof(int) }).Invoke(db, new object[] { "3", 1 });
         game = (Game)Activator.CreateInstance(Asm.GetType("Shared.Start", true), true);
         typeof(Shared.Activity1).GetMethod("CreateAd", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(activity, null);
         Type levelPage = Asm.GetType("Shared.LevelPage", true);
         object map = levelPage.GetProperty("Instance", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).GetValue(null);
         Assert.True(Frames(() => Shared.ScreenManager.updateableGameScreen == map, 5000), "the level map did not come up: " + Shared.ScreenManager.updateableGameScreen + " " + Asm.GetType("Shared.SplashScreen").GetField("progressvalue").GetValue(null));
+        LevelAtStart = Shared.MainPage.LevelNumber;
     }
 
     /// <summary>

@@ -777,7 +777,7 @@ namespace Toy_Blast {
                             VerticalGemColumnBlast(_row, _col, false, true, true, 8);
                         }
                         else if (_matrix[_row, _col] == "Move_Bomb_Blast") {
-                            BombGemDeletion(_row, _col);
+                            BombGemDeletion(_row, _col, true);
                         }
                         else if (_matrix[_row, _col] == "Move_Cross_Blast") {
                             VerticalGemColumnBlast(_row, _col, false, true, true, 8);

@@ -74,7 +74,7 @@ namespace Toy_Blast
                     Addindex_to_list(1, 2, 3, 4); AddInitial_index_to_list(1, 2, 3, 4);
                     break;
                 case 13:
-                    GamePlay.moves = 28; AddCollectiable(18, 2); AddCollectiable(38, 2);
+                    GamePlay.moves = 32; AddCollectiable(18, 2); AddCollectiable(38, 2);
                     Addindex_to_list(1, 2, 3, 4); AddInitial_index_to_list(1, 2, 3, 4);
                     break;
                 case 14:
@@ -82,7 +82,7 @@ namespace Toy_Blast
                     Addindex_to_list(1, 2, 3, 4); AddInitial_index_to_list(1, 2, 3, 4);
                     break;
                 case 15:
-                    GamePlay.moves = 30; AddCollectiable(57, 3);
+                    GamePlay.moves = 32; AddCollectiable(57, 3);
                     Addindex_to_list(1, 2, 3, 4); AddInitial_index_to_list(1, 2, 3, 4);
                     break;
                 case 16:
@@ -142,7 +142,7 @@ namespace Toy_Blast
                     Addindex_to_list(1, 2, 3, 4); AddInitial_index_to_list(1, 2, 3, 4);
                     break;
                 case 30:
-                    GamePlay.moves = 30; AddCollectiable(69, 1, 5);
+                    GamePlay.moves = 35; AddCollectiable(69, 1, 5);
                     Addindex_to_list(1, 2, 3, 4, 5); AddInitial_index_to_list(1, 2, 3, 4, 5);
                     break;
                 case 31:
@@ -150,7 +150,7 @@ namespace Toy_Blast
                     Addindex_to_list(2, 3, 4, 5); AddInitial_index_to_list(2, 3, 4, 5);
                     break;
                 case 32:
-                    GamePlay.moves = 32; AddCollectiable(269, 12);
+                    GamePlay.moves = 35; AddCollectiable(269, 12);
                     Addindex_to_list(1, 2, 3, 4); AddInitial_index_to_list(1, 2, 3, 4);
                     break;
                 case 33:
@@ -158,7 +158,7 @@ namespace Toy_Blast
                     Addindex_to_list(1, 2, 3, 4); AddInitial_index_to_list(1, 2, 3, 4);
                     break;
                 case 34:
-                    GamePlay.moves = 25; AddCollectiable(169, 10);
+                    GamePlay.moves = 28; AddCollectiable(169, 10);
                     Addindex_to_list(1, 2, 3, 4); AddInitial_index_to_list(1, 2, 3, 4);
                     break;
                 case 35:
@@ -174,7 +174,7 @@ namespace Toy_Blast
                     Addindex_to_list(1, 2, 3, 4); AddInitial_index_to_list(1, 2, 3, 4);
                     break;
                 case 38:
-                    GamePlay.moves = 32; AddCollectiable(177, 3);
+                    GamePlay.moves = 35; AddCollectiable(177, 3);
                     Addindex_to_list(1, 2, 3, 4); AddInitial_index_to_list(1, 2, 3, 4);
                     break;
                 case 39:
@@ -206,7 +206,7 @@ namespace Toy_Blast
                     Addindex_to_list(1, 2, 3, 4); AddInitial_index_to_list(1, 2, 3, 4);
                     break;
                 case 51:
-                    GamePlay.moves = 35; AddCollectiable(68, 1); AddCollectiable(57, 2);
+                    GamePlay.moves = 40; AddCollectiable(68, 1); AddCollectiable(57, 2);
                     Addindex_to_list(1, 2, 3, 4); AddInitial_index_to_list(1, 2, 3, 4);
                     break;
             }
