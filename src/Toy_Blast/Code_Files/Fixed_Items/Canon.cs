@@ -12,31 +12,15 @@ namespace Toy_Blast.Code_Files.Fixed_Items
 {
     class Canon : FixedGrid
     {
-        float scale;
-
         public Canon(int _row, int _col, string _matrix_value)
         {
-            Object_in_list = object_index_counter;
-            object_index_counter++;
-            Row = _row;
-            Col = _col;
-            Matrix_value = _matrix_value;
-            Fixed_position = Vector2(GamePlay.leftGap + _col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.upperGap + _row * GamePlay.imageHeight + GamePlay.imageHeight / 2);
-            scale = GamePlay.Instance._image_mapping_data[Matrix_value].scale * GamePlay.Instance.scale_for_orientation;
-            Image = new TweenTexture2D(GamePlay.Instance._assets[13], Fixed_position, Vector2(scale, scale), 0, Color.White, GamePlay.Instance._image_mapping_data[Matrix_value].image_name);
-        }
-
-        public override void Draw(SpriteBatch spriteBatch)
-        {
-            Image.Draw(spriteBatch);
+            Place(_row, _col, _matrix_value, GamePlay.Instance._image_mapping_data[_matrix_value].image_name, GamePlay.Instance._image_mapping_data[_matrix_value].scale * GamePlay.Instance.scale_for_orientation);
         }
 
         public override bool CheckForAdjacentColor(int _row, int _col, string color, string matrixValue)
         {
-            if (_row != Row || _col != Col)
+            if (!Hit(_row, _col))
                 return false;
-            GamePlay.Instance._is_adjacent_touch[Row, Col] = true;
-            Pop(scale);
             if (Matrix_value == "Fixed_Canon_One")
                 Matrix_value = "Fixed_Canon_Two";
             else if (Matrix_value == "Fixed_Canon_Two")

@@ -12,24 +12,9 @@ namespace Toy_Blast.Code_Files.Fixed_Items
 {
     class Egg_Carton : FixedGrid
     {
-        int hits;
-        float scale;
-
         public Egg_Carton(int _row, int _col, string _matrix_value)
         {
-            Object_in_list = object_index_counter;
-            object_index_counter++;
-            Row = _row;
-            Col = _col;
-            Matrix_value = _matrix_value;
-            Fixed_position = Vector2(GamePlay.leftGap + _col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.upperGap + _row * GamePlay.imageHeight + GamePlay.imageHeight / 2);
-            scale = 0.45f * GamePlay.Instance.scale_for_orientation;
-            Image = new TweenTexture2D(GamePlay.Instance._assets[13], Fixed_position, Vector2(scale, scale), 0, Color.White, "Wooden_Box");
-        }
-
-        public override void Draw(SpriteBatch spriteBatch)
-        {
-            Image.Draw(spriteBatch);
+            Place(_row, _col, _matrix_value, "Wooden_Box", 0.45f * GamePlay.Instance.scale_for_orientation);
         }
 
         /// <summary>
@@ -42,17 +27,7 @@ namespace Toy_Blast.Code_Files.Fixed_Items
 
         public override bool CheckForAdjacentColor(int _row, int _col, string color, string matrixValue)
         {
-            if (_row != Row || _col != Col)
-                return false;
-            GamePlay.Instance._is_adjacent_touch[Row, Col] = true;
-            Pop(scale);
-            hits++;
-            if (hits == 3)
-            {
-                hits = 0;
-                AddWork(Work.EggCreate);
-            }
-            return true;
+            return HitForWork(_row, _col, Work.EggCreate);
         }
 
         public void Egg_Code()

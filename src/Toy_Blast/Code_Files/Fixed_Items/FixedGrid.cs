@@ -9,6 +9,8 @@
  * GamePlay.Instance._listOfMatrixUpdation; GamePlay.MatrixUpdate runs it once the board has
  * settled, and the item marks it done.
  */
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using TweenAccesors;
 using TweenEngine;
 
@@ -17,6 +19,56 @@ namespace Toy_Blast.Code_Files.Fixed_Items
     abstract class FixedGrid : Pet_Blast.Toy_Blast_Mode.GridItem
     {
         public TweenTexture2D Image { get; set; }
+        protected float scale;
+        int hits;
+
+        /// <summary>
+        /// Puts the item on its cell, with the next slot number, drawn with image_name at image_scale.
+        /// </summary>
+        protected void Place(int _row, int _col, string _matrix_value, string image_name, float image_scale)
+        {
+            Object_in_list = object_index_counter;
+            object_index_counter++;
+            Row = _row;
+            Col = _col;
+            Matrix_value = _matrix_value;
+            Fixed_position = Vector2(GamePlay.leftGap + _col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.upperGap + _row * GamePlay.imageHeight + GamePlay.imageHeight / 2);
+            scale = image_scale;
+            Image = new TweenTexture2D(GamePlay.Instance._assets[13], Fixed_position, Vector2(scale, scale), 0, Color.White, image_name);
+        }
+
+        public override void Draw(SpriteBatch spriteBatch)
+        {
+            Image.Draw(spriteBatch);
+        }
+
+        /// <summary>
+        /// A hit on the item's own cell: marks the cell touched for this move and swells the image.
+        /// </summary>
+        protected bool Hit(int _row, int _col)
+        {
+            if (_row != Row || _col != Col)
+                return false;
+            GamePlay.Instance._is_adjacent_touch[Row, Col] = true;
+            Pop(scale);
+            return true;
+        }
+
+        /// <summary>
+        /// For the items that act on every third hit: queues their work at the third.
+        /// </summary>
+        protected bool HitForWork(int _row, int _col, Work work)
+        {
+            if (!Hit(_row, _col))
+                return false;
+            hits++;
+            if (hits == 3)
+            {
+                hits = 0;
+                AddWork(work);
+            }
+            return true;
+        }
 
         public virtual bool CheckForAdjacentColor(int _row, int _col, string color, string matrixValue)
         {

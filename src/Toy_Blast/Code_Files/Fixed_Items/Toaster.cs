@@ -14,34 +14,19 @@ namespace Toy_Blast.Code_Files.Fixed_Items
     class Toaster : FixedGrid
     {
         string jar_color;
-        float scale;
 
         public Toaster(int _row, int _col, string _matrix_value)
         {
-            Object_in_list = object_index_counter;
-            object_index_counter++;
-            Row = _row;
-            Col = _col;
-            Matrix_value = _matrix_value;
             jar_color = _matrix_value.Replace("Fixed_Toaster", "");
-            Fixed_position = Vector2(GamePlay.leftGap + _col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.upperGap + _row * GamePlay.imageHeight + GamePlay.imageHeight / 2);
-            scale = GamePlay.Instance._image_mapping_data[Matrix_value].scale * GamePlay.Instance.scale_for_orientation;
-            Image = new TweenTexture2D(GamePlay.Instance._assets[13], Fixed_position, Vector2(scale, scale), 0, Color.White, GamePlay.Instance._image_mapping_data[Matrix_value].image_name);
-        }
-
-        public override void Draw(SpriteBatch spriteBatch)
-        {
-            Image.Draw(spriteBatch);
+            Place(_row, _col, _matrix_value, GamePlay.Instance._image_mapping_data[_matrix_value].image_name, GamePlay.Instance._image_mapping_data[_matrix_value].scale * GamePlay.Instance.scale_for_orientation);
         }
 
         public override bool CheckForAdjacentColor(int _row, int _col, string color, string matrixValue)
         {
             if (_row != Row || _col != Col)
                 return false;
-            if (jar_color == "" || color == "" || color == jar_color)
+            if ((jar_color == "" || color == "" || color == jar_color) && Hit(_row, _col))
             {
-                GamePlay.Instance._is_adjacent_touch[Row, Col] = true;
-                Pop(scale);
                 int pos = -1;
                 if (jar_color == "")
                 {
