@@ -80,9 +80,8 @@ namespace DBHelper
         /// <summary>Sets a setting in row 1: 0 Sound, 1 Music, 2 Review, 3 Launch, 4 Language.</summary>
         public void UpdateInfo(int info, string value)
         {
-            using (SQLiteConnection db = new SQLiteConnection(DatabasePath))
+            UpdateRow(1, row =>
             {
-                tblScore row = db.Get<tblScore>(1);
                 switch (info)
                 {
                     case 0: row.Sound = value; break;
@@ -91,8 +90,7 @@ namespace DBHelper
                     case 3: row.Launch = value; break;
                     case 4: row.Language = value; break;
                 }
-                db.Update(row);
-            }
+            });
         }
 
         /// <summary>
@@ -102,9 +100,8 @@ namespace DBHelper
         /// </summary>
         public void UpdatePowerInfo(int power, int id, string value, string coins)
         {
-            using (SQLiteConnection db = new SQLiteConnection(DatabasePath))
+            UpdateRow(id, row =>
             {
-                tblScore row = db.Get<tblScore>(id);
                 if (id == 2)
                 {
                     row.TotalCoin = coins;
@@ -118,29 +115,32 @@ namespace DBHelper
                     case 4: row.Sound = value; break;
                     case 5: row.TotalCoin = value; break;
                 }
-                db.Update(row);
-            }
+            });
         }
 
         /// <summary>Sets Level of row id (row 1 holds the highest level reached).</summary>
         public void UpdateMainLevel(string level, int id)
         {
-            using (SQLiteConnection db = new SQLiteConnection(DatabasePath))
-            {
-                tblScore row = db.Get<tblScore>(id);
-                row.Level = level;
-                db.Update(row);
-            }
+            UpdateRow(id, row => row.Level = level);
         }
 
         /// <summary>Sets Level and TotalCoin of row id (row 2 holds the coins).</summary>
         public void UpdateMainLevel(string level, int id, string coins)
         {
+            UpdateRow(id, row =>
+            {
+                row.Level = level;
+                row.TotalCoin = coins;
+            });
+        }
+
+        /// <summary>Reads row id of tblScore, lets change set its columns and writes it back.</summary>
+        private void UpdateRow(int id, Action<tblScore> change)
+        {
             using (SQLiteConnection db = new SQLiteConnection(DatabasePath))
             {
                 tblScore row = db.Get<tblScore>(id);
-                row.Level = level;
-                row.TotalCoin = coins;
+                change(row);
                 db.Update(row);
             }
         }
