@@ -98,6 +98,28 @@ public class BoardTests
         Assert.True(GameHost.Frames(Settled, 3000), "the board did not settle");
     }
 
+    /// <summary>
+    /// Taps the special at (row, col), as a tap on it does, and steps the game until the board has
+    /// settled: the cells of the blast must all have been blank at once on the way, and none at the end.
+    /// </summary>
+    static void Fire(int row, int col, Func<int, int, bool> blast)
+    {
+        R.Set(Play, "canDetectTouch", false);
+        R.Call(Play, "UpdateBlastCode", row, col);
+        bool cleared = false;
+        Assert.True(GameHost.Frames(() =>
+        {
+            bool blank = true;
+            for (int i = 0; i < Rows; i++)
+                for (int j = 0; j < Cols; j++)
+                    blank &= !blast(i, j) || M[i, j] == "Blank";
+            cleared |= blank;
+            return Settled();
+        }, 3000), "the board did not settle");
+        Assert.True(cleared);
+        Assert.DoesNotContain("Blank", Cells());
+    }
+
     static int OnBoard(string piece)
     {
         int found = 0;
@@ -142,20 +164,7 @@ public class BoardTests
         {
             NewBoard();
             M[4, 4] = "Move_Bomb_Blast";
-            R.Set(Play, "canDetectTouch", false);
-            R.Call(Play, "UpdateBlastCode", 4, 4);
-            bool cleared = false;
-            Assert.True(GameHost.Frames(() =>
-            {
-                bool blank = true;
-                for (int i = 3; i <= 5; i++)
-                    for (int j = 3; j <= 5; j++)
-                        blank &= M[i, j] == "Blank";
-                cleared |= blank;
-                return Settled();
-            }, 3000), "the board did not settle");
-            Assert.True(cleared);
-            Assert.DoesNotContain("Blank", Cells());
+            Fire(4, 4, (i, j) => i >= 3 && i <= 5 && j >= 3 && j <= 5);
         });
     }
 
@@ -167,19 +176,7 @@ public class BoardTests
             NewBoard();
             M[4, 4] = "Move_Horizontal_Blast";
             M[4, 5] = "Move_Vertical_Blast";
-            R.Set(Play, "canDetectTouch", false);
-            R.Call(Play, "UpdateBlastCode", 4, 4);
-            bool cleared = false;
-            Assert.True(GameHost.Frames(() =>
-            {
-                bool blank = true;
-                for (int k = 0; k < Rows; k++)
-                    blank &= M[4, k] == "Blank" && M[k, 4] == "Blank";
-                cleared |= blank;
-                return Settled();
-            }, 3000), "the board did not settle");
-            Assert.True(cleared);
-            Assert.DoesNotContain("Blank", Cells());
+            Fire(4, 4, (i, j) => i == 4 || j == 4);
         });
     }
 
