@@ -49,7 +49,7 @@ public class DatabaseTests : IDisposable
         db.UpdatePowerInfo(5, 3, "1", "0");         // booster 2 active (LevelPage.EnablePowers)
         db.UpdatePowerInfo(2, 3, "1", "0");         // booster 2 count; its 0 coins must not clear the flag
         db.UpdatePowerInfo(4, 4, "1", "0");         // tool 4 active (tutorial)
-        db.UpdateMainLevel("7", 1, "120");          // level reached after a win
+        db.UpdateMainLevel("7", 1, "170");          // level reached and coins after a win (GamePlay.GameStatus)
         new DatabaseHelperClass().CreateDatabase(); // next start
 
         IList<tblScore> rows = new DatabaseHelperClass().ReadModeInformation();
@@ -57,7 +57,7 @@ public class DatabaseTests : IDisposable
         Assert.Equal("7", rows[0].Level);
         Assert.Equal("1", rows[0].Sound);
         Assert.Equal("1", rows[0].Music);
-        Assert.Equal("120", rows[1].TotalCoin);
+        Assert.Equal("170", rows[1].TotalCoin);
         Assert.Equal("3", rows[1].Launch);
         Assert.Equal("1", rows[2].Music);
         Assert.Equal("1", rows[2].TotalCoin);

@@ -124,14 +124,11 @@ namespace DBHelper
             UpdateRow(id, row => row.Level = level);
         }
 
-        /// <summary>Sets Level and TotalCoin of row id (row 2 holds the coins).</summary>
+        /// <summary>Sets Level of row id and the coins, which row 2 holds.</summary>
         public void UpdateMainLevel(string level, int id, string coins)
         {
-            UpdateRow(id, row =>
-            {
-                row.Level = level;
-                row.TotalCoin = coins;
-            });
+            UpdateRow(id, row => row.Level = level);
+            UpdateRow(2, row => row.TotalCoin = coins);
         }
 
         /// <summary>Reads row id of tblScore, lets change set its columns and writes it back.</summary>
