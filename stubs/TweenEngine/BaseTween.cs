@@ -26,19 +26,20 @@ namespace TweenEngine
             if ((prev < delay && now < delay) || (prev > full && now > full)) return;
             float a = System.Math.Clamp(prev, delay, full) - delay, b = System.Math.Clamp(now, delay, full) - delay;
             int ia = Iteration(a), ib = Iteration(b);
+            float wa = prev >= full ? duration : Within(a, ia), wb = now >= full ? duration : Within(b, ib);   // the end exactly, despite float sums
             if (ia == ib)
-                PlayIteration(ia, Within(a, ia), Within(b, ib));
+                PlayIteration(ia, wa, wb);
             else if (ib > ia)
             {
-                PlayIteration(ia, Within(a, ia), duration);
+                PlayIteration(ia, wa, duration);
                 for (int i = ia + 1; i < ib; i++) PlayIteration(i, 0, duration);
-                PlayIteration(ib, 0, Within(b, ib));
+                PlayIteration(ib, 0, wb);
             }
             else
             {
-                PlayIteration(ia, Within(a, ia), 0);
+                PlayIteration(ia, wa, 0);
                 for (int i = ia - 1; i > ib; i--) PlayIteration(i, duration, 0);
-                PlayIteration(ib, duration, Within(b, ib));
+                PlayIteration(ib, duration, wb);
             }
             if (!completed && now >= full)
             {

@@ -62,7 +62,7 @@ namespace TweenEngine
         internal override void Play(float from, float to)
         {
             if (to >= from)
-                for (int i = 0; i < children.Count; i++) children[i].Seek(from - offsets[i], to - offsets[i]);
+                for (int i = 0; i < children.Count; i++) children[i].Seek(from - offsets[i], to >= duration ? float.PositiveInfinity : to - offsets[i]);
             else
                 for (int i = children.Count - 1; i >= 0; i--) children[i].Seek(from - offsets[i], to - offsets[i]);
         }

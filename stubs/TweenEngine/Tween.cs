@@ -79,7 +79,7 @@ namespace TweenEngine
             if (count < 0) Begin();
             float t = equation.compute(duration > 0 ? at / duration : 1);
             for (int i = 0; i < count; i++)
-                values[i] = waypoints.Count == 0 ? startValues[i] + (endValues[i] - startValues[i]) * t : Path(i, t);
+                values[i] = at >= duration ? endValues[i] : waypoints.Count == 0 ? startValues[i] + (endValues[i] - startValues[i]) * t : Path(i, t);
             access.set.Invoke(access.accessor, new object[] { target_object, type, values });
         }
 

@@ -17,8 +17,8 @@ namespace DBHelper
     /// </summary>
     public class DatabaseHelperClass
     {
-        /// <summary>The database file, in the user's personal folder as on Android.</summary>
-        public static string DatabasePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "database.db3");
+        /// <summary>The database file, in the user's home folder (on Android, the app's personal folder).</summary>
+        public static string DatabasePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "database.db3");
 
         /// <summary>
         /// Creates the tables and, on the first run only, the four tblScore rows: level 1, sound
