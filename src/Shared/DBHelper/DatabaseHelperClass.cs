@@ -127,7 +127,7 @@ namespace DBHelper
         /// <summary>Sets Level of row id and the coins, which row 2 holds.</summary>
         public void UpdateMainLevel(string level, int id, string coins)
         {
-            UpdateRow(id, row => row.Level = level);
+            UpdateMainLevel(level, id);
             UpdateRow(2, row => row.TotalCoin = coins);
         }
 

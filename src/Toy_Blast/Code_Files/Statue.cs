@@ -21,15 +21,10 @@ namespace Toy_Blast.Code_Files
 
         public Statue(int _row, int _col)
         {
-            Object_in_list = object_index_counter;
-            object_index_counter++;
-            Row = _row;
-            Col = _col;
-            Matrix_value = "Fixed_Ring_One";
+            Place(_row, _col, "Fixed_Ring_One", GamePlay.Instance._image_mapping_data["Fixed_Ring_One"].image_name, GamePlay.Instance._image_mapping_data["Fixed_Ring_One"].scale * GamePlay.Instance.scale_for_orientation);
             // The centre of the four cells.
             Fixed_position = Vector2(GamePlay.leftGap + (_col + 1) * GamePlay.imageWidth, GamePlay.upperGap + (_row + 1) * GamePlay.imageHeight);
-            float scale = GamePlay.Instance._image_mapping_data[Matrix_value].scale * GamePlay.Instance.scale_for_orientation;
-            Image = new TweenTexture2D(GamePlay.Instance._assets[13], Fixed_position, Vector2(scale, scale), 0, Color.White, GamePlay.Instance._image_mapping_data[Matrix_value].image_name);
+            Image.setPosition(Fixed_position);
             GamePlay.Instance._list_of_fixed_items.Add(this);
         }
 
