@@ -1,7 +1,9 @@
 // The game's flows between screens, in the game that GameHost started: a level is opened as the
 // level map's PLAY opens it, and the player's taps go in through TouchPanel as the touch screen
 // puts them there, so that the current screen's own Update reads them.
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using DBHelper;
 using Microsoft.Xna.Framework;
@@ -103,11 +105,15 @@ public class FlowTests
             Assert.Equal("3", Rows[1].Launch);
             Assert.Equal("50", Rows[1].TotalCoin);
 
+            // Too few coins: "Not Enough Coins", and its Ok closes the pop-up.
             Sm.setCurrentScreen(PowerAddScreen.Instance, true, false);
+            Console.SetIn(new StringReader("Ok\n"));
             Tap(321, 540);
-            Assert.Same(PowerAddScreen.Instance, ScreenManager.updateableGameScreen);
+            Console.SetIn(TextReader.Null);
+            Assert.Same(Play, ScreenManager.updateableGameScreen);
             Assert.Equal(3, MainPage._power_count[1]);
             Assert.Equal(50, MainPage.TotalCoins);
+            Sm.setCurrentScreen(PowerAddScreen.Instance, true, false);
             Tap(151, 540);
             Assert.Same(Play, ScreenManager.updateableGameScreen);
 

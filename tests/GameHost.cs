@@ -67,6 +67,8 @@ public static class GameHost
 
     static void Start()
     {
+        // No one answers a dialog here unless a test does (Console.SetIn).
+        Console.SetIn(TextReader.Null);
         Shared.Activity1 activity = new Shared.Activity1();
         Shared.Activity1._instance = activity;
         // A database of its own, as on a first start (no rate-the-game prompt over the map).

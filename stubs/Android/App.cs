@@ -1,7 +1,11 @@
 // Stand-in for Android.App (Xamarin.Android): Activity, ActivityAttribute, Result and AlertDialog.
 // The desktop has no Android: lifecycle methods are called by the host launcher (stubs/Host/Program.cs),
-// RunOnUiThread runs the action at once, and a dialog is not shown but written to the console.
+// RunOnUiThread runs the action at once, and a dialog is written to the console, where it waits for the player's
+// answer as the phone's modal dialog does: a line typed on the console naming a button (case-insensitive) calls
+// that button's handler. When standard input ends (closed or empty, as under the tests and CI), no button is
+// chosen and nothing waits. MoveTaskToBack ends the game (AndroidGameActivity).
 using System;
+using System.Collections.Generic;
 using Android.Content;
 using Android.Content.PM;
 using Android.Content.Res;
@@ -77,19 +81,19 @@ namespace Android.App
         {
         }
 
-        // No task switcher here: the window stays where it is.
-        public bool MoveTaskToBack(bool nonRoot)
+        public virtual bool MoveTaskToBack(bool nonRoot)
         {
             return false;
         }
     }
 
-    public class AlertDialog : Java.Lang.Object
+    public class AlertDialog : Java.Lang.Object, IDialogInterface
     {
         public class Builder : Java.Lang.Object
         {
             string title;
             string message;
+            readonly Dictionary<string, EventHandler<DialogClickEventArgs>> buttons = new Dictionary<string, EventHandler<DialogClickEventArgs>>(StringComparer.OrdinalIgnoreCase);
 
             public Builder(Context context)
             {
@@ -109,11 +113,13 @@ namespace Android.App
 
             public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler)
             {
+                buttons[text] = handler;
                 return this;
             }
 
             public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler)
             {
+                buttons[text] = handler;
                 return this;
             }
 
@@ -127,11 +133,23 @@ namespace Android.App
                 return this;
             }
 
-            // Shows no dialog (so no button is ever clicked); writes the title and message to the console.
+            // Writes the title, the message and the buttons to the console and waits for a button's text on a line.
             public AlertDialog Show()
             {
                 Console.WriteLine(message == null ? "Dialog: " + title : "Dialog: " + title + " " + message);
-                return new AlertDialog();
+                Console.WriteLine("Buttons: " + string.Join(" | ", buttons.Keys));
+                AlertDialog dialog = new AlertDialog();
+                string answer;
+                while (buttons.Count > 0 && (answer = Console.ReadLine()) != null)
+                {
+                    if (buttons.TryGetValue(answer.Trim(), out EventHandler<DialogClickEventArgs> handler))
+                    {
+                        handler(dialog, new DialogClickEventArgs());
+                        break;
+                    }
+                    Console.WriteLine("Buttons: " + string.Join(" | ", buttons.Keys));
+                }
+                return dialog;
             }
         }
     }

@@ -39,7 +39,7 @@ namespace Android.Content
     {
     }
 
-    // No dialog is shown here, so these listeners are never called.
+    // Dialogs here are not cancelled (no Back key reaches them), so these listeners are never called.
     public interface IDialogInterfaceOnCancelListener
     {
     }

@@ -1,5 +1,6 @@
 // Stand-in for MonoGame's Android-only members: the activity class Microsoft.Xna.Framework.AndroidGameActivity
-// and the static Game.Activity (the running AndroidGameActivity).
+// and the static Game.Activity (the running AndroidGameActivity). MoveTaskToBack, the desktop's nearest thing to
+// sending the app to the back, ends the game: its window closes and the host launcher goes on to OnPause and OnDestroy.
 using System.Reflection;
 using Android.OS;
 using Android.Views;
@@ -23,11 +24,19 @@ namespace Microsoft.Xna.Framework
         public override void SetContentView(View view)
         {
             base.SetContentView(view);
-            Game game = (Game)typeof(Game).GetProperty("Instance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            Game game = RunningGame;
             game.Components.Add(new TouchScreen(game));
             TouchPanel.EnableMouseTouchPoint = true;
             TouchPanel.EnableMouseGestures = true;
         }
+
+        public override bool MoveTaskToBack(bool nonRoot)
+        {
+            RunningGame.Exit();
+            return true;
+        }
+
+        static Game RunningGame => (Game)typeof(Game).GetProperty("Instance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
     }
 
     public static class GameActivityExtension
