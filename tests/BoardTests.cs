@@ -181,6 +181,24 @@ public class BoardTests
     }
 
     [Fact]
+    public void CubeAndRocketFireEveryRocketTheyMake()
+    {
+        GameHost.Do(() =>
+        {
+            NewBoard();
+            M[4, 4] = "Move_Color_Blast_2";
+            M[4, 5] = "Move_Horizontal_Blast";
+            object threes = AddTarget(3, 99, 1);
+            // The rockets' directions are drawn at random: a draw that left two behind.
+            Shared.MainPage.ran = new Random(9);
+            R.Set(GP, "ran", new Random(9));
+            Fire(4, 4, (i, j) => false);
+            Assert.Equal(0, OnBoard("Move_Horizontal_Blast") + OnBoard("Move_Vertical_Blast"));
+            Assert.True((int)R.Get(threes, "Target_count") < 99);
+        });
+    }
+
+    [Fact]
     public void CrabSwapsWithANeighbour()
     {
         GameHost.Do(() =>

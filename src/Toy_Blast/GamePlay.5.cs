@@ -183,7 +183,8 @@ namespace Toy_Blast {
 
                 for (int i = 0; i < _list_of_color_blast.Count; i++) {
                     _list_of_color_blast[i].Update(i);
-                    if (_list_of_color_blast.Count == 0) {
+                    // As after a bomb, the pieces fall only once the rockets a blast set off have flown.
+                    if (_list_of_color_blast.Count == 0 && line_Bullets.Count == 0) {
                         canSetMoveindexMatrix = true;
                     }
                 }
