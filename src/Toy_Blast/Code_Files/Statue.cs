@@ -6,7 +6,8 @@
  * (Fixed_Ring_Three), and the third frees it: the ring flies to the "Ring" goal (code 729) and the
  * four cells become "Blank" for pieces to fall into. To hear of those hits the mound also stands in
  * GamePlay.Instance._list_of_fixed_items, whose CheckForAdjacentColor calls reach it; Reset, after
- * each move, allows the next hit. Only GamePlay.Draw's statue loop draws it.
+ * each move, allows the next hit. GamePlay.Draw's statue loop and the fixed-items loops draw it
+ * until it is emptied.
  */
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
@@ -69,10 +70,9 @@ namespace Toy_Blast.Code_Files
         }
 
         /// <summary>
-        /// Hides GridItem.Draw, which the fixed-items loop calls and which stays empty for the
-        /// mound, so it is drawn once, after the board's pieces.
+        /// Replaces FixedGrid.Draw, which the fixed-items loops call, so an emptied mound is not drawn.
         /// </summary>
-        public new void Draw(SpriteBatch spriteBatch)
+        public override void Draw(SpriteBatch spriteBatch)
         {
             if (Matrix_value != "")
             {
