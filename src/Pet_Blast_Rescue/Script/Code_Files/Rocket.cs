@@ -90,7 +90,7 @@ namespace Pet_Blast_Rescue.Script.Code_Files
             int countNumbersOfDBullets = 0;
 
             // After RemoveAt, i is stepped back so the item that slides into slot i is not
-            // skipped.
+            // skipped, and a removed bullet no longer counts among the finished ones.
             for (int i = 0; i < _list_rockets.Count; i++)
             {
                 _list_rockets[i].Shooting(gameTime);
@@ -103,11 +103,12 @@ namespace Pet_Blast_Rescue.Script.Code_Files
                 if (_list_rockets[i].remove_line_now == true)
                 {
                     _list_rockets.RemoveAt(i);
+                    countNumbersOfDBullets--;
                     i--;
                 }
             }
 
-            // Fires once per rocket, when every bullet counted this frame reports canDelete;
+            // Fires once per rocket, when every bullet still in the list reports canDelete;
             // isSetMoveIndexMatrix stops it from firing again.
             if (countNumbersOfDBullets == _list_rockets.Count && isSetMoveIndexMatrix == false)
             {
