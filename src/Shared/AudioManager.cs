@@ -14,7 +14,7 @@ namespace Shared
         public static Dictionary<string, SoundEffectInstance> soundBank = new Dictionary<string, SoundEffectInstance>();
         public static Dictionary<string, Song> musicBank = new Dictionary<string, Song>();
 
-        private static AudioManager audioManager = null;
+        private static AudioManager audioManager = new AudioManager();
 
         public static AudioManager Instance
         {
@@ -98,8 +98,8 @@ namespace Shared
 			LoadSound("coin", "coin3", contentManager);
 			LoadSound("wrong_piece", "wrong_piece", contentManager);
             LoadSound("colored_brick", "colored_brick1", contentManager);
-			LoadSound("colored_brick", "colored_brick1", contentManager);
-			LoadSound("colored_brick", "colored_brick1", contentManager);
+			LoadSound("colored_brick", "colored_brick2", contentManager);
+			LoadSound("colored_brick", "colored_brick3", contentManager);
             LoadSound("pop_fantastic", "pop_fantastic", contentManager);
             LoadSound("pop_great", "pop_great", contentManager);
             LoadSound("pop_nice", "pop_nice", contentManager);

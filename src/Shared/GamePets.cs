@@ -82,6 +82,10 @@ namespace Shared
         {
             var stateData = new AnimationStateData(skeleton.Data);
             state = new AnimationState(stateData);
+            if (Toy_Name != "winAnim"  && Toy_Name != "ui_tuto_hand")
+            {
+                state.Complete += State_Complete;
+            }
 
             Initialize();
         }

@@ -227,9 +227,9 @@ namespace Shared
                 isTopAddAvailable = true;
                 isBottomAddAvailable = false;
                 isServerAddAvailable = false;
-                _stars[0].SetPosition(144 + x_extra_gap_orientation, 296 + y_extra_gap_orientation);
+                _stars[0].SetPosition(129 + x_extra_gap_orientation, 296 + y_extra_gap_orientation);
                 _stars[1].SetPosition(238 + x_extra_gap_orientation, 253 + y_extra_gap_orientation);
-                _stars[2].SetPosition(332 + x_extra_gap_orientation, 296 + y_extra_gap_orientation);
+                _stars[2].SetPosition(347 + x_extra_gap_orientation, 296 + y_extra_gap_orientation);
             }
             else
             {

@@ -701,7 +701,7 @@ namespace Shared
                             {
                                 case 0:
                                     IsButtonClicked = true;
-                                    ButtonNumber = 0;
+                                    ButtonNumber = 2;
                                     AudioManager.PlaySound("click");
                                     break;
                                 case 1:
@@ -714,7 +714,7 @@ namespace Shared
                         }
 
                     }
-                    if (screenManager.checkPoints(new Vector2(230 - x_for_other_button, y_for_other_button), LevelPage.Instance._textures[1].Width, LevelPage.Instance._textures[1].Height))
+                    if (screenManager.checkPoints(new Vector2(220 - x_for_other_button, y_for_other_button), LevelPage.Instance._textures[1].Width, LevelPage.Instance._textures[1].Height))
                     {
                         IsButtonClicked = true;
                         ButtonNumber = 1;

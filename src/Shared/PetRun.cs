@@ -26,6 +26,7 @@ namespace Shared
         float speed;
         public PetRun(string index,float x, float y)
         {
+            Toy_Name = index;
             direction = "Left";
             speed = 5;
             _position = Vector2(x, y);
