@@ -181,6 +181,37 @@ public class BoardTests
     }
 
     [Fact]
+    public void TwoCubesFromACornerClearTheWholeBoard()
+    {
+        GameHost.Do(() =>
+        {
+            NewBoard();
+            M[0, 0] = "Move_Color_Blast_2";
+            M[0, 1] = "Move_Color_Blast_3";
+            Fire(0, 0, (i, j) => true);
+        });
+    }
+
+    [Fact]
+    public void BoardWithNoPossibleMatchKeepsRunning()
+    {
+        GameHost.Do(() =>
+        {
+            NewBoard();
+            for (int i = 0; i < Rows; i++)
+                for (int j = 0; j < Cols; j++)
+                    M[i, j] = "None";
+            M[7, 0] = "Move_Block2";
+            M[7, 1] = "Move_Block3";
+            R.Call(Play, "is_Match_Available");
+            // The notice, the shuffle that can find no match, and the notice again.
+            GameHost.Frames(() => false, 300);
+            Assert.Equal(1, OnBoard("Move_Block2"));
+            Assert.Equal(1, OnBoard("Move_Block3"));
+        });
+    }
+
+    [Fact]
     public void CubeAndRocketFireEveryRocketTheyMake()
     {
         GameHost.Do(() =>

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Microsoft.Xna.Framework;
 using Shared;
@@ -56,7 +57,10 @@ public class LevelTests
             foreach (var target in GamePlay.Instance._list_of_target)
             {
                 Assert.True(target.Target_count > 0, "goal " + target.Index + " of player level " + n);
+                if (target.Index.StartsWith("Move_Block"))
+                    Assert.Contains(target.Index, GamePlay.Instance._random_indexes);
             }
+            Assert.Equal(GamePlay.Instance._random_indexes.Distinct().Count(), GamePlay.Instance._random_indexes.Count);
             int[][] board = Board(GamePlay.Instance.valid_levels[n - 1]);
             Assert.Equal(board.Length, GamePlay.rows);
             Assert.Equal(board[0].Length, GamePlay.cols);

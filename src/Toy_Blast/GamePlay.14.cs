@@ -299,7 +299,7 @@ namespace Toy_Blast
             }
             else
             {
-                Tween.set(_tweenObject, 3).target(0.2f, 0.2f);
+                Tween.set(_tweenObject, 3).target(0.2f, 0.2f).start(screenManager.tweenManager);
                 // A 0.5 s move to `pos` after `delay` seconds.
                 Tween.to(_tweenObject, 1, 0.5F).target(pos.X, pos.Y).ease(TweenEquations.easeInBack).Delay(delay).start(screenManager.tweenManager);
             }
@@ -326,8 +326,8 @@ namespace Toy_Blast
             }
 
             //Draw Left Margin
-            spriteBatch.Draw(gameBackground, Rectangle(0, upperGap, leftGap, imageHeight * cols), new Rectangle(gameBackgroundSource.X, gameBackgroundSource.Y + upperGap, leftGap,
-                imageHeight * cols), Color.White);
+            spriteBatch.Draw(gameBackground, Rectangle(0, upperGap, leftGap, imageHeight * rows), new Rectangle(gameBackgroundSource.X, gameBackgroundSource.Y + upperGap, leftGap,
+                imageHeight * rows), Color.White);
         }
 
         /// <summary>

@@ -306,7 +306,7 @@ namespace Toy_Blast
             }
         }
 
-        void SwappingMatrixElements()
+        void SwappingMatrixElements(int shuffles = 0)
         {
             List<Block> list_of_movable_items = new List<Block>();
             _listOfMatchedBlock.Clear();
@@ -356,7 +356,9 @@ namespace Toy_Blast
                 }
                 list_of_movable_items.Clear();
                 _list_of_swap_elements.Clear();
-                SwappingMatrixElements();
+                // A board that no shuffle can give a match keeps its blocks where they were.
+                if (shuffles < 100)
+                    SwappingMatrixElements(shuffles + 1);
             }
         }
 

@@ -210,7 +210,8 @@ namespace Toy_Blast
         public void Generate_Matrix_Values_On_Random_Block(string matrix_value)
         {
 
-            if (_generated_ball < 1)
+            // Only while the board still has a plain block to take the value.
+            if (_generated_ball < 1 && Code_Files.Fixed_Items.FixedGrid.SimpleBlocks(1) > 0)
             {
                 int rowIndex = ran.Next(0, rows);
                 int colIndex = ran.Next(0, cols);
@@ -250,7 +251,7 @@ namespace Toy_Blast
 
                 if (index == "Move_Block1" || index == "Move_Block2" || index == "Move_Block3" || index == "Move_Block4" || index == "Move_Block5" || index == "Move_Block6")
                 {
-                    if (_random_indexes.Contains(_list_of_target[i].Index))
+                    if (!_random_indexes.Contains(_list_of_target[i].Index))
                     {
                         _random_indexes.Add(_list_of_target[i].Index);
                     }
@@ -856,6 +857,7 @@ namespace Toy_Blast
             else if (_toy_name == "ui_tuto_hand")
             {
                 atlas_name = "hand";
+                scale = 1.5f;
             }
             else if (_toy_name == "bao_lan" || _toy_name == "sky_gift_effect")
             {

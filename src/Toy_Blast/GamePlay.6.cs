@@ -46,8 +46,8 @@ namespace Toy_Blast
 			int layer = 1;
 			int delay = 5;
 			while (layer < rows) {
-				for (int i = _row - layer; i < _row + layer; i++) {
-					for (int j = _col - layer; j < _col + layer; j++) {
+				for (int i = _row - layer; i <= _row + layer; i++) {
+					for (int j = _col - layer; j <= _col + layer; j++) {
 						if (i >= 0 && i < rows && j >= 0 && j < cols && !NotInMatchedBlocks(i, j)) {
 							_listOfMatchedBlock.Add(new Block(i, j, delay));
 						}
@@ -59,8 +59,8 @@ namespace Toy_Blast
 			layer = 1;
 			delay = 5;
 			while (layer < cols) {
-				for (int j = _col - layer; j < _col + layer; j++) {
-					for (int i = _row - layer; i < _row + layer; i++) {
+				for (int j = _col - layer; j <= _col + layer; j++) {
+					for (int i = _row - layer; i <= _row + layer; i++) {
 						if (i >= 0 && i < rows && j >= 0 && j < cols && !NotInMatchedBlocks(i, j)) {
 							_listOfMatchedBlock.Add(new Block(i, j, delay));
 						}

@@ -134,12 +134,12 @@ namespace Toy_Blast
                 if (gesture.GestureType == GestureType.Tap)
                 {
                     // y_tem is a horizontal offset for the button row and y_move is its top edge;
-                    // landscape shifts the row 160 to the right and moves it up to 380.
+                    // Draw puts the buttons at the same place in both orientations.
                     int y_tem, y_move;
                     if (screenManager.screen_orientation == Shared.ScreenManager.Orientation.Landscape)
                     {
-                        y_tem = 160;
-                        y_move = 380;
+                        y_tem = 0;
+                        y_move = 515;
                     }
                     else
                     {

@@ -101,14 +101,15 @@ namespace Toy_Blast
             velocity_y = (float)((Scale_y) * power);
         }
         /// <summary>
-        /// Positions are cut to whole pixels every frame, and velocity_y falls by 1.5 each frame
+        /// The y position is cut to whole pixels every frame (x keeps its fraction, so a slow
+        /// sideways drift adds up), and velocity_y falls by 1.5 each frame
         /// while screen y grows downward. Starting at y 500 with angle 0, the piece is drawn at
         /// 500, then 501 (cut from 501.5), then 504, then 508.
         /// </summary>
         public void projectile_loop()
         {
             counter++;
-            position.X = (int)(currX + velocity_x);
+            position.X = currX + velocity_x;
             position.Y = (int)(currY - velocity_y);
             currX = position.X;
             currY = position.Y;

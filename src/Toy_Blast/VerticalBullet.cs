@@ -132,7 +132,7 @@ namespace Toy_Blast
 
                 if (direction is 3 or 2)
                 {
-                    if (Math.Abs(final.X - current.X) > diff.X)
+                    if (Math.Abs(final.X - current.X) > Math.Abs(diff.X))
                     {
                         current.X += diff.X;
                     }
@@ -155,7 +155,7 @@ namespace Toy_Blast
                 }
                 else if (direction is 0 or 1)
                 {
-                    if (Math.Abs(final.Y - current.Y) > diff.Y)
+                    if (Math.Abs(final.Y - current.Y) > Math.Abs(diff.Y))
                     {
                         current.Y += diff.Y;
                     }
@@ -189,6 +189,7 @@ namespace Toy_Blast
                 else
                 {
                     _smoke_positions.RemoveAt(i);
+                    i--;
                 }
             }
         }

@@ -112,7 +112,7 @@ namespace Toy_Blast.Code_Files.Fixed_Items
         /// so GamePlay's Generate_ helpers, which look for cells until they have put them all,
         /// are asked for no more than the board has.
         /// </summary>
-        protected static int SimpleBlocks(int count)
+        internal static int SimpleBlocks(int count)
         {
             int found = 0;
             for (int i = 0; i < GamePlay.rows; i++)
