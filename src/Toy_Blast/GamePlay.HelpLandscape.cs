@@ -101,7 +101,7 @@ namespace Toy_Blast
                         eyeScale = new Vector2(5.0f, 4.699998f);
                         DrawEye(2, 3);
                         _help_text = "Now click a match#of 7 cubes";
-                        xHelp = 20; yHelp = SimpleGem;
+                        xHelp = 20; yHelp = 100;
                         help_box_scale = 0.75f;
                         DrawHand(2, 3);
                     }
@@ -173,7 +173,7 @@ namespace Toy_Blast
                         eyeScale = new Vector2(3.700001f, 1.6f);
                         DrawEye(4, 5);
                         _help_text = "Click 2 special items to#make a special effect";
-                        xHelp = 40; yHelp = SimpleGem;
+                        xHelp = 40; yHelp = 100;
                         help_box_scale = 0.83f;
                         DrawHand(4, 5);
                     }
@@ -185,7 +185,7 @@ namespace Toy_Blast
                         Draw_Help_element("Move_Toy_One");
                         Draw_Help_element("Move_Toy_Two");
                         _help_text = "Bring the pets to the#ground to collect them";
-                        xHelp = BombGem; yHelp = BombGem;
+                        xHelp = 200; yHelp = 200;
                         help_box_scale = 0.9f;
 
                     }
@@ -234,7 +234,7 @@ namespace Toy_Blast
                         DrawEye(4, 4);
                         Draw_Help_element("Move_Beach");
                         _help_text = "Make a match next to an#acron to collect it";
-                        xHelp = BombGem; yHelp = 80;
+                        xHelp = 200; yHelp = 80;
                         help_box_scale = 0.9f;
                         DrawHand(4, 4);
                     }
@@ -264,7 +264,7 @@ namespace Toy_Blast
                            Color.White, 0, new Vector2(SpriteArray[3].Width / 2, SpriteArray[3].Height / 2),
                           eyeScale, SpriteEffects.None, 0);
                         _help_text = "Click here to clear#elements of this row";
-                        xHelp = BombGem; yHelp = 80;
+                        xHelp = 200; yHelp = 80;
                         help_box_scale = 1.0f;
                         _hand_spine.Draw(spriteBatch, eyePostion.X, eyePostion.Y);
                     }
@@ -335,7 +335,7 @@ namespace Toy_Blast
                        
                         Draw_Help_element("Fixed_Brick");
                         _help_text = "Make a match next to#chocolate to collect it";
-                        xHelp = BombGem; yHelp = 50;
+                        xHelp = 200; yHelp = 50;
                         help_box_scale = 0.8f;
                         DrawHand(3,2);
                     }
@@ -439,7 +439,7 @@ namespace Toy_Blast
 
                         Draw_Help_element("Fixed_Ice");
                         _help_text = "Watch out for the ice.#If you don't clear it,#the ice will expand.";
-                        xHelp = BombGem; yHelp = 150;
+                        xHelp = 200; yHelp = 150;
                         help_box_scale = 0.9f;
                     }
                     break;
@@ -454,7 +454,7 @@ namespace Toy_Blast
                         Draw_Help_element("Fixed_Brick_Block3");
                         Draw_Help_element("Fixed_Brick_Block4");
                         _help_text = "Make a color match next#to a Colored waffle#to collect it.";
-                        xHelp = BombGem; yHelp = 80;
+                        xHelp = 200; yHelp = 80;
                         help_box_scale = 0.9f;
                         
                     }
@@ -577,7 +577,7 @@ namespace Toy_Blast
 
                         Draw_Help_element("Move_Thief_Pig");
                         _help_text = "Clear the Sneaky Piggy by#using Rocket or Bomb#two times!";
-                        xHelp = 220; yHelp = HorizontalGem;
+                        xHelp = 220; yHelp = 300;
                         help_box_scale = 0.9f;
 
                     }
@@ -737,7 +737,7 @@ namespace Toy_Blast
                         spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
                         Draw_Help_element("Move_Soap");
                         _help_text = "Clear Soap with Rocket or#Bomb to create Bubbles!";
-                        xHelp = BombGem; yHelp = 70;
+                        xHelp = 200; yHelp = 70;
                         help_box_scale = 0.9f;
 
                     }

@@ -51,7 +51,7 @@ namespace Toy_Blast
                                         + "#collect them!";
 
                     xHelp = (int)40;
-                    yHelp = SimpleGem;
+                    yHelp = 100;
                     help_box_scale = 1.0f;
                     DrawHand(1, 5);
                     break;
@@ -284,7 +284,7 @@ namespace Toy_Blast
                                          + "#Hammer!";
 
                     xHelp = (int)-100;
-                    yHelp = ColorGemIndex;
+                    yHelp = 500;
                     help_box_scale = 0.7f;
                     scale_element = 0.3f;
                     _hand_spine.Draw(spriteBatch, (space_numbers * 74 + (88 - 30)), 770);
@@ -367,7 +367,7 @@ namespace Toy_Blast
                                         + "#of this row";
 
                     xHelp = (int)40;
-                    yHelp = (int)BombGem;
+                    yHelp = 200;
                     help_box_scale = 0.8f;
                     scale_element = 0.35f;
                     _hand_spine.Draw(spriteBatch, eyePostion.X, eyePostion.Y);
@@ -669,7 +669,7 @@ namespace Toy_Blast
                                         "#Rocket or Bomb";
 
                     xHelp = (int)40;
-                    yHelp = ColorGemIndex;
+                    yHelp = 500;
                     help_box_scale = 0.9f;
                     scale_element = 0.33f;
 
@@ -740,7 +740,7 @@ namespace Toy_Blast
                                         "#to get the chocolate!";
 
                     xHelp = (int)40;
-                    yHelp = SimpleGem;
+                    yHelp = 100;
                     help_box_scale = 1f;
                     scale_element = 0.33f;
 
@@ -811,7 +811,7 @@ namespace Toy_Blast
 
 
                     xHelp = (int)20;
-                    yHelp = ColorGemIndex;
+                    yHelp = 500;
                     help_box_scale = 1f;
                     scale_element = 0.33f;
 
@@ -888,7 +888,7 @@ namespace Toy_Blast
                                         "#to create Acorns!";
 
                     xHelp = (int)40;
-                    yHelp = SimpleGem;
+                    yHelp = 100;
                     help_box_scale = 0.9f;
                     scale_element = 0.35f;
 

@@ -434,9 +434,9 @@ namespace Toy_Blast
             _dict.Add(1490, "Fixed_Brick_Block_Bubble5");
             _dict.Add(1590, "Fixed_Brick_Block_Bubble6");
 
-            _dict.Add(SimpleGem, "Move_Horizontal_Blast");
-            _dict.Add(BombGem, "Move_Vertical_Blast");
-            _dict.Add(HorizontalGem, "Move_Bomb_Blast");
+            _dict.Add(100, "Move_Horizontal_Blast");
+            _dict.Add(200, "Move_Vertical_Blast");
+            _dict.Add(300, "Move_Bomb_Blast");
             _dict.Add(5100, "Fixed_Horizontal_Blast");
             _dict.Add(5200, "Fixed_Vertical_Blast");
             _dict.Add(5300, "Fixed_Bomb_Blast");
@@ -473,7 +473,7 @@ namespace Toy_Blast
 
             _dict.Add(10, "Bubble");
 
-            _dict.Add(BackStoneGem5BothChain, "Move_Color_Blast_5");
+            _dict.Add(65, "Move_Color_Blast_5");
             _dict.Add(61, "Move_Color_Blast_1");
             _dict.Add(62, "Move_Color_Blast_2");
             _dict.Add(63, "Move_Color_Blast_3");
@@ -814,7 +814,7 @@ namespace Toy_Blast
 
         public override void SetAdRectangle()
         {
-            screenManager.adProviderRectangle = Rectangle((Device_Width-HorizontalGem)/2, 750, HorizontalGem, 50);
+            screenManager.adProviderRectangle = Rectangle((Device_Width-300)/2, 750, 300, 50);
             base.SetAdRectangle();
         }
         public override void LoadContent()

@@ -219,7 +219,7 @@ namespace Toy_Blast
                             }
                             else if (virtualMatrix[i, j] == 410 || virtualMatrix[i, j] == 910)
                             {
-                                virtualMatrix[i, j] = (virtualMatrix[i, j] / SimpleGem) * SimpleGem + 10 * _initial_indexes[ran.Next(0, _initial_indexes.Count)];
+                                virtualMatrix[i, j] = (virtualMatrix[i, j] / 100) * 100 + 10 * _initial_indexes[ran.Next(0, _initial_indexes.Count)];
                             }
                         }
                     }
@@ -233,7 +233,7 @@ namespace Toy_Blast
                             }
                             else if (virtualMatrix[i, j] == 410 || virtualMatrix[i, j] == 910)
                             {
-                                virtualMatrix[i, j] = (virtualMatrix[i, j] / SimpleGem) * SimpleGem + 10 * _initial_indexes[ran.Next(0, _initial_indexes.Count)];
+                                virtualMatrix[i, j] = (virtualMatrix[i, j] / 100) * 100 + 10 * _initial_indexes[ran.Next(0, _initial_indexes.Count)];
                             }
                         }
                     }
@@ -253,7 +253,7 @@ namespace Toy_Blast
                         }
                         else if (virtualMatrix[i, j] == 410 || virtualMatrix[i, j] == 910)
                         {
-                            virtualMatrix[i, j] = (virtualMatrix[i, j] / SimpleGem) * SimpleGem + 10 * _initial_indexes[ran.Next(0, _initial_indexes.Count)];
+                            virtualMatrix[i, j] = (virtualMatrix[i, j] / 100) * 100 + 10 * _initial_indexes[ran.Next(0, _initial_indexes.Count)];
                         }
                     }
                 }

@@ -69,7 +69,7 @@ namespace Toy_Blast
 				delay += 5;
 				layer++;
 			}
-			listOfMovingScore.Add(new ShowPoints(Vector2(leftGap + _col * imageWidth + imageWidth / 2, upperGap + _row * imageHeight + imageHeight / 2), _listOfMatchedBlock.Count * SimpleGem, ""));
+			listOfMovingScore.Add(new ShowPoints(Vector2(leftGap + _col * imageWidth + imageWidth / 2, upperGap + _row * imageHeight + imageHeight / 2), _listOfMatchedBlock.Count * 100, ""));
 		}
 		//#Merging_Actions
 
@@ -135,14 +135,14 @@ namespace Toy_Blast
 					else if (_listOfMatchedBlock.Count == 7 || _listOfMatchedBlock.Count == 8)
 					{
 						panda_game.SetAnimation("std2laugh", 1, false);
-						_point = BombGem;
+						_point = 200;
 						create_special = true;
 						_listOfSpecialCreate.Add(new SpecialGemCreation(_listOfMatchedBlock,_row,_col, "Move_Bomb_Blast", false, ""));
 					}
 					else if (_listOfMatchedBlock.Count >= 9)
 					{
 						panda_game.SetAnimation("std2win", 1, false);
-						_point = HorizontalGem;
+						_point = 300;
 						create_special = true;
 						_listOfSpecialCreate.Add(new SpecialGemCreation(_listOfMatchedBlock,_row,_col, "Move_Color_Blast_" + _currentColor, false, ""));
 					}

@@ -307,7 +307,7 @@ namespace Toy_Blast {
             imageWidth = 45;
             imageHeight = 45;
             leftGap = (480 - cols * (imageWidth)) / 2;
-            upperGap = (Device_Height - (imageHeight) * rows) / 2 + 35 + BackStoneGem5BothChain;
+            upperGap = (Device_Height - (imageHeight) * rows) / 2 + 35 + 65;
             scale_for_orientation = (float)0.9;
             JumpingMatrixObjects.shoot_position = Vector2(60, 188);
             moves_bonus_position = Vector2(Device_Width / 2,Device_Height / 2);
@@ -469,7 +469,7 @@ namespace Toy_Blast {
                         int help_width = (int)(SpriteArray[18].Width * 0.6f);
                         int help_height = (int)(SpriteArray[18].Height * 0.6f);
 
-                        if (screenManager.checkPoints(Vector2(458- help_width / 2 - 30, 705 - help_height / 2 + BackStoneGem5BothChain), help_width, help_height)) {
+                        if (screenManager.checkPoints(Vector2(458- help_width / 2 - 30, 705 - help_height / 2 + 65), help_width, help_height)) {
                             Shared.Activity1.free_coins = true;
                             screenManager._activiy.RunOnUiThread(screenManager.ShowRewardedVideo);
                             break;
@@ -508,7 +508,7 @@ namespace Toy_Blast {
                             }
                             else {//-------------On portrait
                                 for (int i = 0; i < 5; i++) {
-                                    if (screenManager.checkPoints(Vector2(88 + i * 74 - help_width / 2 - 30, 705 - help_height / 2 + BackStoneGem5BothChain), help_width, help_height)) {
+                                    if (screenManager.checkPoints(Vector2(88 + i * 74 - help_width / 2 - 30, 705 - help_height / 2 + 65), help_width, help_height)) {
                                         if (_DrawHelp) {//Player is in help zone.
                                             if (i == help_block_value) {
                                                 PlaySound("power_select");
@@ -546,7 +546,7 @@ namespace Toy_Blast {
                         else {//======= if player has selected any power to use.
                             if (is_cube_color_change) {
                                 for (int i = 0; i < color_cube_change.Count; i++) {
-                                    if (screenManager.checkPoints(Vector2(88 + i * 74 - help_width / 2 - 30, 705 - help_height / 2 + BackStoneGem5BothChain), help_width, help_height)) {
+                                    if (screenManager.checkPoints(Vector2(88 + i * 74 - help_width / 2 - 30, 705 - help_height / 2 + 65), help_width, help_height)) {
                                         string t_sting = _matrix[color_cube_row, color_cube_col];
                                         string color = t_sting[t_sting.Length - 1].ToString();
                                         PlaySound("ring");

@@ -95,14 +95,6 @@ namespace Toy_Blast
 
         //For No More Match
         NoMoreMatchSwap temp_swap;
-        #region constant
-        public const int SimpleGem = 100;
-        public const int BombGem = 200;
-        public const int HorizontalGem = 300;
-        public const int VerticalGem = 400;
-        public const int ColorGemIndex = 500;
-        public const int BackStoneGem5BothChain = 65;
-        #endregion
         int comboSound;
         bool canMove;
         int delayForGoal;
