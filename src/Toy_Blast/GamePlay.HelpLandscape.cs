@@ -49,7 +49,7 @@ namespace Toy_Blast
                     break;
                 case 3:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.5f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.5f);
                      
                         DrawGems(3, 2);
                         DrawGems(3, 3);
@@ -67,7 +67,7 @@ namespace Toy_Blast
                     break;
                 case 4:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.5f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.5f);
                        
                         Draw_Help_element("Move_Horizontal_Blast", out row, out col);
                         if (row == -1)
@@ -89,7 +89,7 @@ namespace Toy_Blast
                 case 5:
                     {
 
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.5f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.5f);
 
                         DrawGems(3, 2);
                         DrawGems(3, 3);
@@ -108,7 +108,7 @@ namespace Toy_Blast
                     break;
                 case 6:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.5f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.5f);
 
                        
                         Draw_Help_element("Move_Bomb_Blast", out row, out col);
@@ -127,7 +127,7 @@ namespace Toy_Blast
                     break;
                 case 7:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.5f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.5f);
 
                         DrawGems(4, 3);
                         DrawGems(4, 4);
@@ -148,7 +148,7 @@ namespace Toy_Blast
                     break;
                 case 8:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.5f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.5f);
 
                         Draw_Help_element("Move_Color_Blast_2", out row, out col);
                         eyePostion = new Vector2(leftGap + col * imageWidth + imageWidth / 2,
@@ -166,7 +166,7 @@ namespace Toy_Blast
                     break;
                 case 9:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.5f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.5f);
 
                         Draw_Help_element("Move_Horizontal_Blast");
                         Draw_Help_element("Move_Bomb_Blast");
@@ -180,7 +180,7 @@ namespace Toy_Blast
                     break;
                 case 10:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
 
                         Draw_Help_element("Move_Toy_One");
                         Draw_Help_element("Move_Toy_Two");
@@ -193,7 +193,7 @@ namespace Toy_Blast
 
                 case 11:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         i = 0;
                         spriteBatch.Draw(SpriteArray[18], new Vector2(705f, 88 + i * 77 - 40),
                         new Rectangle?(), Color.White, 0f,
@@ -210,7 +210,7 @@ namespace Toy_Blast
                 case 12:
                     {
 
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.5f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.5f);
 
                         DrawGems(4, 4);
                         _help_text = "Click this cube to#blast it";
@@ -224,7 +224,7 @@ namespace Toy_Blast
                 case 13:
                     {
 
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.5f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.5f);
 
                         DrawGems(4, 3);
                         DrawGems(4, 4);
@@ -241,7 +241,7 @@ namespace Toy_Blast
                     break;
                 case 14:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         i = 1;
                         spriteBatch.Draw(SpriteArray[18], new Vector2(705f, 88 + i * 77 - 40),
                         new Rectangle?(), Color.White, 0f,
@@ -271,7 +271,7 @@ namespace Toy_Blast
                     break;
                 case 16:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         for (int row2 = rows - 1; row2 >= 0; row2--)
                         {
                             for (int col2 = 0; col2 < cols; col2++)
@@ -298,7 +298,7 @@ namespace Toy_Blast
                     break;
                 case 17:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         i = 2;
                         spriteBatch.Draw(SpriteArray[18], new Vector2(705f, 88 + i * 77 - 40),
                         new Rectangle?(), Color.White, 0f,
@@ -328,7 +328,7 @@ namespace Toy_Blast
                     break;
                 case 19:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         DrawGems(3, 1);
                         DrawGems(3, 2);
                         DrawGems(3, 3);
@@ -343,7 +343,7 @@ namespace Toy_Blast
 
                 case 20:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         i = 3;
                         spriteBatch.Draw(SpriteArray[18], new Vector2(705f, 88 + i * 77 - 40),
                         new Rectangle?(), Color.White, 0f,
@@ -369,7 +369,7 @@ namespace Toy_Blast
                     break;
                 case 22:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         for (int row2 = rows - 1; row2 >= 0; row2--)
                         {
                             for (int col2 = 0; col2 < cols; col2++)
@@ -399,7 +399,7 @@ namespace Toy_Blast
                 case 23:
                     {
 
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         i = 4;
                         spriteBatch.Draw(SpriteArray[18], new Vector2(705f, 88 + i * 77 - 40),
                         new Rectangle?(), Color.White, 0f,
@@ -435,7 +435,7 @@ namespace Toy_Blast
                 case 26:
                     {
 
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
 
                         Draw_Help_element("Fixed_Ice");
                         _help_text = "Watch out for the ice.#If you don't clear it,#the ice will expand.";
@@ -446,7 +446,7 @@ namespace Toy_Blast
                 case 27:
                     {
                        
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
 
                         Draw_Help_element("Fixed_Brick_Block1");
                         Draw_Help_element("Fixed_Brick_Block2");
@@ -461,7 +461,7 @@ namespace Toy_Blast
                     break;
                 case 28:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                      
 
                         DrawGems(1, 4);
@@ -477,7 +477,7 @@ namespace Toy_Blast
 
                 case 29:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                        
                         Draw_Help_element("Move_Pig_Bank");
                         _help_text = "Piggy Bank can be cleared#with Rocket or Bomb";
@@ -488,7 +488,7 @@ namespace Toy_Blast
                     break;
                 case 30:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
 
                       
                         for (int v = 0; v < this._listOfRotor.Count; v++)
@@ -503,7 +503,7 @@ namespace Toy_Blast
                     break;
                 case 31:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
 
                         Draw_Help_Contains_String("Hat");
                         _help_text = "Match same color next to#a Magic Bag to see#what's inside!";
@@ -513,7 +513,7 @@ namespace Toy_Blast
                     break;
                 case 32:
                     {
-                    spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                    spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
 
                       
                     Draw_Help_Contains_String("Crystal");
@@ -524,7 +524,7 @@ namespace Toy_Blast
                     break;
                 case 33:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
 
                       
                         Draw_Help_element("Move_Easter_Egg");
@@ -536,7 +536,7 @@ namespace Toy_Blast
                     break;
                 case 34:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
 
                         for (int v = 0; v < this._listOfBowling.Count; v++)
                         {
@@ -550,7 +550,7 @@ namespace Toy_Blast
                     break;
                 case 35:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         DrawGems(0, 3);
                         DrawGems(1, 3);
                         _help_text = "Match 2 containers#together to open it!";
@@ -561,7 +561,7 @@ namespace Toy_Blast
                     break;
                 case 36:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         DrawGems(1, 3);
                         DrawGems(1, 4);
                         _help_text = "Match 2 open containers#to collect the fish!";
@@ -572,7 +572,7 @@ namespace Toy_Blast
                     break;
                 case 37:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
 
 
                         Draw_Help_element("Move_Thief_Pig");
@@ -584,7 +584,7 @@ namespace Toy_Blast
                     break;
                 case 38:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
 
                         Draw_Help_element("Fixed_Igloo");
                         _help_text = "Watch out! The Igloo#generates ice and it#can not be cleared!";
@@ -596,7 +596,7 @@ namespace Toy_Blast
 
                 case 39:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         Draw_Help_Fixed_Items("Fixed_Toaster");
                         _help_text = "Make matches next to the#Cookie Jar and collect#the cookies!";
                         xHelp = 240; yHelp = 70;
@@ -606,7 +606,7 @@ namespace Toy_Blast
                     break;
                 case 40:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         Draw_Help_element("Move_Jar1");
                         Draw_Help_element("Move_Jar2");
                         Draw_Help_element("Move_Jar3");
@@ -621,7 +621,7 @@ namespace Toy_Blast
                     break;
                 case 41:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         Draw_Help_Fixed_Items("Fixed_Canon_One");
                         _help_text = "Make 3 matches next#to the Acron-Generator#to create Acrons!";
                         xHelp = 240; yHelp = 70;
@@ -631,7 +631,7 @@ namespace Toy_Blast
                     break;
                 case 42:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         Draw_Help_element("Move_Pumpkin_One");
                         _help_text = "Make 3 matches next#to the shell to#collect the Pearl!";
                         xHelp = 240; yHelp = 120;
@@ -641,7 +641,7 @@ namespace Toy_Blast
                     break;
                 case 43:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         Draw_Help_Fixed_Items("Fixed_Washer_One");
                         _help_text = "Make 3 matches next#to a Washer to#generate Bubbles!";
                         xHelp = 240; yHelp = 60;
@@ -651,7 +651,7 @@ namespace Toy_Blast
                     break;
                 case 44:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
 
                         for (int v = 0; v < this._listOfBowling.Count; v++)
                         {
@@ -665,7 +665,7 @@ namespace Toy_Blast
                     break;
                 case 45:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         Draw_Help_element("Fixed_Metal");
                         Draw_Help_element("Move_Bomb_Blast");
                         Draw_Help_element("Move_Vertical_Blast");
@@ -678,7 +678,7 @@ namespace Toy_Blast
                     break;
                 case 46:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         Draw_Help_element("Move_Ufo_One");
                         _help_text = "Match cubes next to a#Light Bulb twice in a#row to collect it!";
                         xHelp = 240; yHelp = 70;
@@ -688,7 +688,7 @@ namespace Toy_Blast
                     break;
                 case 47:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         Draw_Help_Fixed_Items("Fixed_Carton_One");
                         _help_text = "Make 4 matches next#to an Egg-Carton to#generate eggs!";
                         xHelp = 240; yHelp = 70;
@@ -698,7 +698,7 @@ namespace Toy_Blast
                     break;
                 case 48:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         Draw_Help_Fixed_Items("Fixed_Toaster1");
                         Draw_Help_Fixed_Items("Fixed_Toaster2");
                         _help_text = "Make a color match next#to Colored Cookie jar#to collect the cookies!";
@@ -709,7 +709,7 @@ namespace Toy_Blast
                     break;
                 case 49:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         Draw_Help_element("Move_Crab");
                         _help_text = "Crab swaps with a cube#on every move! It can be#cleared with Rocket or Bomb!";
                         xHelp = 240; yHelp = 60;
@@ -719,7 +719,7 @@ namespace Toy_Blast
                     break;
                 case 50:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
 
 
                         for (int v = 0; v < this._listOfStack.Count; v++)
@@ -734,7 +734,7 @@ namespace Toy_Blast
                     break;
                 case 51:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         Draw_Help_element("Move_Soap");
                         _help_text = "Clear Soap with Rocket or#Bomb to create Bubbles!";
                         xHelp = 200; yHelp = 70;
@@ -744,7 +744,7 @@ namespace Toy_Blast
                     break;
                 case 52:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         Draw_Help_Fixed_Items("Fixed_LaunchPad_One");
                         _help_text = "Make 3 matches next#to a Launch Pad to#launch Rocket Toy!";
                         xHelp = 140; yHelp = 70;
@@ -754,7 +754,7 @@ namespace Toy_Blast
                     break;
                 case 53:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         Draw_Help_Contains_String("Fly");
                         _help_text = "Make 2 color matches next#to a closed Butterfly#to collect it!";
                         xHelp = 20; yHelp = 70;
@@ -764,7 +764,7 @@ namespace Toy_Blast
                     break;
                 case 54:
                     {
-                        spriteBatch.Draw(screenManager.blank, new Rectangle((int)0, (int)(0), (int)(Device_Width), (int)(Device_Height)), Color.Black * 0.75f);
+                        spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         Draw_Help_Contains_String("Teddy");
                         _help_text = "Put Teddy Bear in the#box to collect it!";
                         xHelp = 20; yHelp = 190;

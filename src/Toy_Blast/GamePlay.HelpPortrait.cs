@@ -50,7 +50,7 @@ namespace Toy_Blast
                                         + "#or more cubes to"
                                         + "#collect them!";
 
-                    xHelp = (int)40;
+                    xHelp = 40;
                     yHelp = 100;
                     help_box_scale = 1.0f;
                     DrawHand(1, 5);
@@ -61,7 +61,7 @@ namespace Toy_Blast
                                         + "#cubes to finish"
                                         + "#the level!";
 
-                    xHelp = (int)10;
+                    xHelp = 10;
                     yHelp = 260;
                     help_box_scale = 1.0f;
 
@@ -91,7 +91,7 @@ namespace Toy_Blast
                                         + "#cubes to see"
                                         + "#what happens!";
 
-                    xHelp = (int)40;
+                    xHelp = 40;
                     yHelp = 110;
                     help_box_scale = 1.0f;
                     DrawHand(3, 3);
@@ -114,7 +114,7 @@ namespace Toy_Blast
                                         + "#the Rocket to"
                                         + "#see what it does!";
 
-                    xHelp = (int)40;
+                    xHelp = 40;
                     yHelp = 140;
 
 
@@ -146,8 +146,8 @@ namespace Toy_Blast
                                         + "#match of 7"
                                         + "#cubes";
 
-                    xHelp = (int)80;
-                    yHelp = (int)120;
+                    xHelp = 80;
+                    yHelp = 120;
                     help_box_scale = 0.9f;
                     DrawHand(2, 3);
                     break;
@@ -167,7 +167,7 @@ namespace Toy_Blast
                                         + "#the BOMB to clear"
                                         + "#its neighbours!";
 
-                    xHelp = (int)40;
+                    xHelp = 40;
                     yHelp = 160;
                     help_box_scale = 1.0f;
                     scale_element = 0.35f;
@@ -198,8 +198,8 @@ namespace Toy_Blast
                                         + "#create a very"
                                         + "#special item!";
 
-                    xHelp = (int)50;
-                    yHelp = (int)110;
+                    xHelp = 50;
+                    yHelp = 110;
                     help_box_scale = 1.0f;
                     DrawHand(3, 4);
                     break;
@@ -222,7 +222,7 @@ namespace Toy_Blast
                                        + "#collect every cubes"
                                        + "#of that color!";
 
-                    xHelp = (int)40;
+                    xHelp = 40;
                     yHelp = 180;
                     help_box_scale = 1f;
                     scale_element = 0.35f;
@@ -248,7 +248,7 @@ namespace Toy_Blast
                                       + "#items to make"
                                       + "#a special effect";
 
-                    xHelp = (int)40;
+                    xHelp = 40;
                     yHelp = 180;
                     help_box_scale = 1f;
                     DrawHand(4, 5);
@@ -283,7 +283,7 @@ namespace Toy_Blast
                                          + "#select the"
                                          + "#Hammer!";
 
-                    xHelp = (int)-100;
+                    xHelp = -100;
                     yHelp = 500;
                     help_box_scale = 0.7f;
                     scale_element = 0.3f;
@@ -328,8 +328,8 @@ namespace Toy_Blast
                                         + "#to a Balloon to"
                                         + "#collect it"; ;
 
-                    xHelp = (int)40;
-                    yHelp = (int)180;
+                    xHelp = 40;
+                    yHelp = 180;
                     help_box_scale = 1.0f;
                     scale_element = 0.37f;
 
@@ -349,7 +349,7 @@ namespace Toy_Blast
                                         + "#select the"
                                         + "#Row Cleaner!";
 
-                    xHelp = (int)5;
+                    xHelp = 5;
                     yHelp = 460;
                     help_box_scale = 0.8f;
                     scale_element = 0.35f;
@@ -366,7 +366,7 @@ namespace Toy_Blast
                                         + "#clear elements"
                                         + "#of this row";
 
-                    xHelp = (int)40;
+                    xHelp = 40;
                     yHelp = 200;
                     help_box_scale = 0.8f;
                     scale_element = 0.35f;
@@ -399,7 +399,7 @@ namespace Toy_Blast
                                         + "#on the Bubble"
                                         + "#to clear it";
 
-                    xHelp = (int)40;
+                    xHelp = 40;
                     yHelp = 120;
                     help_box_scale = 0.83f;
                     scale_element = 0.35f;
@@ -421,7 +421,7 @@ namespace Toy_Blast
                                         + "#select the"
                                         + "#Column Cleaner!";
 
-                    xHelp = (int)80;
+                    xHelp = 80;
                     yHelp = 480;
                     help_box_scale = 0.8f;
                     scale_element = 0.33f;
@@ -460,7 +460,7 @@ namespace Toy_Blast
                                         + "#to break it";
 
                     xHelp = 20;
-                    yHelp = (int)130;
+                    yHelp = 130;
                     help_box_scale = 0.89f;
                     scale_element = 0.33f;
                     DrawHand(3, 2);
@@ -481,7 +481,7 @@ namespace Toy_Blast
                                         + "#Wand!";
 
 
-                    xHelp = (int)90;
+                    xHelp = 90;
                     yHelp = 480;
                     help_box_scale = 0.83f;
                     scale_element = 0.3f;
@@ -498,7 +498,7 @@ namespace Toy_Blast
                                         + "#all same color cubes";
 
                     xHelp = 40;
-                    yHelp = (int)150;
+                    yHelp = 150;
                     help_box_scale = 0.88f;
                     scale_element = 0.3f;
                     DrawHand(3, 4);
@@ -528,8 +528,8 @@ namespace Toy_Blast
                                         + "#next to Ice to"
                                         + "#break it";
 
-                    xHelp = (int)40;
-                    yHelp = (int)380;
+                    xHelp = 40;
+                    yHelp = 380;
                     help_box_scale = 0.85f;
                     scale_element = 0.31f;
                     DrawHand(1, 0);
@@ -550,7 +550,7 @@ namespace Toy_Blast
                                         + "#Syringe!";
 
 
-                    xHelp = (int)120;
+                    xHelp = 120;
                     yHelp = 480;
                     help_box_scale = 0.8f;
                     scale_element = 0.3f;
@@ -566,7 +566,7 @@ namespace Toy_Blast
                                         + "#its color";
 
                     xHelp = 40;
-                    yHelp = (int)190;
+                    yHelp = 190;
                     help_box_scale = 0.8f;
                     scale_element = 0.33f;
                     DrawHand(4, 4);
@@ -608,7 +608,7 @@ namespace Toy_Blast
                                          "#don't clear it,the" +
                                          "#web will expand.";
 
-                    xHelp = (int)40;
+                    xHelp = 40;
                     yHelp = 260;
                     help_box_scale = 0.9f;
                     scale_element = 0.35f;
@@ -630,7 +630,7 @@ namespace Toy_Blast
                                          "#Brick to break it.";
 
 
-                    xHelp = (int)40;
+                    xHelp = 40;
                     yHelp = 170;
                     help_box_scale = 1.0f;
                     scale_element = 0.35f;
@@ -651,7 +651,7 @@ namespace Toy_Blast
                                         "#cube before it" +
                                         "#explodes.";
 
-                    xHelp = (int)40;
+                    xHelp = 40;
                     yHelp = 460;
                     help_box_scale = 0.8f;
                     scale_element = 0.33f;
@@ -668,7 +668,7 @@ namespace Toy_Blast
                                         "#be cleared with" +
                                         "#Rocket or Bomb";
 
-                    xHelp = (int)40;
+                    xHelp = 40;
                     yHelp = 500;
                     help_box_scale = 0.9f;
                     scale_element = 0.33f;
@@ -690,7 +690,7 @@ namespace Toy_Blast
                                         "#Glass-Tray to" +
                                         "#collect it!";
 
-                    xHelp = (int)40;
+                    xHelp = 40;
                     yHelp = 130;
                     help_box_scale = 0.9f;
                     scale_element = 0.33f;
@@ -707,7 +707,7 @@ namespace Toy_Blast
                                         "#Box to see" +
                                         "#what's inside!";
 
-                    xHelp = (int)40;
+                    xHelp = 40;
                     yHelp = 120;
                     help_box_scale = 0.9f;
                     scale_element = 0.32f;
@@ -723,7 +723,7 @@ namespace Toy_Blast
                                         "#every move you" +
                                         "#make!";
 
-                    xHelp = (int)40;
+                    xHelp = 40;
                     yHelp = 60;
                     help_box_scale = 1.0f;
                     scale_element = 0.35f;
@@ -739,7 +739,7 @@ namespace Toy_Blast
                                         "#to the Easter Egg" +
                                         "#to get the chocolate!";
 
-                    xHelp = (int)40;
+                    xHelp = 40;
                     yHelp = 100;
                     help_box_scale = 1f;
                     scale_element = 0.33f;
@@ -758,7 +758,7 @@ namespace Toy_Blast
                                         "#to Plate to collect" +
                                         "#Nachos Dish!";
 
-                    xHelp = (int)20;
+                    xHelp = 20;
                     yHelp = 160;
                     help_box_scale = 1f;
                     scale_element = 0.35f;
@@ -775,8 +775,8 @@ namespace Toy_Blast
                                         "#together to break" +
                                         "#the glass!";
 
-                    xHelp = (int)40;
-                    yHelp = (int)90;
+                    xHelp = 40;
+                    yHelp = 90;
                     help_box_scale = 0.9f;
                     scale_element = 0.33f;
                     DrawHand(1, 3);
@@ -792,8 +792,8 @@ namespace Toy_Blast
                                         "#to collect the" +
                                         "#Butterfly!";
 
-                    xHelp = (int)40;
-                    yHelp = (int)90;
+                    xHelp = 40;
+                    yHelp = 90;
                     help_box_scale = 1.0f;
                     scale_element = 0.33f;
                     DrawHand(1, 3);
@@ -810,7 +810,7 @@ namespace Toy_Blast
                                         "#Bomb two times!";
 
 
-                    xHelp = (int)20;
+                    xHelp = 20;
                     yHelp = 500;
                     help_box_scale = 1f;
                     scale_element = 0.33f;
@@ -831,7 +831,7 @@ namespace Toy_Blast
                                         "#generates web and it" +
                                         "#can not be cleared!";
 
-                    xHelp = (int)20;
+                    xHelp = 20;
                     yHelp = 370;
                     help_box_scale = 1f;
                     scale_element = 0.32f;
@@ -847,8 +847,8 @@ namespace Toy_Blast
                                         "#to the Carrot Field" +
                                         "#to collect Carrots!";
 
-                    xHelp = (int)40;
-                    yHelp = (int)110;
+                    xHelp = 40;
+                    yHelp = 110;
                     help_box_scale = 0.9f;
                     scale_element = 0.32f;
 
@@ -869,8 +869,8 @@ namespace Toy_Blast
                                         "#to collect it!";
 
 
-                    xHelp = (int)30;
-                    yHelp = (int)70;
+                    xHelp = 30;
+                    yHelp = 70;
                     help_box_scale = 0.95f;
                     scale_element = 0.33f;
 
@@ -887,7 +887,7 @@ namespace Toy_Blast
                                         "#Acorn-Generator" +
                                         "#to create Acorns!";
 
-                    xHelp = (int)40;
+                    xHelp = 40;
                     yHelp = 100;
                     help_box_scale = 0.9f;
                     scale_element = 0.35f;
@@ -905,8 +905,8 @@ namespace Toy_Blast
                                         "#to collect Filled" +
                                         "#Glass!";
 
-                    xHelp = (int)20;
-                    yHelp = (int)60;
+                    xHelp = 20;
+                    yHelp = 60;
                     help_box_scale = 1f;
                     scale_element = 0.33f;
 
@@ -921,8 +921,8 @@ namespace Toy_Blast
                                         "#to generate" +
                                         "#Bubbles!";
 
-                    xHelp = (int)20;
-                    yHelp = (int)60;
+                    xHelp = 20;
+                    yHelp = 60;
                     help_box_scale = 0.9f;
                     scale_element = 0.35f;
 
@@ -941,8 +941,8 @@ namespace Toy_Blast
                                         "#next to Bowling Pins" +
                                         "#to knock them down!";
 
-                    xHelp = (int)20;
-                    yHelp = (int)120;
+                    xHelp = 20;
+                    yHelp = 120;
                     help_box_scale = 1f;
                     scale_element = 0.33f;
 
@@ -958,8 +958,8 @@ namespace Toy_Blast
                                         "#be cleared with" +
                                         "#Rocket or Bomb!";
 
-                    xHelp = (int)40;
-                    yHelp = (int)160;
+                    xHelp = 40;
+                    yHelp = 160;
                     help_box_scale = 0.9f;
                     scale_element = 0.35f;
 
@@ -976,8 +976,8 @@ namespace Toy_Blast
                                         "#in a row to" +
                                         "#collect them!";
 
-                    xHelp = (int)40;
-                    yHelp = (int)130;
+                    xHelp = 40;
+                    yHelp = 130;
                     help_box_scale = 0.9f;
                     scale_element = 0.35f;
 
@@ -995,7 +995,7 @@ namespace Toy_Blast
                                         "#Maker to generate" +
                                         "#Easter eggs!";
 
-                    xHelp = (int)40;
+                    xHelp = 40;
                     yHelp = 80;
                     help_box_scale = 0.9f;
                     scale_element = 0.33f;
@@ -1012,7 +1012,7 @@ namespace Toy_Blast
                                         "#cookies!";
 
                     xHelp = 20;
-                    yHelp = (int)55;
+                    yHelp = 55;
                     help_box_scale = 1f;
                     scale_element = 0.33f;
 
@@ -1026,7 +1026,7 @@ namespace Toy_Blast
                                         "#It can be cleared" +
                                         "#with Rocket or Bomb!";
 
-                    xHelp = (int)10;
+                    xHelp = 10;
                     yHelp = 120;
                     help_box_scale = 1.05f;
                     scale_element = 0.33f;
@@ -1077,8 +1077,8 @@ namespace Toy_Blast
                                         "#Pad to launch" +
                                         "#Rocket Toy!";
 
-                    xHelp = (int)40;
-                    yHelp = (int)150;
+                    xHelp = 40;
+                    yHelp = 150;
                     help_box_scale = 0.9f;
                     scale_element = 0.33f;
                     break;
@@ -1091,8 +1091,8 @@ namespace Toy_Blast
                                         "#matches next to" +
                                         "#a box to break it!";
 
-                    xHelp = (int)20;
-                    yHelp = (int)60;
+                    xHelp = 20;
+                    yHelp = 60;
                     help_box_scale = 1f;
                     scale_element = 0.35f;
                     break;
@@ -1105,8 +1105,8 @@ namespace Toy_Blast
                                         "#in the box" +
                                         "#to collect it!";
 
-                    xHelp = (int)40;
-                    yHelp = (int)80;
+                    xHelp = 40;
+                    yHelp = 80;
                     help_box_scale = 0.8f;
                     scale_element = 0.33f;
 
@@ -1122,12 +1122,12 @@ namespace Toy_Blast
             current_y = 168 * help_box_scale;
             current_x = 0 * help_box_scale;
 
-            spriteBatch.Draw(SpriteArray[5], new Rectangle(xHelp, yHelp + (int)70, textureWidth, textureHeight), Color.White);
+            spriteBatch.Draw(SpriteArray[5], new Rectangle(xHelp, yHelp + 70, textureWidth, textureHeight), Color.White);
             string[] words = help_text.Split('#');
             for (space_numbers = 0; space_numbers < words.Length; space_numbers++)
             {
                 spriteBatch.DrawString(NEW_FONT, words[space_numbers], new Vector2(xHelp + current_y + ((width_width - scale_element * NEW_FONT.MeasureString(words[space_numbers]).Width) / 2),
-                                    (int)70 + yHelp + current_x + ((height_height - (words.Length * height_gap)) / 2) + space_numbers * height_gap), Color.White, 0, new Vector2(0, 0), scale_element, SpriteEffects.None, 0);
+                                    70 + yHelp + current_x + ((height_height - (words.Length * height_gap)) / 2) + space_numbers * height_gap), Color.White, 0, new Vector2(0, 0), scale_element, SpriteEffects.None, 0);
             }
 
             spriteBatch.Draw(_assets[25], new Vector2(xHelp + textureWidth - _assets[25].Width, yHelp + textureHeight - _assets[25].Height / 2), Color.White);

@@ -376,7 +376,7 @@ namespace Toy_Blast
                 {
                     if (borderMatrix[i, j + 1] != "None")
                     {
-                        spriteBatch.Draw(textShadows[1], new Rectangle((int)(leftGap + (j + 1) * imageWidth - border_width), upperGap + i * imageHeight, border_width, imageHeight), _border_Color);
+                        spriteBatch.Draw(textShadows[1], new Rectangle(leftGap + (j + 1) * imageWidth - border_width, upperGap + i * imageHeight, border_width, imageHeight), _border_Color);
                     }
                 }
 
@@ -392,7 +392,7 @@ namespace Toy_Blast
                 {
                     if (borderMatrix[i + 1, j] != "None")
                     {
-                        spriteBatch.Draw(textShadows[0], new Rectangle((int)(leftGap + j * imageWidth), upperGap + (i + 1) * imageHeight - border_width, imageWidth, border_width), _border_Color);
+                        spriteBatch.Draw(textShadows[0], new Rectangle(leftGap + j * imageWidth, upperGap + (i + 1) * imageHeight - border_width, imageWidth, border_width), _border_Color);
                     }
                 }
 
@@ -400,27 +400,27 @@ namespace Toy_Blast
                 {
                     if (borderMatrix[i - 1, j] != "None")
                     {
-                        spriteBatch.Draw(textShadows[0], new Rectangle((int)(leftGap + j * imageWidth), (int)(upperGap + i * imageHeight), imageWidth, border_width), _border_Color);
+                        spriteBatch.Draw(textShadows[0], new Rectangle(leftGap + j * imageWidth, upperGap + i * imageHeight, imageWidth, border_width), _border_Color);
                     }
                 }
             }
 
             if (borderMatrix[i, j] != "None" && j == cols - 1)
             {
-                spriteBatch.Draw(textShadows[1], new Rectangle((int)(leftGap + (j + 1) * imageWidth), upperGap + i * imageHeight, border_width, imageHeight), _border_Color);
+                spriteBatch.Draw(textShadows[1], new Rectangle(leftGap + (j + 1) * imageWidth, upperGap + i * imageHeight, border_width, imageHeight), _border_Color);
             }
             else if (borderMatrix[i, j] != "None" && j == 0)
             {
-                spriteBatch.Draw(textShadows[1], new Rectangle((int)(leftGap + j * imageWidth - border_width), upperGap + i * imageHeight, border_width, imageHeight), _border_Color);
+                spriteBatch.Draw(textShadows[1], new Rectangle(leftGap + j * imageWidth - border_width, upperGap + i * imageHeight, border_width, imageHeight), _border_Color);
             }
 
             if (borderMatrix[i, j] != "None" && i == rows - 1)
             {
-                spriteBatch.Draw(textShadows[0], new Rectangle((int)(leftGap + j * imageWidth), (upperGap + (i + 1) * imageHeight), imageWidth, border_width), _border_Color);
+                spriteBatch.Draw(textShadows[0], new Rectangle(leftGap + j * imageWidth, (upperGap + (i + 1) * imageHeight), imageWidth, border_width), _border_Color);
             }
             else if (borderMatrix[i, j] != "None" && i == 0)
             {
-                spriteBatch.Draw(textShadows[0], new Rectangle((int)(leftGap + j * imageWidth), (int)(upperGap + i * imageHeight - border_width), imageWidth, border_width), _border_Color);
+                spriteBatch.Draw(textShadows[0], new Rectangle(leftGap + j * imageWidth, upperGap + i * imageHeight - border_width, imageWidth, border_width), _border_Color);
             }
         }
 
@@ -516,15 +516,15 @@ namespace Toy_Blast
                 {
                     isBomb_available = true;
 
-                    spriteBatch.DrawString(Bitmap_Font, text, new Vector2((float)(leftGap + j * imageWidth + (imageWidth - 0.5f * scale_for_orientation * scal_bomb_effect * Bitmap_Font.MeasureString(text).Width) / 2f),
-                       (float)(upperGap + i * imageHeight + (imageHeight - 0.5f * scale_for_orientation * scal_bomb_effect * Bitmap_Font.MeasureString(text).Height) / 2f) + 12 * scale_for_orientation),
+                    spriteBatch.DrawString(Bitmap_Font, text, new Vector2((leftGap + j * imageWidth + (imageWidth - 0.5f * scale_for_orientation * scal_bomb_effect * Bitmap_Font.MeasureString(text).Width) / 2f),
+                       (upperGap + i * imageHeight + (imageHeight - 0.5f * scale_for_orientation * scal_bomb_effect * Bitmap_Font.MeasureString(text).Height) / 2f) + 12 * scale_for_orientation),
                             _timer_bomb_moves_color_actual[color_counter - 1], 0f, new Vector2(0, 0),
                        0.5f * scale_for_orientation * scal_bomb_effect, SpriteEffects.None, 0f);
                 }
                 else
                 {
-                    spriteBatch.DrawString(Bitmap_Font, text, new Vector2((float)(leftGap + j * imageWidth + (imageWidth - 0.5f * scale_for_orientation * Bitmap_Font.MeasureString(text).Width) / 2f),
-                       (float)(upperGap + i * imageHeight + (imageHeight - 0.5f * scale_for_orientation * Bitmap_Font.MeasureString(text).Height) / 2f) + 12 * scale_for_orientation),
+                    spriteBatch.DrawString(Bitmap_Font, text, new Vector2((leftGap + j * imageWidth + (imageWidth - 0.5f * scale_for_orientation * Bitmap_Font.MeasureString(text).Width) / 2f),
+                       (upperGap + i * imageHeight + (imageHeight - 0.5f * scale_for_orientation * Bitmap_Font.MeasureString(text).Height) / 2f) + 12 * scale_for_orientation),
                             _timer_bomb_moves_color_actual[color_counter - 1], 0f, new Vector2(0, 0),
                        0.5f * scale_for_orientation, SpriteEffects.None, 0f);
                 }

@@ -230,8 +230,8 @@ namespace Toy_Blast {
                             canMove = true;
                             Timeline.createParallel()
                                 .beginParallel()
-                                .push(Tween.to(_tweenObject, (int)0, 1f).ease(TweenEquations.easeInOutElastic).target(600))
-                                .push(Tween.to(_tweenObject, (int)1, 1).ease(TweenEquations.easeNone).target(0.1f))
+                                .push(Tween.to(_tweenObject, 0, 1f).ease(TweenEquations.easeInOutElastic).target(600))
+                                .push(Tween.to(_tweenObject, 1, 1).ease(TweenEquations.easeNone).target(0.1f))
                             .end()
                             .start(screenManager.tweenManager);
                         }

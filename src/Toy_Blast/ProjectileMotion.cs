@@ -92,13 +92,13 @@ namespace Toy_Blast
         /// </summary>
         public void valuesformation(int x,int y)
         {
-            currX = (int)x;
-            currY = (int)y;
+            currX = x;
+            currY = y;
             theta1 = (Math.PI * angle) / 180;
             Scale_x = (float)(Math.Cos(theta1));
             Scale_y = (float)(Math.Sin(theta1));
-            velocity_x = (float)((Scale_x) * power);
-            velocity_y = (float)((Scale_y) * power);
+            velocity_x = Scale_x * power;
+            velocity_y = Scale_y * power;
         }
         /// <summary>
         /// The y position is cut to whole pixels every frame (x keeps its fraction, so a slow

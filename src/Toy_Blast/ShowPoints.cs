@@ -94,9 +94,9 @@ namespace Toy_Blast
 		void AddScore()
 		{
 			GamePlay.levelScore += score;
-			if ((GamePlay.Instance.bar_length + ((int)score * GamePlay.stepSize)) < GamePlay.Instance.bar_total_width)
+			if ((GamePlay.Instance.bar_length + (score * GamePlay.stepSize)) < GamePlay.Instance.bar_total_width)
 			{
-				GamePlay.Instance.bar_length += (int)score * GamePlay.stepSize;
+				GamePlay.Instance.bar_length += score * GamePlay.stepSize;
 			}
 			else
 			{
