@@ -139,10 +139,10 @@ namespace Toy_Blast
                                         temp_move_index_matrix[y, x] = 0;  // 0 ko matlab hai nahi hilega
                                         break;
                                     }
-                                    // `NotInNewElements` returns true when a block already targets
+                                    // `IsInNewElements` returns true when a block already targets
                                     // this cell, so a new `NewBlock` is only added once per source
                                     // cell.
-                                    if (!NotInNewElements(p, x))
+                                    if (!IsInNewElements(p, x))
                                     {
                                         _list_of_new_created_blocks.Add(new NewBlock(p, x, countGap, true));
                                         _matrix[p, x] = "Blank";
@@ -195,12 +195,12 @@ namespace Toy_Blast
                 for (int j = 0; j < cols; j++)
                 {
                     // Any blank left after all passes, with no "F" piece above it in the real
-                    // board, gets a spawned block with gap 1. The `NotInNewElements` check keeps a
+                    // board, gets a spawned block with gap 1. The `IsInNewElements` check keeps a
                     // cell from being listed twice.
                     if (temp_calculation_matrix[i, j] == "Blank")
                     {
                         countGap = 1;
-                        if (!isFixedAvailable_In_Col(i, j) && !NotInNewElements(i, j))
+                        if (!isFixedAvailable_In_Col(i, j) && !IsInNewElements(i, j))
                             _list_of_new_created_blocks.Add(new NewBlock(i, j, countGap, false));
                     }
                 }
@@ -220,9 +220,9 @@ namespace Toy_Blast
         }
 
         /// <summary>
-        /// Returns true, despite the name, when some pending `NewBlock` already ends at (row, col).
+        /// Returns true when some pending `NewBlock` already ends at (row, col).
         /// </summary>
-        private bool NotInNewElements(int row, int col)
+        private bool IsInNewElements(int row, int col)
         {
             for (int i = 0; i < this._list_of_new_created_blocks.Count; ++i)
             {
@@ -482,7 +482,7 @@ namespace Toy_Blast
         {
             for (int i = 0; i < rows; ++i)
             {
-                if (_matrix[i, col] != "None" && _matrix[i, col] != "Blank" && !NotInMatchedBlocks(i, col))
+                if (_matrix[i, col] != "None" && _matrix[i, col] != "Blank" && !IsInMatchedBlocks(i, col))
                     _listOfMatchedBlock.Add(new Block(i, col, ("Vertical_Blast" + bullet_number)));
             }
         }
@@ -538,18 +538,18 @@ namespace Toy_Blast
         {
             for (int i = 0; i < cols; ++i)
             {
-                if (_matrix[row, i] != "None" && _matrix[row, i] != "Blank" && !NotInMatchedBlocks(row, i))
+                if (_matrix[row, i] != "None" && _matrix[row, i] != "Blank" && !IsInMatchedBlocks(row, i))
                     _listOfMatchedBlock.Add(new Block(row, i, ("Horizontal_Blast"+this.bullet_number)));
             }
         }
 
         /// <summary>
-        /// Only queues a "Bomb" merge action for the cell, skipping it when `NotInMergedAction`
+        /// Only queues a "Bomb" merge action for the cell, skipping it when `IsInMergedAction`
         /// reports one. The blast itself runs later from that queue.
         /// </summary>
         public void BombGemDeletion(int row, int col, bool canCheckForCollect = false)
         {
-            if (!NotInMergedAction(row, col))
+            if (!IsInMergedAction(row, col))
                 _list_Of_Merge_Power.Add(new Merge_Power_Action(row, col, "Bomb",  "", -1, canCheckForCollect));
         }
 
@@ -589,7 +589,7 @@ namespace Toy_Blast
                             _matrix[row, col] = "Blank";
                             continue;
                         }
-                        if (!NotInMatchedBlocks(i, j))
+                        if (!IsInMatchedBlocks(i, j))
                             list.Add(new Block(i, j, "Bomb_Blast"));
                     }
                 }
@@ -636,7 +636,7 @@ namespace Toy_Blast
             {
                 for (int j = col - 2; j <= col + 2; ++j)
                 {
-                    if (i >= 0 && i < rows && j >= 0 && j < cols && _matrix[i, j] != "None" && _matrix[i, j] != "Blank" && !_matrix[i, j].Contains("Move_Toy") && !NotInMatchedBlocks(i, j))
+                    if (i >= 0 && i < rows && j >= 0 && j < cols && _matrix[i, j] != "None" && _matrix[i, j] != "Blank" && !_matrix[i, j].Contains("Move_Toy") && !IsInMatchedBlocks(i, j))
                         _listOfMatchedBlock.Add(new Block(i, j, ""));
                 }
             }

@@ -48,7 +48,7 @@ namespace Toy_Blast
 			while (layer < rows) {
 				for (int i = _row - layer; i <= _row + layer; i++) {
 					for (int j = _col - layer; j <= _col + layer; j++) {
-						if (i >= 0 && i < rows && j >= 0 && j < cols && !NotInMatchedBlocks(i, j)) {
+						if (i >= 0 && i < rows && j >= 0 && j < cols && !IsInMatchedBlocks(i, j)) {
 							_listOfMatchedBlock.Add(new Block(i, j, delay));
 						}
 					}
@@ -61,7 +61,7 @@ namespace Toy_Blast
 			while (layer < cols) {
 				for (int j = _col - layer; j <= _col + layer; j++) {
 					for (int i = _row - layer; i <= _row + layer; i++) {
-						if (i >= 0 && i < rows && j >= 0 && j < cols && !NotInMatchedBlocks(i, j)) {
+						if (i >= 0 && i < rows && j >= 0 && j < cols && !IsInMatchedBlocks(i, j)) {
 							_listOfMatchedBlock.Add(new Block(i, j, delay));
 						}
 					}
@@ -602,11 +602,11 @@ namespace Toy_Blast
 		}
 
 		private void AddIntoList(int i, int j) {
-			if (!NotInMatchedBlocks(i, j))
+			if (!IsInMatchedBlocks(i, j))
 				_listOfMatchedBlock.Add(new Block(i, j, ""));
 		}
 
-		public bool NotInMatchedBlocks(int row, int col) {
+		public bool IsInMatchedBlocks(int row, int col) {
 			for (int i = 0; i < _listOfMatchedBlock.Count; i++) {
 				if (row == _listOfMatchedBlock[i].Row && col == _listOfMatchedBlock[i].Col) {
 					return true;
@@ -615,7 +615,7 @@ namespace Toy_Blast
 			return false;
 		}
 
-		public bool NotInMergedAction(int row, int col) {
+		public bool IsInMergedAction(int row, int col) {
 			for (int i = 0; i < _list_Of_Merge_Power.Count; i++)
 				if (row == _list_Of_Merge_Power[i].Row && col == _list_Of_Merge_Power[i].Col)
 					return true;

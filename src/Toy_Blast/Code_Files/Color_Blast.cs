@@ -74,7 +74,7 @@ namespace Toy_Blast.Code_Files
         /// <summary>
         /// Each match is added to _listOfMatchedBlock and gets a beam whose delay steps 0, 5, 10
         /// and so on in row-major order, so the fourth tile's beam waits 15 Movement calls. A cell
-        /// only counts when NotInMatchedBlocks returns false for it.
+        /// only counts when IsInMatchedBlocks returns false for it.
         /// </summary>
         public void ColorBlastCode(int rowIndex, int colIndex, string color)
         {
@@ -87,7 +87,7 @@ namespace Toy_Blast.Code_Files
                     {
                         if (GamePlay._matrix[i, j].Contains("Move_Block"))
                         {
-                            if ((GamePlay._matrix[i, j][GamePlay._matrix[i, j].Length - 1] + "") == color && !GamePlay.Instance.NotInMatchedBlocks(i, j))
+                            if ((GamePlay._matrix[i, j][GamePlay._matrix[i, j].Length - 1] + "") == color && !GamePlay.Instance.IsInMatchedBlocks(i, j))
                             {
                                 GamePlay.Instance._listOfMatchedBlock.Add(new Block(i, j, "Color_Blast"));
                                 _list_of_shooting_point.Add(new Shoot(position, i, j, index));
@@ -107,7 +107,7 @@ namespace Toy_Blast.Code_Files
                         {
                             if (GamePlay._matrix[i, j].Contains("Move_Block"))
                             {
-                                if ((GamePlay._matrix[i, j][GamePlay._matrix[i, j].Length - 1] + "") == color && !GamePlay.Instance.NotInMatchedBlocks(i, j))
+                                if ((GamePlay._matrix[i, j][GamePlay._matrix[i, j].Length - 1] + "") == color && !GamePlay.Instance.IsInMatchedBlocks(i, j))
                                 {
                                     GamePlay.Instance._listOfMatchedBlock.Add(new Block(i, j, "Color_Blast"));
                                     _list_of_shooting_point.Add(new Shoot(position, i, j, index));
