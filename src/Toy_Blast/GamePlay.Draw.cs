@@ -37,7 +37,7 @@ namespace Toy_Blast
             }
             
             string key = "";
-            int texture = 0;
+            int textureIndex = 0;
 
             for (int k = 0; k < _xml_animations.Count; k++)
             {
@@ -64,15 +64,15 @@ namespace Toy_Blast
                         if (CheckForFixed(i,j))
                         {
                             key = _image_mapping_data[_matrix[i, j]].image_name;
-                            texture = _image_mapping_data[_matrix[i, j]].texture_index;
-                            spriteBatch.Draw(Instance._assets[texture], Vector2(leftGap + j * imageWidth + imageWidth / 2, upperGap + i * imageHeight + imageHeight / 2), _sprites[key]._source, Color.White, _sprites[key].angle, _sprites[key].center, _image_mapping_data[_matrix[i, j]].scale * scale_for_orientation, SpriteEffects.None, 0);
+                            textureIndex = _image_mapping_data[_matrix[i, j]].texture_index;
+                            spriteBatch.Draw(Instance._assets[textureIndex], Vector2(leftGap + j * imageWidth + imageWidth / 2, upperGap + i * imageHeight + imageHeight / 2), _sprites[key]._source, Color.White, _sprites[key].angle, _sprites[key].center, _image_mapping_data[_matrix[i, j]].scale * scale_for_orientation, SpriteEffects.None, 0);
                         }
                         else if (CheckForCage(i,j))
                         {
                             GemsTypeDraw(i, j);
                             // handle Cage DRAW
                             key = "Cage";
-                            texture = 13;
+                            textureIndex = 13;
                             _ice_shine.Draw(spriteBatch, 0, Vector2(leftGap + j * imageWidth + imageWidth / 2,
                                 upperGap + i * imageHeight + imageHeight / 2 + 2.5f), 0.55f);
 
@@ -105,18 +105,18 @@ namespace Toy_Blast
                     if (_matrix[i, j] == "Fixed_Ice")
                     {
                         key = _image_mapping_data[_matrix[i, j]].image_name;
-                        texture = _image_mapping_data[_matrix[i, j]].texture_index;
-                        spriteBatch.Draw(Instance._assets[texture], Vector2(leftGap + j * imageWidth + imageWidth / 2, upperGap + i * imageHeight + imageHeight / 2), _sprites[key]._source, Color.White, _sprites[key].angle + MathHelper.ToRadians(90), _sprites[key].center, new Vector2(_image_mapping_data[_matrix[i, j]].scale * scale_for_orientation, _image_mapping_data[_matrix[i, j]].scale * 1.100F * scale_for_orientation), SpriteEffects.None, 0);
+                        textureIndex = _image_mapping_data[_matrix[i, j]].texture_index;
+                        spriteBatch.Draw(Instance._assets[textureIndex], Vector2(leftGap + j * imageWidth + imageWidth / 2, upperGap + i * imageHeight + imageHeight / 2), _sprites[key]._source, Color.White, _sprites[key].angle + MathHelper.ToRadians(90), _sprites[key].center, new Vector2(_image_mapping_data[_matrix[i, j]].scale * scale_for_orientation, _image_mapping_data[_matrix[i, j]].scale * 1.100F * scale_for_orientation), SpriteEffects.None, 0);
                     }
                     else if(_matrix[i, j] == "Fixed_Cage_Ice")
                     {
                         // handle Ice
                         key = _image_mapping_data["Fixed_Ice"].image_name;
-                        texture = _image_mapping_data["Fixed_Ice"].texture_index;
-                        spriteBatch.Draw(Instance._assets[texture], Vector2(leftGap + j * imageWidth + imageWidth / 2, upperGap + i * imageHeight + imageHeight / 2), _sprites[key]._source, Color.White, _sprites[key].angle, _sprites[key].center, _image_mapping_data["Fixed_Ice"].scale * scale_for_orientation, SpriteEffects.None, 0);
+                        textureIndex = _image_mapping_data["Fixed_Ice"].texture_index;
+                        spriteBatch.Draw(Instance._assets[textureIndex], Vector2(leftGap + j * imageWidth + imageWidth / 2, upperGap + i * imageHeight + imageHeight / 2), _sprites[key]._source, Color.White, _sprites[key].angle, _sprites[key].center, _image_mapping_data["Fixed_Ice"].scale * scale_for_orientation, SpriteEffects.None, 0);
                         // handle Cage DRAW
                         key = "Cage";
-                        texture = 13;
+                        textureIndex = 13;
                         _ice_shine.Draw(spriteBatch, 0, Vector2(leftGap + j * imageWidth + imageWidth / 2,
                                                         upperGap + i * imageHeight + imageHeight / 2 + 2.5f), 0.55f);
                     }
@@ -135,9 +135,9 @@ namespace Toy_Blast
 
             if (isCreateIce == true)
             {
-                int count = _listOfIce.Count - 1;
-                _ice_create.Draw(spriteBatch, MathHelper.ToRadians(90), Vector2(leftGap + _listOfIce[count].Y * imageWidth + imageWidth / 2 - 1,
-                    upperGap + _listOfIce[count].X * imageHeight + imageHeight / 2), new Vector2(0.5f, 0.55f));
+                int lastIce = _listOfIce.Count - 1;
+                _ice_create.Draw(spriteBatch, MathHelper.ToRadians(90), Vector2(leftGap + _listOfIce[lastIce].Y * imageWidth + imageWidth / 2 - 1,
+                    upperGap + _listOfIce[lastIce].X * imageHeight + imageHeight / 2), new Vector2(0.5f, 0.55f));
             }
 
             if(noMoreMatch)
@@ -170,8 +170,8 @@ namespace Toy_Blast
                     if (_Bubble_matrix[i, j] == true)
                     {
                         key = _image_mapping_data["Bubble"].image_name;
-                        texture = _image_mapping_data["Bubble"].texture_index;
-                        spriteBatch.Draw(Instance._assets[texture], Vector2(leftGap + j * imageWidth + imageWidth / 2, upperGap + i * imageHeight + imageHeight / 2), _sprites[key]._source,
+                        textureIndex = _image_mapping_data["Bubble"].texture_index;
+                        spriteBatch.Draw(Instance._assets[textureIndex], Vector2(leftGap + j * imageWidth + imageWidth / 2, upperGap + i * imageHeight + imageHeight / 2), _sprites[key]._source,
                             Color.White, _sprites[key].angle, _sprites[key].center, _image_mapping_data["Bubble"].scale * scale_for_orientation, SpriteEffects.None, 0);
                     }
                 }
@@ -329,7 +329,7 @@ namespace Toy_Blast
             spriteBatch.Draw(screenManager.blank, Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.9f);
 
             string key = "";
-            int texture = 0;
+            int textureIndex = 0;
 
             for (int i = 0; i < _listOfBowling.Count; i++)
             {
@@ -346,15 +346,15 @@ namespace Toy_Blast
                         if (CheckForFixed(i,j))
                         {
                             key = _image_mapping_data[_matrix[i, j]].image_name;
-                            texture = _image_mapping_data[_matrix[i, j]].texture_index;
-                            spriteBatch.Draw(Instance._assets[texture], Vector2(leftGap + j * imageWidth + imageWidth / 2, upperGap + i * imageHeight + imageHeight / 2), _sprites[key]._source, Color.White, _sprites[key].angle, _sprites[key].center, Instance._image_mapping_data[_matrix[i, j]].scale * Instance.scale_for_orientation, SpriteEffects.None, 0);
+                            textureIndex = _image_mapping_data[_matrix[i, j]].texture_index;
+                            spriteBatch.Draw(Instance._assets[textureIndex], Vector2(leftGap + j * imageWidth + imageWidth / 2, upperGap + i * imageHeight + imageHeight / 2), _sprites[key]._source, Color.White, _sprites[key].angle, _sprites[key].center, Instance._image_mapping_data[_matrix[i, j]].scale * Instance.scale_for_orientation, SpriteEffects.None, 0);
                         }
                         else if (CheckForCage(i,j))
                         {
                             GemsTypeDraw(i, j);
                             // handle Cage DRAW
                             key = "Cage";
-                            texture = 13;
+                            textureIndex = 13;
                             _ice_shine.Draw(spriteBatch, 0, Vector2(leftGap + j * imageWidth + imageWidth / 2,
                                 upperGap + i * imageHeight + imageHeight / 2 + 2.5f), 0.55f);
 
@@ -375,8 +375,8 @@ namespace Toy_Blast
                     if(_matrix[i,j] == "Fixed_Ice")
                     {
                         key = _image_mapping_data[_matrix[i, j]].image_name;
-                        texture = _image_mapping_data[_matrix[i, j]].texture_index;
-                        spriteBatch.Draw(Instance._assets[texture], Vector2(leftGap + j * imageWidth + imageWidth / 2,
+                        textureIndex = _image_mapping_data[_matrix[i, j]].texture_index;
+                        spriteBatch.Draw(Instance._assets[textureIndex], Vector2(leftGap + j * imageWidth + imageWidth / 2,
                             upperGap + i * imageHeight + imageHeight / 2), _sprites[key]._source, Color.White,
                             _sprites[key].angle + MathHelper.ToRadians(90), _sprites[key].center,
                             new Vector2(_image_mapping_data[_matrix[i, j]].scale * scale_for_orientation, _image_mapping_data[_matrix[i, j]].scale * 1.100F * scale_for_orientation), SpriteEffects.None, 0);
@@ -385,11 +385,11 @@ namespace Toy_Blast
                     {
                         // handle Ice
                         key = _image_mapping_data["Fixed_Ice"].image_name;
-                        texture = _image_mapping_data["Fixed_Ice"].texture_index;
-                        spriteBatch.Draw(Instance._assets[texture], Vector2(leftGap + j * imageWidth + imageWidth / 2, upperGap + i * imageHeight + imageHeight / 2), _sprites[key]._source, Color.White, _sprites[key].angle, _sprites[key].center, _image_mapping_data["Fixed_Ice"].scale * Instance.scale_for_orientation, SpriteEffects.None, 0);
+                        textureIndex = _image_mapping_data["Fixed_Ice"].texture_index;
+                        spriteBatch.Draw(Instance._assets[textureIndex], Vector2(leftGap + j * imageWidth + imageWidth / 2, upperGap + i * imageHeight + imageHeight / 2), _sprites[key]._source, Color.White, _sprites[key].angle, _sprites[key].center, _image_mapping_data["Fixed_Ice"].scale * Instance.scale_for_orientation, SpriteEffects.None, 0);
                         // handle Cage DRAW
                         key = "Cage";
-                        texture = 13;
+                        textureIndex = 13;
                         _ice_shine.Draw(spriteBatch, 0, Vector2(leftGap + j * imageWidth + imageWidth / 2,
                                                         upperGap + i * imageHeight + imageHeight / 2 + 2.5f), 0.55f);
                     }
@@ -412,8 +412,8 @@ namespace Toy_Blast
                     if(_Bubble_matrix[i , j] == true)
                     {
                         key = _image_mapping_data["Bubble"].image_name;
-                        texture = _image_mapping_data["Bubble"].texture_index;
-                        spriteBatch.Draw(Instance._assets[texture], Vector2(leftGap + j * imageWidth + imageWidth / 2, upperGap + i * imageHeight + imageHeight / 2), _sprites[key]._source,
+                        textureIndex = _image_mapping_data["Bubble"].texture_index;
+                        spriteBatch.Draw(Instance._assets[textureIndex], Vector2(leftGap + j * imageWidth + imageWidth / 2, upperGap + i * imageHeight + imageHeight / 2), _sprites[key]._source,
                             Color.White, _sprites[key].angle, _sprites[key].center, _image_mapping_data["Bubble"].scale * Instance.scale_for_orientation, SpriteEffects.None, 0);
                     }
                 }
@@ -463,11 +463,11 @@ namespace Toy_Blast
             spriteBatch.Draw(Instance._assets[14 + power_selected], Vector2(75, 145), null, Color.White, 0, new Vector2(Instance._assets[14 + power_selected].Width / 2, Instance._assets[14 + power_selected].Height / 2), 1f, SpriteEffects.None, 0);
             spriteBatch.DrawString(Bitmap_Font, _power_titles[power_selected], Vector2(150, 90), Color.Yellow, 0, new Vector2(0f, 0f), 1, SpriteEffects.None, 0);
 
-            var stringArray = _power_description[power_selected].Split('#');
+            var descriptionLines = _power_description[power_selected].Split('#');
 
-            for (int i = 0; i < stringArray.Length; i++)
+            for (int i = 0; i < descriptionLines.Length; i++)
             {
-                spriteBatch.DrawString(Bitmap_Font, stringArray[i], Vector2(160, 105 + i * 30 + 35), Color.White, 0, new Vector2(0f, 0f), 0.6f, SpriteEffects.None, 0);
+                spriteBatch.DrawString(Bitmap_Font, descriptionLines[i], Vector2(160, 105 + i * 30 + 35), Color.White, 0, new Vector2(0f, 0f), 0.6f, SpriteEffects.None, 0);
             }
         }
 
@@ -515,11 +515,11 @@ namespace Toy_Blast
                     spriteBatch.DrawString(Bitmap_Font, title[i], Vector2(80, 95 + i * 25), Color.Yellow, 0, new Vector2(0f, 0f), 0.65f, SpriteEffects.None, 0);
 
 
-                var stringArray = _power_description[power_selected].Split('#');
+                var descriptionLines = _power_description[power_selected].Split('#');
 
-                for (int i = 0; i < stringArray.Length; i++)
+                for (int i = 0; i < descriptionLines.Length; i++)
                 {
-                    spriteBatch.DrawString(Bitmap_Font, stringArray[i], Vector2(20, 155 + i * 30), Color.White, 0, new Vector2(0f, 0f), scale, SpriteEffects.None, 0);
+                    spriteBatch.DrawString(Bitmap_Font, descriptionLines[i], Vector2(20, 155 + i * 30), Color.White, 0, new Vector2(0f, 0f), scale, SpriteEffects.None, 0);
                 }
 
 
@@ -559,11 +559,11 @@ namespace Toy_Blast
                 spriteBatch.Draw(Instance._assets[14 + power_selected], Vector2(75, 110), null, Color.White, 0, new Vector2(Instance._assets[14 + power_selected].Width / 2, Instance._assets[14 + power_selected].Height / 2), 1f, SpriteEffects.None, 0);
                 spriteBatch.DrawString(Bitmap_Font, _power_titles[power_selected], Vector2(150, 55), Color.Yellow, 0, new Vector2(0f, 0f), 0.8f, SpriteEffects.None, 0);
 
-                var stringArray = _power_description[power_selected].Split('#');
+                var descriptionLines = _power_description[power_selected].Split('#');
 
-                for (int i = 0; i < stringArray.Length; i++)
+                for (int i = 0; i < descriptionLines.Length; i++)
                 {
-                    spriteBatch.DrawString(Bitmap_Font, stringArray[i], Vector2(160, 105 + i * 30), Color.White, 0, new Vector2(0f, 0f), scale, SpriteEffects.None, 0);
+                    spriteBatch.DrawString(Bitmap_Font, descriptionLines[i], Vector2(160, 105 + i * 30), Color.White, 0, new Vector2(0f, 0f), scale, SpriteEffects.None, 0);
                 }
             }
         }

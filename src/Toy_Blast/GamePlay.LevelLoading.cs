@@ -69,12 +69,12 @@ namespace Toy_Blast
         private void AddtoDictionary(int total_target_count, params string[] indeces)
         {
 
-            string temp_index = indeces[0];
-            List<string> _list = new List<string>();
+            string target_key = indeces[0];
+            List<string> matching_indexes = new List<string>();
 
             for (int i = 1; i < indeces.Length; i++)
             {
-                _list.Add(indeces[i]);
+                matching_indexes.Add(indeces[i]);
             }
 
             int totalNumber = 0;
@@ -82,29 +82,29 @@ namespace Toy_Blast
             {
                 for (int j = 0; j < cols; j++)
                 {
-                    if (_list.Contains(_matrix[i, j]))
+                    if (matching_indexes.Contains(_matrix[i, j]))
                     {
                         totalNumber++;
                     }
                 }
             }
 
-            int remaining_ratio = total_target_count - totalNumber;
+            int remaining_count = total_target_count - totalNumber;
 
-            if (temp_index == "Move_Pig_Bank")
+            if (target_key == "Move_Pig_Bank")
             {
                 if (_random_indexes.Contains("Move_Thief_Pig") && !_random_indexes.Contains("Move_Pig_Bank"))
                 {
-                    _remaining_new_resource_count.Add("Move_Thief_Pig", remaining_ratio);
+                    _remaining_new_resource_count.Add("Move_Thief_Pig", remaining_count);
                 }
                 else
                 {
-                    _remaining_new_resource_count.Add(temp_index, remaining_ratio);
+                    _remaining_new_resource_count.Add(target_key, remaining_count);
                 }
             }
             else
             {
-                _remaining_new_resource_count.Add(temp_index, remaining_ratio);
+                _remaining_new_resource_count.Add(target_key, remaining_count);
             }
         }
         private void Print_Levels()
@@ -149,15 +149,15 @@ namespace Toy_Blast
                     if (line == null) break;
                     if (line == "") break;
 
-                    string[] str1 = line.Split(new char[] { '~' });
-                    int levelnum = Convert.ToInt32(str1[0]);
+                    string[] lineParts = line.Split(new char[] { '~' });
+                    int levelnum = Convert.ToInt32(lineParts[0]);
                     if (levelnum == levelNumber)
                     {
-                        string[] str2 = str1[1].Split(new char[] { '#' });
-                        for (var i = 0; i < str2.Length; i++)
+                        string[] borderEntries = lineParts[1].Split(new char[] { '#' });
+                        for (var i = 0; i < borderEntries.Length; i++)
                         {
-                            if (str2[i] != "")
-                                AssignBorder(str2[i]);
+                            if (borderEntries[i] != "")
+                                AssignBorder(borderEntries[i]);
                         }
                         break;
                     }
@@ -178,32 +178,32 @@ namespace Toy_Blast
                     if (line == null) break;
                     if (line == "") break;
 
-                    string[] str1 = line.Split(new char[] { '~' });
-                    int levelnum = Convert.ToInt32(str1[0]);
+                    string[] lineParts = line.Split(new char[] { '~' });
+                    int levelnum = Convert.ToInt32(lineParts[0]);
                     if (levelnum == levelNumber)
                     {
-                        int[,] arr = new int[str1.Length - 1, str1[1].Split(new char[] { ',' }).Length];
-                        for (var i = 1; i < str1.Length; i++)
+                        int[,] levelGrid = new int[lineParts.Length - 1, lineParts[1].Split(new char[] { ',' }).Length];
+                        for (var i = 1; i < lineParts.Length; i++)
                         {
-                            if (str1[i] != "")
+                            if (lineParts[i] != "")
                             {
-                                string[] str2 = str1[i].Split(new char[] { ',' });
-                                for (var j = 0; j < str2.Length; j++)
+                                string[] cells = lineParts[i].Split(new char[] { ',' });
+                                for (var j = 0; j < cells.Length; j++)
                                 {
-                                    arr[i - 1, j] = Convert.ToInt32(str2[j]);
+                                    levelGrid[i - 1, j] = Convert.ToInt32(cells[j]);
                                 }
                             }
                         }
-                        return arr;
+                        return levelGrid;
                     }
                 }
             return new int[1, 1];
         }
 
-        private void AssignBorder(string v)
+        private void AssignBorder(string borderEntry)
         {
-            string[] strr = v.Split(new char[] { ',' });
-            borderMatrix_above[Convert.ToInt32(strr[0]), Convert.ToInt32(strr[1])] = strr[2];
+            string[] parts = borderEntry.Split(new char[] { ',' });
+            borderMatrix_above[Convert.ToInt32(parts[0]), Convert.ToInt32(parts[1])] = parts[2];
         }
 
 

@@ -340,13 +340,13 @@ namespace Toy_Blast
 			_DrawHelp = false;
 			Add_Random_Indexes();
 			CreateRandomMatrix();
-			int value = valid_levels[levelNumber - 1];
+			int actualLevel = valid_levels[levelNumber - 1];
 
-			if ((value == 1 || value == 2 || value == 3 || value == 4 || value == 5 || value == 6 || value == 8 || value == 9
-				|| value == 12 || value == 16 || value == 19 || value == 23 || value == 25 || value == 31 || value == 33 || value == 46 || value == 61 
-				|| value == 76 || value == 91 || value == 106 || value == 121 || value == 136 || value == 151 || value == 166 || value == 181 || value == 221 || value == 261
-				|| value == 341 || value == 381 || value == 418 || value == 453 || value == 490 || value == 526 || value == 563 || value == 599 || value == 635 || value == 671
-				|| value == 709 || value == 749 || value == 788 || value == 826 || value == 866 || value == 906 || value == 946
+			if ((actualLevel == 1 || actualLevel == 2 || actualLevel == 3 || actualLevel == 4 || actualLevel == 5 || actualLevel == 6 || actualLevel == 8 || actualLevel == 9
+				|| actualLevel == 12 || actualLevel == 16 || actualLevel == 19 || actualLevel == 23 || actualLevel == 25 || actualLevel == 31 || actualLevel == 33 || actualLevel == 46 || actualLevel == 61 
+				|| actualLevel == 76 || actualLevel == 91 || actualLevel == 106 || actualLevel == 121 || actualLevel == 136 || actualLevel == 151 || actualLevel == 166 || actualLevel == 181 || actualLevel == 221 || actualLevel == 261
+				|| actualLevel == 341 || actualLevel == 381 || actualLevel == 418 || actualLevel == 453 || actualLevel == 490 || actualLevel == 526 || actualLevel == 563 || actualLevel == 599 || actualLevel == 635 || actualLevel == 671
+				|| actualLevel == 709 || actualLevel == 749 || actualLevel == 788 || actualLevel == 826 || actualLevel == 866 || actualLevel == 906 || actualLevel == 946
 				))
 			{
 				if (Shared.MainPage.LevelNumber == levelNumber)
@@ -464,8 +464,7 @@ namespace Toy_Blast
 			if (Shared.LevelPage.Instance.selected_power[0])
             {
 				_generated_ball = 0;
-				int rand = ran.Next(0, 2);
-				if(rand == 0)
+				if(ran.Next(0, 2) == 0)
                 {
 					 
 					Generate_Matrix_Values_On_Random_Block("Move_Horizontal_Blast");
@@ -521,20 +520,20 @@ namespace Toy_Blast
 
 			System.Array.Sort(InitialLevelArr);
 
-			string str = "";
+			string levelList = "";
 			for (int i = 0; i < InitialLevelArr.Length; i++)
             {
-				str = str + InitialLevelArr[i] + ",";
+				levelList = levelList + InitialLevelArr[i] + ",";
             }
 
 
 			int[] FinalLevelArr = new int[] { 544, 564, 578, 600, 627, 628, 655, 666, 696, 714, 733, 749, 764,
 												550, 558, 581, 595, 613, 620, 660,672, 690, 708, 727, 744, 771,
 												542, 557, 587, 592, 624, 635, 658,665, 704, 721, 739, 772 };
-			str = "";
+			levelList = "";
 			for (int i = 0; i < FinalLevelArr.Length; i++)
 			{
-				str = str + valid_levels[FinalLevelArr[i]-1] + ",";
+				levelList = levelList + valid_levels[FinalLevelArr[i]-1] + ",";
 			}
 		}
 

@@ -431,7 +431,7 @@ namespace Toy_Blast
 		}
 
 		public void Generate_Bubble(int row, int col) {
-			int m = items_to_shoot.Count;
+			int firstNewBubble = items_to_shoot.Count;
 			for (int i = row - 1; i <= row + 1; i++) {
 				for (int j = col - 1; j <= col + 1; j++) {
 					if (i >= 0 && i < rows && j >= 0 && j < cols) {
@@ -443,7 +443,7 @@ namespace Toy_Blast
 				}
 			}
 
-			for (int i = m; i < items_to_shoot.Count; i++) {
+			for (int i = firstNewBubble; i < items_to_shoot.Count; i++) {
 				Tween.to(items_to_shoot[i]._position, 2, 0.3f).ease(TweenEquations.easeInBack).target(leftGap + items_to_shoot[i].col * imageWidth + imageWidth / 2, upperGap + items_to_shoot[i].row * imageHeight + imageHeight / 2).start(screenManager.tweenManager).setCallback(items_to_shoot[i].comlpete);
 			}
 			AudioManager.PlaySound("BubbleCrush");
@@ -464,8 +464,7 @@ namespace Toy_Blast
 		//#SpecialItems_Generation
 
 		public void AssignRandomValue(int rowIndex, int colIndex) {
-			var num = ran.Next(1, 13);
-			switch (num) {
+			switch (ran.Next(1, 13)) {
 				case 2: {
 						_matrix[rowIndex, colIndex] = "Move_Beach";
 						break;

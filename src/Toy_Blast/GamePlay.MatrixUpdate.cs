@@ -47,7 +47,7 @@ namespace Toy_Blast{
 		{
 			//this method is for updates things to be done after the rearrangement of blocks are done in a help background
 
-			int index_1 = -1, index_2 = -1;
+			int help_row = -1, help_col = -1;
             switch (helpTextNumber)
             {
 				//The condition can be changed 
@@ -55,10 +55,10 @@ namespace Toy_Blast{
 					continue_screen = true;	
 					break;
 					case 4:
-					Get_Help_element_Available("Move_Horizontal_Blast", out index_1, out index_2);
-					if (index_1 == -1)
+					Get_Help_element_Available("Move_Horizontal_Blast", out help_row, out help_col);
+					if (help_row == -1)
 					{
-						Get_Help_element_Available("Move_Vertical_Blast", out index_1, out index_2);
+						Get_Help_element_Available("Move_Vertical_Blast", out help_row, out help_col);
 						help_block_value_string = "Move_Vertical_Blast";
 					}
 					else
@@ -108,7 +108,7 @@ namespace Toy_Blast{
 
 				if (update_matrix)
 				{
-					bool check = AllResources_collected();
+					bool allCollected = AllResources_collected();
 					isCreateIce = false;
 					int previous_ice_count = _listOfIce.Count;
 					CreateIce();
@@ -131,7 +131,7 @@ namespace Toy_Blast{
 
 							//1.check bomb
 
-							if (_bombMovesMatrix[index_traverse_row, index_traverse_col] > 0 && !check)
+							if (_bombMovesMatrix[index_traverse_row, index_traverse_col] > 0 && !allCollected)
 							{
 								_bombMovesMatrix[index_traverse_row, index_traverse_col]--;
 								if (_bombMovesMatrix[index_traverse_row, index_traverse_col] == 0 && !is_bomb_explode)
@@ -189,10 +189,10 @@ namespace Toy_Blast{
 						Tween.to(_tweenObject, 0, 0.75f).target(1f).ease(TweenEquations.easeNone).start(screenManager.tweenManager);
 						_crystal_star.setScale(0.5f, 0.5f);
 						_crystal_star.setRotation(0f);
-						Tween tween = Tween.to(_crystal_star, 5, 0.5f).target(1f).ease(TweenEquations.easeNone);
-						Tween tween2 = Tween.to(_crystal_star, 4, 0.5f).target(75f).ease(TweenEquations.easeNone);
-						Tween tween3 = Tween.to(_crystal_star, 5, 0.25f).target(0f).ease(TweenEquations.easeNone);
-						Timeline.createParallel().beginSequence().beginParallel().push(tween).push(tween2).end().push(tween3).end().start(screenManager.tweenManager);
+						Tween fadeIn = Tween.to(_crystal_star, TweenAccesors.TweenType.Transparency, 0.5f).target(1f).ease(TweenEquations.easeNone);
+						Tween spin = Tween.to(_crystal_star, 4, 0.5f).target(75f).ease(TweenEquations.easeNone);
+						Tween fadeOut = Tween.to(_crystal_star, TweenAccesors.TweenType.Transparency, 0.25f).target(0f).ease(TweenEquations.easeNone);
+						Timeline.createParallel().beginSequence().beginParallel().push(fadeIn).push(spin).end().push(fadeOut).end().start(screenManager.tweenManager);
 					}
 
 
@@ -256,19 +256,17 @@ namespace Toy_Blast{
 		}
 		private void CheckForCrabMovement(int _row,int _col)
 		{
-			int random = ran.Next(0, 4);
-
-			if (CrabMovement(random, _row, _col))
+			if (CrabMovement(ran.Next(0, 4), _row, _col))
 				return;
 			else
 				CheckForCrabMovement(_row, _col);
 		}
 
-		private bool CrabMovement(int random , int _row,int _col)
+		private bool CrabMovement(int direction , int _row,int _col)
 		{
 			//this function checks if the crab can be swapped in which ever direction as called
 
-			switch (random)
+			switch (direction)
 			{
 
 				//D coding means the swap direction for the crab. it can be dwon, up , left and right.

@@ -547,10 +547,10 @@ namespace Toy_Blast {
                             if (is_cube_color_change) {
                                 for (int i = 0; i < color_cube_change.Count; i++) {
                                     if (screenManager.checkPoints(Vector2(88 + i * 74 - help_width / 2 - 30, 705 - help_height / 2 + 65), help_width, help_height)) {
-                                        string t_sting = _matrix[color_cube_row, color_cube_col];
-                                        string color = t_sting[t_sting.Length - 1].ToString();
+                                        string cube_value = _matrix[color_cube_row, color_cube_col];
+                                        string color = cube_value[cube_value.Length - 1].ToString();
                                         PlaySound("ring");
-                                        _matrix[color_cube_row, color_cube_col] = t_sting.Replace(color, "") + color_cube_change[i];
+                                        _matrix[color_cube_row, color_cube_col] = cube_value.Replace(color, "") + color_cube_change[i];
                                         power_selected = -1;
                                         is_cube_color_change = false;
                                         color_cube_change.Clear();
@@ -615,11 +615,11 @@ namespace Toy_Blast {
         }
 
         void Print_Border() {
-            string s = "";
+            string borderText = "";
             for (int i = 0; i < rows; i++) {
                 for (int j = 0; j < cols; j++) {
                     if (borderMatrix_above[i, j] != "None") {
-                        s = s + i + "," + j + "," + borderMatrix_above[i, j] + "#";
+                        borderText = borderText + i + "," + j + "," + borderMatrix_above[i, j] + "#";
                     }
                 }
             }
@@ -702,14 +702,14 @@ namespace Toy_Blast {
                         AddAdjacentSpecialBlocks(_listOfMatchedBlock[i].Row, _listOfMatchedBlock[i].Col);
                     }
                     if (_listOfMatchedBlock.Count >= 2) {
-                        int horizontalBlasts = 0, bombBlasts = 0, colorBlasts = 0;
+                        int rocketBlasts = 0, bombBlasts = 0, colorBlasts = 0;
                         string color_str = "";
                         for (int i = 0; i < _listOfMatchedBlock.Count; i++) {
                             if (_matrix[_listOfMatchedBlock[i].Row, _listOfMatchedBlock[i].Col] == "Move_Horizontal_Blast") {
-                                horizontalBlasts++;
+                                rocketBlasts++;
                             }
                             else if (_matrix[_listOfMatchedBlock[i].Row, _listOfMatchedBlock[i].Col] == "Move_Vertical_Blast") {
-                                horizontalBlasts++;
+                                rocketBlasts++;
                             }
                             else if(_matrix[_listOfMatchedBlock[i].Row, _listOfMatchedBlock[i].Col] == "Move_Bomb_Blast") {
                                 bombBlasts++;
@@ -743,17 +743,17 @@ namespace Toy_Blast {
                             _listOfSpecialCreate.Add(new SpecialGemCreation(_listOfMatchedBlock, _row, _col, "All_Blast",true,""));
                         }
                         else if (colorBlasts == 1){
-                            if (horizontalBlasts > 0 && bombBlasts > 0)
+                            if (rocketBlasts > 0 && bombBlasts > 0)
                                 _listOfSpecialCreate.Add(new SpecialGemCreation(_listOfMatchedBlock, _row, _col, "Color_to_bomb_rotor_Blast",true, color_str));
-                            else if(horizontalBlasts > 0)
+                            else if(rocketBlasts > 0)
                                 _listOfSpecialCreate.Add(new SpecialGemCreation(_listOfMatchedBlock, _row, _col, "Color_to_rotor_Blast", true, color_str));
                             else if (bombBlasts > 0)
                                 _listOfSpecialCreate.Add(new SpecialGemCreation(_listOfMatchedBlock, _row, _col, "Color_to_bomb_Blast", true, color_str));
                         }
                         else {
-                            if (horizontalBlasts > 0 && bombBlasts > 0)
+                            if (rocketBlasts > 0 && bombBlasts > 0)
                                 _listOfSpecialCreate.Add(new SpecialGemCreation(_listOfMatchedBlock, _row, _col, "Big_Cross_Blast", true));
-                            else if (horizontalBlasts > 0)
+                            else if (rocketBlasts > 0)
                                 _listOfSpecialCreate.Add(new SpecialGemCreation(_listOfMatchedBlock, _row, _col, "Move_Cross_Blast", true));
                             else if (bombBlasts > 0)
                                 _listOfSpecialCreate.Add(new SpecialGemCreation(_listOfMatchedBlock, _row, _col, "Big_Bomb_Blast", true));
