@@ -51,12 +51,12 @@ namespace Toy_Blast
                 // The key's last character must be a digit, or `Convert.ToInt32` throws. That
                 // digit, minus one, picks the count's colour, so a key ending in "3" uses
                 // `_timer_bomb_moves_color_actual[2]`.
-                int width = Convert.ToInt32(((matrixIndex[matrixIndex.Length - 1]).ToString()));
+                int color_number = Convert.ToInt32(((matrixIndex[matrixIndex.Length - 1]).ToString()));
                 // Centres the half-scale text on `_position`, nudged 2 px left and 10*scale px
                 // down. With imageWidth 100, scale 1 and a text width of 40, the offset is
                 // (100-20)/2-2-50 = -12, so the 20 px text spans -12..8 around the piece centre.
                 spriteBatch.DrawString(Bitmap_Font, bombScoreStr, _position + Vector2((imageWidth - (0.5f * scale_for_orientation) * Bitmap_Font.MeasureString(bombScoreStr).Width) / 2 - 2f - imageWidth / 2,
-                    (imageHeight - (0.5f * scale_for_orientation) * Bitmap_Font.MeasureString(bombScoreStr).Height) / 2 + (10f * scale_for_orientation) - imageHeight / 2), _timer_bomb_moves_color_actual[width - 1], 0, Vector2(0, 0),
+                    (imageHeight - (0.5f * scale_for_orientation) * Bitmap_Font.MeasureString(bombScoreStr).Height) / 2 + (10f * scale_for_orientation) - imageHeight / 2), _timer_bomb_moves_color_actual[color_number - 1], 0, Vector2(0, 0),
                     0.5f * scale_for_orientation, SpriteEffects.None, 0);
                 return;
             }
@@ -111,10 +111,10 @@ namespace Toy_Blast
             // column that is empty from top to bottom.
             while (k < rows)
             {
-                bool flag_not = false;
+                bool gap_handled = false;
                 for (int x = 0; x < cols; x++)
                 {
-                    flag_not = false;
+                    gap_handled = false;
                     for (int y = rows - 1; y >= 0; --y)
                     {
                         // Finds the lowest undecided blank in column x. It then counts upward
@@ -157,10 +157,10 @@ namespace Toy_Blast
                             }
                             // Only one gap per column is handled per pass. The scan then moves on
                             // to the next column.
-                            flag_not = true;
+                            gap_handled = true;
                             break;
                         }
-                        if (flag_not)
+                        if (gap_handled)
                         {
                             break;
                         }
@@ -367,41 +367,41 @@ namespace Toy_Blast
         /// </summary>
         private void DrawAboveBorder(int i, int j)
         {
-            // `x` is the pixel offset that pulls a piece in from the right or bottom edge, or out
+            // `border_width` is the pixel offset that pulls a piece in from the right or bottom edge, or out
             // past the left or top edge.
-            int x = 5;
+            int border_width = 5;
             if (borderMatrix_above[i, j] == "Left_Up")
             {
                 spriteBatch.Draw(textCorner[8], Vector2(leftGap + j * imageWidth, upperGap + i * imageHeight), _border_Color);
             }
             else if (borderMatrix_above[i, j] == "Left_Down")
             {
-                spriteBatch.Draw(textCorner[11], Vector2(leftGap + j * imageWidth, upperGap + (i + 1) * imageHeight - x), _border_Color);
+                spriteBatch.Draw(textCorner[11], Vector2(leftGap + j * imageWidth, upperGap + (i + 1) * imageHeight - border_width), _border_Color);
             }
             else if (borderMatrix_above[i, j] == "Right_Up")
             {
                 // With leftGap 20, imageWidth 80 and j 2, the cell's right edge is at 20+3*80 =
                 // 260, so the piece is drawn at 255, 5 px inside that edge.
-                spriteBatch.Draw(textCorner[9], Vector2(leftGap + (j + 1) * imageWidth - x, upperGap + i * imageHeight), _border_Color);
+                spriteBatch.Draw(textCorner[9], Vector2(leftGap + (j + 1) * imageWidth - border_width, upperGap + i * imageHeight), _border_Color);
             }
             else if (borderMatrix_above[i, j] == "Right_Down")
             {
-                spriteBatch.Draw(textCorner[10], Vector2(leftGap + (j + 1) * imageWidth - x, upperGap + (i + 1) * imageHeight - x), _border_Color);
+                spriteBatch.Draw(textCorner[10], Vector2(leftGap + (j + 1) * imageWidth - border_width, upperGap + (i + 1) * imageHeight - border_width), _border_Color);
             }
 
             else if (borderMatrix_above[i, j] == "Left_Up_Out")
             {
-                // Outer corners are shifted by -x on the left and top sides, and not shifted on
+                // Outer corners are shifted by -border_width on the left and top sides, and not shifted on
                 // the right and bottom sides, so they sit just past the cell's outline.
-                spriteBatch.Draw(textCorner[0], Vector2(leftGap + j * imageWidth - x, upperGap + i * imageHeight - x), _border_Color);
+                spriteBatch.Draw(textCorner[0], Vector2(leftGap + j * imageWidth - border_width, upperGap + i * imageHeight - border_width), _border_Color);
             }
             else if (borderMatrix_above[i, j] == "Left_Down_Out")
             {
-                spriteBatch.Draw(textCorner[3], Vector2(leftGap + j * imageWidth - x, upperGap + (i + 1) * imageHeight), _border_Color);
+                spriteBatch.Draw(textCorner[3], Vector2(leftGap + j * imageWidth - border_width, upperGap + (i + 1) * imageHeight), _border_Color);
             }
             else if (borderMatrix_above[i, j] == "Right_Up_Out")
             {
-                spriteBatch.Draw(textCorner[1], Vector2(leftGap + (j + 1) * imageWidth, upperGap + i * imageHeight - x), _border_Color);
+                spriteBatch.Draw(textCorner[1], Vector2(leftGap + (j + 1) * imageWidth, upperGap + i * imageHeight - border_width), _border_Color);
             }
             else if (borderMatrix_above[i, j] == "Right_Down_Out")
             {
@@ -415,35 +415,35 @@ namespace Toy_Blast
                 // tall. For example, "Left_Corner" draws both left corners of a single-width
                 // column.
                 spriteBatch.Draw(textCorner[8], Vector2(leftGap + j * imageWidth, upperGap + i * imageHeight), _border_Color);
-                spriteBatch.Draw(textCorner[11], Vector2(leftGap + j * imageWidth, upperGap + (i + 1) * imageHeight - x), _border_Color);
+                spriteBatch.Draw(textCorner[11], Vector2(leftGap + j * imageWidth, upperGap + (i + 1) * imageHeight - border_width), _border_Color);
             }
             else if (borderMatrix_above[i, j] == "Right_Corner")
             {
-                spriteBatch.Draw(textCorner[9], Vector2(leftGap + (j + 1) * imageWidth - x, upperGap + i * imageHeight), _border_Color);
-                spriteBatch.Draw(textCorner[10], Vector2(leftGap + (j + 1) * imageWidth - x, upperGap + (i + 1) * imageHeight - x), _border_Color);
+                spriteBatch.Draw(textCorner[9], Vector2(leftGap + (j + 1) * imageWidth - border_width, upperGap + i * imageHeight), _border_Color);
+                spriteBatch.Draw(textCorner[10], Vector2(leftGap + (j + 1) * imageWidth - border_width, upperGap + (i + 1) * imageHeight - border_width), _border_Color);
             }
 
             //for Height cell==1  it draws the corners
             else if (borderMatrix_above[i, j] == "Up_Corner")
             {
                 spriteBatch.Draw(textCorner[8], Vector2(leftGap + j * imageWidth, upperGap + i * imageHeight), _border_Color);
-                spriteBatch.Draw(textCorner[9], Vector2(leftGap + (j + 1) * imageWidth - x, upperGap + i * imageHeight), _border_Color);
+                spriteBatch.Draw(textCorner[9], Vector2(leftGap + (j + 1) * imageWidth - border_width, upperGap + i * imageHeight), _border_Color);
             }
 
             else if (borderMatrix_above[i, j] == "Up_Corner_Out")
             {
-                spriteBatch.Draw(textCorner[0], Vector2(leftGap + j * imageWidth - x, upperGap + i * imageHeight - x), _border_Color);
-                spriteBatch.Draw(textCorner[1], Vector2(leftGap + (j + 1) * imageWidth, upperGap + i * imageHeight - x), _border_Color);
+                spriteBatch.Draw(textCorner[0], Vector2(leftGap + j * imageWidth - border_width, upperGap + i * imageHeight - border_width), _border_Color);
+                spriteBatch.Draw(textCorner[1], Vector2(leftGap + (j + 1) * imageWidth, upperGap + i * imageHeight - border_width), _border_Color);
             }
             else if (borderMatrix_above[i, j] == "Down_Corner_Out")
             {
-                spriteBatch.Draw(textCorner[3], Vector2(leftGap + j * imageWidth - x, upperGap + (i + 1) * imageHeight), _border_Color);
+                spriteBatch.Draw(textCorner[3], Vector2(leftGap + j * imageWidth - border_width, upperGap + (i + 1) * imageHeight), _border_Color);
                 spriteBatch.Draw(textCorner[2], Vector2(leftGap + (j + 1) * imageWidth, upperGap + (i + 1) * imageHeight), _border_Color);
             }
             else if (borderMatrix_above[i, j] == "Down_Corner")
             {
-                spriteBatch.Draw(textCorner[11], Vector2(leftGap + j * imageWidth, upperGap + (i + 1) * imageHeight - x), _border_Color);
-                spriteBatch.Draw(textCorner[10], Vector2(leftGap + (j + 1) * imageWidth - x, upperGap + (i + 1) * imageHeight - x), _border_Color);
+                spriteBatch.Draw(textCorner[11], Vector2(leftGap + j * imageWidth, upperGap + (i + 1) * imageHeight - border_width), _border_Color);
+                spriteBatch.Draw(textCorner[10], Vector2(leftGap + (j + 1) * imageWidth - border_width, upperGap + (i + 1) * imageHeight - border_width), _border_Color);
             }
 
             //if Width and height==1 it draws one cell only
@@ -451,9 +451,9 @@ namespace Toy_Blast
             {
                 // All four inner corners, for a region of a single cell.
                 spriteBatch.Draw(textCorner[8], Vector2(leftGap + j * imageWidth, upperGap + i * imageHeight), _border_Color);
-                spriteBatch.Draw(textCorner[9], Vector2(leftGap + (j + 1) * imageWidth - x, upperGap + i * imageHeight), _border_Color);
-                spriteBatch.Draw(textCorner[10], Vector2(leftGap + (j + 1) * imageWidth - x, upperGap + (i + 1) * imageHeight - x), _border_Color);
-                spriteBatch.Draw(textCorner[11], Vector2(leftGap + j * imageWidth, upperGap + (i + 1) * imageHeight - x), _border_Color);
+                spriteBatch.Draw(textCorner[9], Vector2(leftGap + (j + 1) * imageWidth - border_width, upperGap + i * imageHeight), _border_Color);
+                spriteBatch.Draw(textCorner[10], Vector2(leftGap + (j + 1) * imageWidth - border_width, upperGap + (i + 1) * imageHeight - border_width), _border_Color);
+                spriteBatch.Draw(textCorner[11], Vector2(leftGap + j * imageWidth, upperGap + (i + 1) * imageHeight - border_width), _border_Color);
             }
 
         }
@@ -564,7 +564,7 @@ namespace Toy_Blast
             // The effect is centred on the cell in screen pixels. With leftGap 20, imageWidth 80
             // and col 2, the x position is 20+160+40 = 220.
             _listOfSpineAnimations.Add(new SpineAnimation(Vector2(leftGap + col * imageWidth + imageWidth / 2, upperGap + row * imageHeight + imageHeight / 2), "tnt_small_effect", "tnt_small_effect", true));
-            List<Block> list = new List<Block>();
+            List<Block> neighbour_blocks = new List<Block>();
             for (int i = row - 1; i <= row + 1; ++i)
             {
                 for (int j = col - 1; j <= col + 1; ++j)
@@ -590,19 +590,19 @@ namespace Toy_Blast
                             continue;
                         }
                         if (!IsInMatchedBlocks(i, j))
-                            list.Add(new Block(i, j, "Bomb_Blast"));
+                            neighbour_blocks.Add(new Block(i, j, "Bomb_Blast"));
                     }
                 }
             }
 
             // Every entry is tagged "Bomb_Blast", so this drains the list. The `--k` after
             // `RemoveAt` keeps the next entry from being skipped.
-            for (int k = 0; k < list.Count; ++k)
+            for (int k = 0; k < neighbour_blocks.Count; ++k)
             {
-                if (list[k].attaching_object == "Bomb_Blast")
+                if (neighbour_blocks[k].attaching_object == "Bomb_Blast")
                 {
-                    list[k].DeleteBlockFromList(list[k].Row, list[k].Col, false);
-                    list.RemoveAt(k);
+                    neighbour_blocks[k].DeleteBlockFromList(neighbour_blocks[k].Row, neighbour_blocks[k].Col, false);
+                    neighbour_blocks.RemoveAt(k);
                     --k;
                 }
             }
@@ -705,52 +705,52 @@ namespace Toy_Blast
         public void CheckForUseHammer(int _row, int _col)
         {
             string gemName = _matrix[_row, _col];
-            bool flag = false;
+            bool can_use_hammer = false;
             // Exact names and substring tests both accept a cell; `Contains("Fly")` or
             // `Contains("Cage")` match any name holding those letters. Names not listed, such as
             // plain "Blank", leave the flag false.
             if (gemName == "Fixed_Brick" || gemName == "Move_Soap")
-                flag = true;
+                can_use_hammer = true;
             else if (gemName == "Fixed_Brick_Layer_One")
-                flag = true;
+                can_use_hammer = true;
             else if (gemName == "Fixed_Brick_Layer_Two")
-                flag = true;
+                can_use_hammer = true;
             else if (gemName == "Fixed_Brick_Layer_Three")
-                flag = true;
+                can_use_hammer = true;
             else if (gemName == "Fixed_Brick_Layer_Four")
-                flag = true;
+                can_use_hammer = true;
             else if (gemName == "Move_Easter_Egg")
-                flag = true;
+                can_use_hammer = true;
             else if (gemName == "Fixed_Easter_Egg")
-                flag = true;
+                can_use_hammer = true;
             else if (gemName == "Move_Cat_Close")
-                flag = true;
+                can_use_hammer = true;
             else if (gemName == "Move_Cat_Open")
-                flag = true;
+                can_use_hammer = true;
             else if (gemName == "Fixed_Beach" || gemName == "Move_Ufo_One" || gemName == "Move_Ufo_Two")
-                flag = true;
+                can_use_hammer = true;
             else if (gemName == "Move_Pumpkin_One" || gemName == "Move_Pumpkin_Two" || gemName == "Move_Pumpkin_Three" || gemName == "Fixed_Pumpkin_One")
-                flag = true;
+                can_use_hammer = true;
             else if (gemName == "Fixed_Ice" || gemName == "Fixed_Metal")
-                flag = true;
+                can_use_hammer = true;
             else if (gemName == "Move_Beach")
-                flag = true;
+                can_use_hammer = true;
             else if (gemName.Contains("Cage") || gemName.Contains("Move_Block") || gemName.Contains("Color_Blast") || gemName.Contains("Fixed_Toy") || gemName.Contains("Move_Jar") || gemName.Contains("Fly"))
-                flag = true;
+                can_use_hammer = true;
             else if (gemName.Contains("Fixed_Brick_Block"))
-                flag = true;
+                can_use_hammer = true;
             else if (gemName.Contains("Move_Hat"))
-                flag = true;
+                can_use_hammer = true;
             else if (gemName == "Fixed_Toaster"||gemName== "Fixed_Toaster1" || gemName == "Fixed_Toaster2"|| gemName == "Fixed_Toaster3"|| gemName=="Fixed_Toaster4" || gemName == "Fixed_Toaster5" || gemName == "Fixed_Toaster6" || gemName == "Move_Crab" || gemName == "Fixed_Crab" || gemName == "Move_Vertical_Blast" || gemName == "Move_Horizontal_Blast"
                                            || gemName == "Move_Bomb_Blast")
-                flag = true;
+                can_use_hammer = true;
             else if (gemName == "Fixed_Horizontal_Blast" || gemName == "Fixed_Vertical_Blast" || gemName == "Fixed_Bomb_Blast"
                || gemName == "Move_Chocolate_Egg")
-                flag = true;
+                can_use_hammer = true;
             else
-                flag = false;
+                can_use_hammer = false;
             // Touch stays off from here until other code switches it back on.
-            if (flag)
+            if (can_use_hammer)
             {
                 this.canDetectTouch = false;
                 AudioManager.PlaySound("hammer");
@@ -769,50 +769,50 @@ namespace Toy_Blast
         /// </summary>
         private void MovesOrTimeBonusCode()
         {
-            int a = 0;
+            int eligible_count = 0;
             for (int i = 0; i < rows; ++i)
             {
                 for (int j = 0; j < cols; ++j)
                 {
                     if (this.CheckSimpleBlock(i, j) || _matrix[i, j].Contains("Cry"))
-                        ++a;
+                        ++eligible_count;
                 }
             }
             // With 5 moves and 12 eligible cells, 5 cells are picked. With 5 moves and 4 eligible
             // cells, only 4-2 = 2 are picked. A count of 0 or less picks none.
-            if (a > moves)
+            if (eligible_count > moves)
                 this.CreateList(moves);
             else
-                this.CreateList(a - 2);
+                this.CreateList(eligible_count - 2);
 
-            int jValue = 1;
+            int jump_delay = 1;
             for (int i = 0; i < bonusGemsList.Count; ++i)
             {
                 // `ran.Next(0, 3)` returns 0, 1 or 2, so each of the three blast types is equally
                 // likely.
-                int rowIndex = ran.Next(0, 3);
-                string text = "";
+                int blast_type = ran.Next(0, 3);
+                string piece_name = "";
 
-                switch (rowIndex)
+                switch (blast_type)
                 {
                     case 0:
-                        text = ("Move_Horizontal_Blast");
+                        piece_name = ("Move_Horizontal_Blast");
                         break;
                     case 1:
-                        text = ("Move_Vertical_Blast");
+                        piece_name = ("Move_Vertical_Blast");
                         break;
                     case 2:
-                        text = ("Move_Bomb_Blast");
+                        piece_name = ("Move_Bomb_Blast");
                         break;
                 }
                 // Cells whose name is exactly "Fixed" are skipped, but they still use up a
-                // `jValue` step.
+                // `jump_delay` step.
                 if (_matrix[bonusGemsList[i].X, bonusGemsList[i].Y] != "Fixed")
                 {
-                    _listOfJumping.Add(new JumpingMatrixObjects(bonusGemsList[i].X, bonusGemsList[i].Y, text, jValue));
+                    _listOfJumping.Add(new JumpingMatrixObjects(bonusGemsList[i].X, bonusGemsList[i].Y, piece_name, jump_delay));
                 }
-                // `jValue` runs 1, 11, 21, …, giving each entry a different value in pick order.
-                jValue = jValue + 10;
+                // `jump_delay` runs 1, 11, 21, …, giving each entry a different value in pick order.
+                jump_delay = jump_delay + 10;
             }
             // Cleared so the next call starts with no picks.
             bonusGemsList.Clear();

@@ -774,19 +774,19 @@ namespace Toy_Blast
                     break;
             }
 
-            int wt = (int)(SpriteArray[5].Width * help_box_scale);
-            int ht = (int)(SpriteArray[5].Height * help_box_scale);
-            spriteBatch.Draw(SpriteArray[5], new Rectangle(xHelp, yHelp, wt, ht), Color.White);
+            int help_width = (int)(SpriteArray[5].Width * help_box_scale);
+            int help_height = (int)(SpriteArray[5].Height * help_box_scale);
+            spriteBatch.Draw(SpriteArray[5], new Rectangle(xHelp, yHelp, help_width, help_height), Color.White);
 
             string[] lines = _help_text.Split('#');
             for (i = 0; i < lines.Length; i++)
             {
-                spriteBatch.DrawString(Bitmap_Font, lines[i], new Vector2(xHelp + 50 + (wt - 0.6f * scale_for_orientation * Bitmap_Font.MeasureString(lines[i]).Width) / 2, yHelp + 10 + (ht - lines.Length * (0.6f * Bitmap_Font.MeasureString("W").Height)) / 2 + i * 25), Color.Orange, 0, new Vector2(0, 0),
+                spriteBatch.DrawString(Bitmap_Font, lines[i], new Vector2(xHelp + 50 + (help_width - 0.6f * scale_for_orientation * Bitmap_Font.MeasureString(lines[i]).Width) / 2, yHelp + 10 + (help_height - lines.Length * (0.6f * Bitmap_Font.MeasureString("W").Height)) / 2 + i * 25), Color.Orange, 0, new Vector2(0, 0),
                 0.6f * scale_for_orientation, SpriteEffects.None, 0);
             }
-            spriteBatch.Draw(_assets[25], new Vector2(xHelp + wt - _assets[25].Width, yHelp + ht - _assets[25].Height / 2), Color.White);
-            spriteBatch.DrawString(Bitmap_Font, "Continue", new Vector2(xHelp + wt - _assets[25].Width + ((_assets[25].Width - 0.6f * Bitmap_Font.MeasureString("Continue").Width) / 2), 
-            yHelp + ht - _assets[25].Height / 2 + 13), Color.White, 0, new Vector2(0, 0), 0.6f,
+            spriteBatch.Draw(_assets[25], new Vector2(xHelp + help_width - _assets[25].Width, yHelp + help_height - _assets[25].Height / 2), Color.White);
+            spriteBatch.DrawString(Bitmap_Font, "Continue", new Vector2(xHelp + help_width - _assets[25].Width + ((_assets[25].Width - 0.6f * Bitmap_Font.MeasureString("Continue").Width) / 2), 
+            yHelp + help_height - _assets[25].Height / 2 + 13), Color.White, 0, new Vector2(0, 0), 0.6f,
                 SpriteEffects.None, 0);
         }
     }

@@ -34,8 +34,8 @@ namespace Toy_Blast
             int space_numbers;
             int row_value = -1, col_value = -1;
             float scale_element = 0.4f;
-            int width_width, height_height, textureWidth, textureHeight;
-            float height_gap, current_y, current_x;
+            int text_area_width, text_area_height, textureWidth, textureHeight;
+            float height_gap, text_offset_x, text_offset_y;
 
             switch (helpTextNumber)
             {
@@ -1035,8 +1035,8 @@ namespace Toy_Blast
 
                 case (int)help_texts.Help50:
                     spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
-                    for (int Bowling = 0; Bowling < _listOfStack.Count; Bowling++)
-                        _listOfStack[Bowling].Draw(spriteBatch);
+                    for (int stack_index = 0; stack_index < _listOfStack.Count; stack_index++)
+                        _listOfStack[stack_index].Draw(spriteBatch);
 
                     help_text = "Make a color match" +
                                         "#with the topmost" +
@@ -1113,21 +1113,21 @@ namespace Toy_Blast
                     break;
             }
 
-            width_width = (int)(208 * help_box_scale);
-            height_height = (int)(146 * help_box_scale);
+            text_area_width = (int)(208 * help_box_scale);
+            text_area_height = (int)(146 * help_box_scale);
             textureWidth = (int)(SpriteArray[5].Width * help_box_scale);
             textureHeight = (int)(SpriteArray[5].Height * help_box_scale);
             height_gap = scale_element * NEW_FONT.MeasureString("W").Height * 1.1f;
 
-            current_y = 168 * help_box_scale;
-            current_x = 0 * help_box_scale;
+            text_offset_x = 168 * help_box_scale;
+            text_offset_y = 0 * help_box_scale;
 
             spriteBatch.Draw(SpriteArray[5], new Rectangle(xHelp, yHelp + 70, textureWidth, textureHeight), Color.White);
-            string[] words = help_text.Split('#');
-            for (space_numbers = 0; space_numbers < words.Length; space_numbers++)
+            string[] lines = help_text.Split('#');
+            for (space_numbers = 0; space_numbers < lines.Length; space_numbers++)
             {
-                spriteBatch.DrawString(NEW_FONT, words[space_numbers], new Vector2(xHelp + current_y + ((width_width - scale_element * NEW_FONT.MeasureString(words[space_numbers]).Width) / 2),
-                                    70 + yHelp + current_x + ((height_height - (words.Length * height_gap)) / 2) + space_numbers * height_gap), Color.White, 0, new Vector2(0, 0), scale_element, SpriteEffects.None, 0);
+                spriteBatch.DrawString(NEW_FONT, lines[space_numbers], new Vector2(xHelp + text_offset_x + ((text_area_width - scale_element * NEW_FONT.MeasureString(lines[space_numbers]).Width) / 2),
+                                    70 + yHelp + text_offset_y + ((text_area_height - (lines.Length * height_gap)) / 2) + space_numbers * height_gap), Color.White, 0, new Vector2(0, 0), scale_element, SpriteEffects.None, 0);
             }
 
             spriteBatch.Draw(_assets[25], new Vector2(xHelp + textureWidth - _assets[25].Width, yHelp + textureHeight - _assets[25].Height / 2), Color.White);

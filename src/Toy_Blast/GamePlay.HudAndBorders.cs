@@ -137,11 +137,11 @@ namespace Toy_Blast
                 ShowScreen();
             }
         }
-        public void InterSectWithBar(float score)
+        public void InterSectWithBar(float filled_length)
         {
             for (int i = 0; i < 3; i++)
             {
-                if (7 + score >= _intersect_xy[i] && starImage[i] == 1)
+                if (7 + filled_length >= _intersect_xy[i] && starImage[i] == 1)
                 {
                     AudioManager.PlaySound("star_earn");
                     _star_anim.Add(new Xml_Animation(0, 0, "star_anim", true, false));
@@ -158,14 +158,14 @@ namespace Toy_Blast
         void DrawGoalAlertScreen()
         {
             spriteBatch.Draw(screenManager.blank, Rectangle(0, 0, Device_Width, Device_Height), Microsoft.Xna.Framework.Color.Black * _tweenObject.Location.Y);
-            Vector2[] vec = new Vector2[4];
+            Vector2[] target_offsets = new Vector2[4];
 
             float startX = 150 + ((280 - _list_of_target.Count * 50) / 2);
 
-            vec[0] = Vector2(startX + 15 - 15, 170 + 0);
-            vec[1] = Vector2(startX + 65, 170 + 0);
-            vec[2] = Vector2(startX + 130, 170 + 0);
-            vec[3] = Vector2(startX + 195, 170 + 0);
+            target_offsets[0] = Vector2(startX + 15 - 15, 170 + 0);
+            target_offsets[1] = Vector2(startX + 65, 170 + 0);
+            target_offsets[2] = Vector2(startX + 130, 170 + 0);
+            target_offsets[3] = Vector2(startX + 195, 170 + 0);
 
             _assets[0] = SpriteArray[29];
 
@@ -182,8 +182,8 @@ namespace Toy_Blast
 
             for (int i = 0; i < _list_of_target.Count; i++)
             {
-                _list_of_target[i].Draw(spriteBatch, vec[i] + Vector2(_X, _Y), 1.0f);
-                spriteBatch.DrawString(Bitmap_Font, _list_of_target[i]._level_display_count + "", new Vector2(vec[i].X + _X + 14 + (50 - 0.6f * Bitmap_Font.MeasureString(_list_of_target[i]._level_display_count + "").Width) / 2f, vec[i].Y + _Y + 30), Microsoft.Xna.Framework.Color.White,
+                _list_of_target[i].Draw(spriteBatch, target_offsets[i] + Vector2(_X, _Y), 1.0f);
+                spriteBatch.DrawString(Bitmap_Font, _list_of_target[i]._level_display_count + "", new Vector2(target_offsets[i].X + _X + 14 + (50 - 0.6f * Bitmap_Font.MeasureString(_list_of_target[i]._level_display_count + "").Width) / 2f, target_offsets[i].Y + _Y + 30), Microsoft.Xna.Framework.Color.White,
                    0f, new Vector2(0, 0), 0.6f, SpriteEffects.None, 0f);
 
             }
@@ -232,8 +232,8 @@ namespace Toy_Blast
 
         void DrawPower(Microsoft.Xna.Framework.GameTime gameTime)
         {
-            float add = 65;
-            spriteBatch.Draw(SpriteArray[4], Vector2(Device_Width / 2, 800 - 100 + add), null,
+            float y_shift = 65;
+            spriteBatch.Draw(SpriteArray[4], Vector2(Device_Width / 2, 800 - 100 + y_shift), null,
                                Microsoft.Xna.Framework.Color.White, 0f, Vector2(SpriteArray[4].Width / 2, SpriteArray[4].Height / 2),
                                0.675f, SpriteEffects.None, 0f);
 
@@ -244,25 +244,25 @@ namespace Toy_Blast
             {
                 if (is_power_active[i])
                 {
-                    spriteBatch.Draw(_assets[14 + i], Vector2(88 + (i * 74) + gap, 705 + add), null,
+                    spriteBatch.Draw(_assets[14 + i], Vector2(88 + (i * 74) + gap, 705 + y_shift), null,
                                 Microsoft.Xna.Framework.Color.White, 0f, Vector2(_assets[14 + i].Width / 2, _assets[14 + i].Height / 2),
                                 scale[i], SpriteEffects.None, 0f);
 
                     if (MainPage._power_count[i] == 0)
                     {
-                        spriteBatch.Draw(_assets[7], Vector2(97 + (i * 74) + gap, 710 + add), null,
+                        spriteBatch.Draw(_assets[7], Vector2(97 + (i * 74) + gap, 710 + y_shift), null,
                                 Microsoft.Xna.Framework.Color.White, 0f, Vector2(0, 0),
                                 0.65f, SpriteEffects.None, 0f);
                     }
                     else
                     {
-                        spriteBatch.DrawString(Bitmap_Font, MainPage._power_count[i] + "", new Vector2(93 + i * 73.5f + gap, 707 + add), Microsoft.Xna.Framework.Color.White,
+                        spriteBatch.DrawString(Bitmap_Font, MainPage._power_count[i] + "", new Vector2(93 + i * 73.5f + gap, 707 + y_shift), Microsoft.Xna.Framework.Color.White,
                        0f, new Vector2(0, 0), 0.7f, SpriteEffects.None, 0f);
                     }
                 }
                 else
                 {
-                    spriteBatch.Draw(_assets[19], Vector2(88 + (i * 74) + gap, 705 + add), null,
+                    spriteBatch.Draw(_assets[19], Vector2(88 + (i * 74) + gap, 705 + y_shift), null,
                             Microsoft.Xna.Framework.Color.White, 0f, Vector2(_assets[19].Width / 2, _assets[19].Height / 2),
                             0.6f, SpriteEffects.None, 0f);
                 }
@@ -510,7 +510,7 @@ namespace Toy_Blast
                                new Rectangle?(_sprites[name]._source), Microsoft.Xna.Framework.Color.White, _sprites[name].angle,
                                _sprites[name].center, 0.66f * scale_for_orientation, SpriteEffects.None, 0f);
                 string text = _bombMovesMatrix[i, j] + "";
-                int color_counter = Convert.ToInt32(_matrix[i, j][_matrix[i, j].Length - 1].ToString()); ;
+                int color_number = Convert.ToInt32(_matrix[i, j][_matrix[i, j].Length - 1].ToString()); ;
 
                 if (_bombMovesMatrix[i, j] <= 5)
                 {
@@ -518,14 +518,14 @@ namespace Toy_Blast
 
                     spriteBatch.DrawString(Bitmap_Font, text, new Vector2((leftGap + j * imageWidth + (imageWidth - 0.5f * scale_for_orientation * scal_bomb_effect * Bitmap_Font.MeasureString(text).Width) / 2f),
                        (upperGap + i * imageHeight + (imageHeight - 0.5f * scale_for_orientation * scal_bomb_effect * Bitmap_Font.MeasureString(text).Height) / 2f) + 12 * scale_for_orientation),
-                            _timer_bomb_moves_color_actual[color_counter - 1], 0f, new Vector2(0, 0),
+                            _timer_bomb_moves_color_actual[color_number - 1], 0f, new Vector2(0, 0),
                        0.5f * scale_for_orientation * scal_bomb_effect, SpriteEffects.None, 0f);
                 }
                 else
                 {
                     spriteBatch.DrawString(Bitmap_Font, text, new Vector2((leftGap + j * imageWidth + (imageWidth - 0.5f * scale_for_orientation * Bitmap_Font.MeasureString(text).Width) / 2f),
                        (upperGap + i * imageHeight + (imageHeight - 0.5f * scale_for_orientation * Bitmap_Font.MeasureString(text).Height) / 2f) + 12 * scale_for_orientation),
-                            _timer_bomb_moves_color_actual[color_counter - 1], 0f, new Vector2(0, 0),
+                            _timer_bomb_moves_color_actual[color_number - 1], 0f, new Vector2(0, 0),
                        0.5f * scale_for_orientation, SpriteEffects.None, 0f);
                 }
             }

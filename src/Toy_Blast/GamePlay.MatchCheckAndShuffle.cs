@@ -349,10 +349,10 @@ namespace Toy_Blast
             {
                 for (int i = 0; i < _list_of_swap_elements.Count; i++)
                 {
-                    int a = _list_of_swap_elements[i].row;
-                    int b = _list_of_swap_elements[i].col;
-                    _matrix[a, b] = _list_of_swap_elements[i]._image._imageName;
-                    _bombMovesMatrix[a, b] = _list_of_swap_elements[i].bomb_count;
+                    int row = _list_of_swap_elements[i].row;
+                    int col = _list_of_swap_elements[i].col;
+                    _matrix[row, col] = _list_of_swap_elements[i]._image._imageName;
+                    _bombMovesMatrix[row, col] = _list_of_swap_elements[i].bomb_count;
                 }
                 list_of_movable_items.Clear();
                 _list_of_swap_elements.Clear();
@@ -364,13 +364,13 @@ namespace Toy_Blast
 
         void Set_Target_to_move(int i, int j)
         {
-            int random = ran.Next(0, _listOfMatchedBlock.Count);
-            if (i == _listOfMatchedBlock[random].Row && j == _listOfMatchedBlock[random].Col && _listOfMatchedBlock.Count > 1)
+            int random_index = ran.Next(0, _listOfMatchedBlock.Count);
+            if (i == _listOfMatchedBlock[random_index].Row && j == _listOfMatchedBlock[random_index].Col && _listOfMatchedBlock.Count > 1)
             {
                 Set_Target_to_move(i, j);
                 return;
             }
-            TweenTexture2D _target_image = new TweenTexture2D(Instance.screenManager.blank, Vector2(leftGap + j * imageWidth + imageWidth / 2, upperGap + i * imageHeight + imageHeight / 2), Vector2(leftGap + _listOfMatchedBlock[random].Col * imageWidth + imageWidth / 2, upperGap + _listOfMatchedBlock[random].Row * imageHeight + imageHeight / 2), 0f, Microsoft.Xna.Framework.Color.White, _matrix[i, j]);
+            TweenTexture2D _target_image = new TweenTexture2D(Instance.screenManager.blank, Vector2(leftGap + j * imageWidth + imageWidth / 2, upperGap + i * imageHeight + imageHeight / 2), Vector2(leftGap + _listOfMatchedBlock[random_index].Col * imageWidth + imageWidth / 2, upperGap + _listOfMatchedBlock[random_index].Row * imageHeight + imageHeight / 2), 0f, Microsoft.Xna.Framework.Color.White, _matrix[i, j]);
 
             temp_swap.row = i;
             temp_swap.col = j;
@@ -379,7 +379,7 @@ namespace Toy_Blast
             _bombMovesMatrix[i, j] = -1;
             _list_of_swap_elements.Add(temp_swap);
 
-            _listOfMatchedBlock.RemoveAt(random);
+            _listOfMatchedBlock.RemoveAt(random_index);
 
         }
     }
