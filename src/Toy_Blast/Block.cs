@@ -47,18 +47,18 @@ namespace Toy_Blast
                 return;
             }
             //Block run time and perform blast operation
-            string buffer = GamePlay._matrix[_Row, _Col];
+            string element = GamePlay._matrix[_Row, _Col];
             int image_pos = -1;
-            if (buffer == "Move_Bomb_Blast")
+            if (element == "Move_Bomb_Blast")
             {
-                if (ResourcesToCollect(buffer, out image_pos)) //Check whether it is asked in target 
+                if (ResourcesToCollect(element, out image_pos)) //Check whether it is asked in target 
                 {
                     GamePlay.Instance._listOfCollect.Add(new Collect(_Row, _Col, image_pos));
                 }
                 GamePlay._matrix[_Row, _Col] = "Blank";
                 CheckForBubble(_Row, _Col);
             }
-            else if (buffer == "Move_Vertical_Blast")
+            else if (element == "Move_Vertical_Blast")
             {
                 if (ResourcesToCollect("H_V_Blast", out image_pos))
                 {
@@ -67,7 +67,7 @@ namespace Toy_Blast
                 GamePlay._matrix[_Row, _Col] = "Blank";
                 CheckForBubble(_Row, _Col);
             }
-            else if (buffer == "Move_Horizontal_Blast")
+            else if (element == "Move_Horizontal_Blast")
             {
                 if (ResourcesToCollect("H_V_Blast", out image_pos))
                 {
@@ -76,13 +76,13 @@ namespace Toy_Blast
                 GamePlay._matrix[_Row, _Col] = "Blank";
                 CheckForBubble(_Row, _Col);
             }
-            else if (buffer.Contains("Move_Color"))
+            else if (element.Contains("Move_Color"))
             {
-                string creator = buffer[buffer.Length - 1] + "";
+                string color = element[element.Length - 1] + "";
                 if (ResourcesToCollect("Collect_Color_Blast", out image_pos))
                 {
                     GamePlay.Instance._listOfCollect.Add(new Collect(new Microsoft.Xna.Framework.Vector2(GamePlay.leftGap + _Col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.upperGap + GamePlay.imageHeight * _Row+GamePlay.imageHeight/2),
-                        image_pos, 13, GamePlay.Instance._image_mapping_data["Move_Color_Blast_"  +creator].image_name,0.5f));
+                        image_pos, 13, GamePlay.Instance._image_mapping_data["Move_Color_Blast_"  +color].image_name,0.5f));
                 }
                 GamePlay._matrix[_Row, _Col] = "Blank";
                 CheckForBubble(_Row, _Col);

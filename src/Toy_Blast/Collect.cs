@@ -72,21 +72,20 @@ namespace Toy_Blast
             scale = 0;
             score = 1;
 
-            string temp_string = GamePlay.Instance._image_mapping_data[GamePlay.Instance._list_of_target[position].Index].image_name;
+            string image_name = GamePlay.Instance._image_mapping_data[GamePlay.Instance._list_of_target[position].Index].image_name;
             int texture_index = GamePlay.Instance._image_mapping_data[GamePlay.Instance._list_of_target[position].Index].texture_index;
 
             if (GamePlay.Instance._list_of_target[position].Matrix_value >= 1 && GamePlay.Instance._list_of_target[position].Matrix_value <= 5)
             {
-                temp_string = GamePlay.Instance._image_mapping_data[GamePlay.Instance._list_of_target[position].Index].image_name;
+                image_name = GamePlay.Instance._image_mapping_data[GamePlay.Instance._list_of_target[position].Index].image_name;
                 texture_index = GamePlay.Instance._image_mapping_data[GamePlay.Instance._list_of_target[position].Index].texture_index;
             }
 
             Vector2 scale_val = new Vector2(GamePlay.Instance._image_mapping_data[GamePlay.Instance._list_of_target[position].Index].scale,
                                 GamePlay.Instance._image_mapping_data[GamePlay.Instance._list_of_target[position].Index].scale);
             
-            float _scale = GamePlay.Instance._list_of_target[position]._default_scale;
 
-            if (temp_string == "Bowling_Pin" || temp_string == "Colored_Bowling_Pin")
+            if (image_name == "Bowling_Pin" || image_name == "Colored_Bowling_Pin")
             {
                 scale_val = new Vector2(0, 0);
             }
@@ -96,7 +95,7 @@ namespace Toy_Blast
                 scale_val,
                 0f,
                 Color.White,
-                temp_string
+                image_name
             );
             tweenObject._final_scale = 0;
             canMove = true;
@@ -105,7 +104,7 @@ namespace Toy_Blast
             // instead of 0 as the last UpdateTween argument.
             if (!AddLevelTarget())
             {
-                if (temp_string == "Bowling_Pin" || temp_string == "Colored_Bowling_Pin")
+                if (image_name == "Bowling_Pin" || image_name == "Colored_Bowling_Pin")
                 {
                     GamePlay.Instance.UpdateTween(tweenObject, final, current, delay, 3);
                 }
@@ -251,12 +250,12 @@ namespace Toy_Blast
             scale = 0;
             score = 1;
 
-            string temp_string = GamePlay.Instance._image_mapping_data[GamePlay.Instance._list_of_target[position].Index].image_name;
+            string image_name = GamePlay.Instance._image_mapping_data[GamePlay.Instance._list_of_target[position].Index].image_name;
             int texture_index = GamePlay.Instance._image_mapping_data[GamePlay.Instance._list_of_target[position].Index].texture_index;
 
             if (GamePlay.Instance._list_of_target[position].Matrix_value >= 1 && GamePlay.Instance._list_of_target[position].Matrix_value <= 5)
             {
-                temp_string = GamePlay.Instance._image_mapping_data[GamePlay.Instance._list_of_target[position].Index].image_name;
+                image_name = GamePlay.Instance._image_mapping_data[GamePlay.Instance._list_of_target[position].Index].image_name;
                 texture_index = GamePlay.Instance._image_mapping_data[GamePlay.Instance._list_of_target[position].Index].texture_index;
             }
 
@@ -277,7 +276,7 @@ namespace Toy_Blast
                 scale_val,
                 0f,
                 Color.White,
-                temp_string
+                image_name
             );
             tweenObject._final_scale = _scale;
             canMove = true;
@@ -300,7 +299,7 @@ namespace Toy_Blast
                 // Toast.
                 if (!is_in_merge)
                 {
-                    if (temp_string == "Beach_Ball")
+                    if (image_name == "Beach_Ball")
                     {
                         GamePlay.Instance._supernova_particle_effects.Add(new SuperNova_Particle_Effect
                             (
@@ -310,7 +309,7 @@ namespace Toy_Blast
                             new int[] { 11, 12, 13, 14, 11 }
                             ));
                     }
-                    else if (temp_string == "LaunchPad_2")
+                    else if (image_name == "LaunchPad_2")
                     {
                         deleteObject = false;
 

@@ -108,12 +108,12 @@ namespace Toy_Blast
                     if(_complete.is_finished)
                     {
                         tweenManager.killTarget(_rotate);
-                        int matrix_index = -1;
+                        int target_index = -1;
                         // A Collect is added only when ResourcesToCollect returns true and gives a
-                        // matrix index; the cell is blanked either way.
-                        if (GamePlay.Instance.ResourcesToCollect(_rotor_back + "_Colored_Rotor", out matrix_index))
+                        // target index; the cell is blanked either way.
+                        if (GamePlay.Instance.ResourcesToCollect(_rotor_back + "_Colored_Rotor", out target_index))
                         {
-                            GamePlay.Instance._listOfCollect.Add(new Collect(_row, _col, matrix_index, 13, _rotor_back+"_Colored_Rotor", 0.5f,0f ));
+                            GamePlay.Instance._listOfCollect.Add(new Collect(_row, _col, target_index, 13, _rotor_back+"_Colored_Rotor", 0.5f,0f ));
                         }
                         GamePlay._matrix[_row, _col] = "Blank";
                         return true;
@@ -130,10 +130,10 @@ namespace Toy_Blast
                     // color is a 1-based number in text form, so "3" picks _blocks_color[2]. The
                     // leaf names end in 1, so a leaf matches only if that entry carries the suffix
                     // too, such as Red1.
-                    string _color = _rotor_back+"_Rotor_" + GamePlay.Instance._blocks_color[System.Convert.ToInt32(color) - 1];
+                    string leaf_image = _rotor_back+"_Rotor_" + GamePlay.Instance._blocks_color[System.Convert.ToInt32(color) - 1];
                     for (int i = 0; i < _rotorImages.Count; i++)
                     {
-                        if (_rotorImages[i] == _color)
+                        if (_rotorImages[i] == leaf_image)
                         {
                             // A leaf that is already lit stops the search without a new bounce, so
                             // a repeated colour changes nothing.
@@ -170,13 +170,13 @@ namespace Toy_Blast
         }
         public void Draw(SpriteBatch spriteBatch)
         {
-            string temp_color = "";
+            string image_name = "";
             for(int i = 0; i < _rotorImages.Count; i++)
             {
-                temp_color = _rotorImages[i];
+                image_name = _rotorImages[i];
                 // Every image is drawn at the centre of the rotor's cell plus the tween offset;
                 // Color.White * 0 makes unlit leaves invisible rather than skipping them.
-                spriteBatch.Draw(GamePlay.Instance._assets[13], Vector2(GamePlay.leftGap + col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.upperGap + row * GamePlay.imageHeight + GamePlay.imageHeight / 2) + _rotate.Location, GamePlay._sprites[temp_color]._source, Color.White * _transparency[i], GamePlay._sprites[temp_color].angle, GamePlay._sprites[temp_color].center, 0.37f, SpriteEffects.None, 0);
+                spriteBatch.Draw(GamePlay.Instance._assets[13], Vector2(GamePlay.leftGap + col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.upperGap + row * GamePlay.imageHeight + GamePlay.imageHeight / 2) + _rotate.Location, GamePlay._sprites[image_name]._source, Color.White * _transparency[i], GamePlay._sprites[image_name].angle, GamePlay._sprites[image_name].center, 0.37f, SpriteEffects.None, 0);
 
             }
         }

@@ -13,7 +13,7 @@ namespace Toy_Blast
 		Vector2 position;
 		int score;
 		string myScore;
-		static int storer;
+		static int digit_index;
 		TweenTexture2D _number_show;
 		string image_name;
 		Toy_Blast.Code_Files.OnComlpete _complete_callback;
@@ -107,18 +107,18 @@ namespace Toy_Blast
 		}
 		public void Draw(SpriteBatch spriteBatch)
 		{
-			storer = -1;
+			digit_index = -1;
 			string block_value = "";
-			storer = 0;
-			while(storer< myScore.Length)
+			digit_index = 0;
+			while(digit_index< myScore.Length)
 			{
-				block_value = image_name + myScore.Substring(storer, 1);
+				block_value = image_name + myScore.Substring(digit_index, 1);
 				_number_show.SetImagename(block_value);
-				spriteBatch.Draw(_number_show._image, _number_show.getPosition() + new Vector2(storer*15, 0),
+				spriteBatch.Draw(_number_show._image, _number_show.getPosition() + new Vector2(digit_index*15, 0),
 					_number_show.getSource(), _number_show.getColor(), _number_show.getAngle(),
 					_number_show.getCenter(), _number_show.getScale(),
 					SpriteEffects.None, 0f);
-				storer++;
+				digit_index++;
 			}
 		}
 	}

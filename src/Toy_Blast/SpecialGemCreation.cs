@@ -30,15 +30,15 @@ namespace Toy_Blast
 			_col = _finalCol;
 			gemType = _specialType;
 			_tweens_object = new TweenTexture2D[_blocks.Count];	
-			int color_collect_item = -1;
+			int target_index = -1;
 			float color_collect_start_delay = 0;
 			if (!is_merge_special)
 			{
 				for (int j = 0; j < _blocks.Count; j++)
 				{
-					if (GamePlay.Instance.ResourcesToCollect(GamePlay._matrix[_blocks[j].Row,_blocks[j].Col],out color_collect_item))
+					if (GamePlay.Instance.ResourcesToCollect(GamePlay._matrix[_blocks[j].Row,_blocks[j].Col],out target_index))
 					{
-						GamePlay.Instance._listOfCollect.Add(new Collect(_blocks[j].Row, _blocks[j].Col, color_collect_item, color_collect_start_delay, true, true));
+						GamePlay.Instance._listOfCollect.Add(new Collect(_blocks[j].Row, _blocks[j].Col, target_index, color_collect_start_delay, true, true));
 						color_collect_start_delay += 2.5f;
 					}
 				}
@@ -119,28 +119,28 @@ namespace Toy_Blast
 
 		private void CheckForCollect(string index,float delay)
 		{
-			int color_collect_item = -1;
+			int target_index = -1;
 			if (index == "Move_Horizontal_Blast" || index == "Move_Vertical_Blast" )
 			{
-				if (GamePlay.Instance.ResourcesToCollect("H_V_Blast", out color_collect_item))
+				if (GamePlay.Instance.ResourcesToCollect("H_V_Blast", out target_index))
 				{
-					GamePlay.Instance._listOfCollect.Add(new Collect(_row, _col, color_collect_item, delay, false, false));
+					GamePlay.Instance._listOfCollect.Add(new Collect(_row, _col, target_index, delay, false, false));
 				}
 			}
 			else if (index == "Move_Bomb_Blast")
 			{
-				if (GamePlay.Instance.ResourcesToCollect("Move_Bomb_Blast", out color_collect_item))
+				if (GamePlay.Instance.ResourcesToCollect("Move_Bomb_Blast", out target_index))
 				{
-					GamePlay.Instance._listOfCollect.Add(new Collect(_row, _col, color_collect_item, delay, false, false));
+					GamePlay.Instance._listOfCollect.Add(new Collect(_row, _col, target_index, delay, false, false));
 				}
 			}
 			else if (index.Contains("Color") )
 			{
-				if (GamePlay.Instance.ResourcesToCollect("Collect_Color_Blast", out color_collect_item))
+				if (GamePlay.Instance.ResourcesToCollect("Collect_Color_Blast", out target_index))
 				{
-					int _color_row = Convert.ToInt32(index[index.Length - 1].ToString());
-					GamePlay.Instance._listOfCollect.Add(new Collect(final, color_collect_item, 13,
-										GamePlay.Instance._image_mapping_data["Move_Color_Blast_" + _color_row].image_name,
+					int color_number = Convert.ToInt32(index[index.Length - 1].ToString());
+					GamePlay.Instance._listOfCollect.Add(new Collect(final, target_index, 13,
+										GamePlay.Instance._image_mapping_data["Move_Color_Blast_" + color_number].image_name,
 										0.5f, delay));
 				}
 			}

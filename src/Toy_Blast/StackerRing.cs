@@ -30,12 +30,12 @@ namespace Toy_Blast
 			position = new Vector2(GamePlay.leftGap + (_col + 1) * GamePlay.imageWidth, GamePlay.upperGap + (_row + 1) * GamePlay.imageHeight);
 			current_top_element = 1;
 			float scale = .6f;
-			float height = position.Y + GamePlay.imageHeight / 2 - 5f ;
+			float ring_y = position.Y + GamePlay.imageHeight / 2 - 5f ;
 			for (int i = number_of_rings - 1; i >= 0; i--)
 			{
-				_listOfRings.Add(new Ring(i, scale, new Vector2(position.X, height)));
+				_listOfRings.Add(new Ring(i, scale, new Vector2(position.X, ring_y)));
 				scale -= .05f;
-				height -= 10;
+				ring_y -= 10;
 			}
 			_is_adjacent_touch = false;
 		}
@@ -71,11 +71,11 @@ namespace Toy_Blast
 				if (_listOfRings[i].can_fly_ring && _listOfRings[i]._tween.Location == _listOfRings[i]._flying_ring_target)
 				{
 					GamePlay.Instance.screenManager.tweenManager.killTarget(_listOfRings[i]._tween);
-					int color_collect_item = -1;
-					if (GamePlay.Instance.ResourcesToCollect("Tube", out color_collect_item))
+					int target_index = -1;
+					if (GamePlay.Instance.ResourcesToCollect("Tube", out target_index))
 					{
 						GamePlay.Instance._listOfCollect.Add(new Collect(_listOfRings[i]._flying_ring_target,
-																		color_collect_item,13, 
+																		target_index,13, 
 																		"Ring_" + GamePlay.Instance._blocks_color[_listOfRings[i].ring_color],
 																		_listOfRings[i].ring_scale, 0f));
 					}
@@ -97,11 +97,11 @@ namespace Toy_Blast
         public void UpdateConfiguration()
         {
 			position = new Vector2(GamePlay.leftGap + (Col + 1) * GamePlay.imageWidth, GamePlay.upperGap + (Row + 1) * GamePlay.imageHeight);
-			float height = position.Y + GamePlay.imageHeight / 2 - 5f;
+			float ring_y = position.Y + GamePlay.imageHeight / 2 - 5f;
 			for (int i = 0; i < _listOfRings.Count; i++)
 			{
-				_listOfRings[i]._tween.Location = new Vector2(position.X, height);
-				height -= 10;
+				_listOfRings[i]._tween.Location = new Vector2(position.X, ring_y);
+				ring_y -= 10;
 			}
 		}
         public bool CheckForAdjacent(int _row, int _col,string _color = "")

@@ -9,7 +9,7 @@ namespace Toy_Blast
     class VerticalBullet : Shared.StaticThing
     {
         public int direction;
-        private Vector2 fixedX;
+        private Vector2 start_position;
         private int bulletNumber;
         private float rotation;
         private float extra_x, extra_y;
@@ -40,7 +40,7 @@ namespace Toy_Blast
         public VerticalBullet(Vector2 inCurrent, Vector2 inFinal, int row, int col, float speed, int direction, int bullet_number, bool is_show_rocket, bool _create_fog, int rocket_index, bool _can_blank, bool _checkforcollect)
         {
             current = inCurrent;
-            fixedX = inCurrent;
+            start_position = inCurrent;
             final = inFinal;
             rowIndex = row;
             colIndex = col;

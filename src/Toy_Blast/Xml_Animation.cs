@@ -770,11 +770,11 @@ namespace Toy_Blast
                     // at the same spot.
                     if (Animation_name == "broke_egg2_0")
                     {
-                        int rand_index = -1;
-                        if (GamePlay.Instance.ResourcesToCollect("Chicken", out rand_index))
+                        int target_index = -1;
+                        if (GamePlay.Instance.ResourcesToCollect("Chicken", out target_index))
                         {
                             GamePlay.Instance._listOfCollect.Add(new Collect(position,
-                                 rand_index, 13, "Chicken", 1, 0));
+                                 target_index, 13, "Chicken", 1, 0));
                         }
                         else
                         {

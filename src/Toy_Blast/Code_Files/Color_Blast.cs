@@ -78,7 +78,7 @@ namespace Toy_Blast.Code_Files
         /// </summary>
         public void ColorBlastCode(int rowIndex, int colIndex, string color)
         {
-            int index = 0;
+            int delay = 0;
             if (is_ring_tool)
             {
                 for (int i = 0; i < GamePlay.rows; i++)
@@ -90,8 +90,8 @@ namespace Toy_Blast.Code_Files
                             if ((GamePlay._matrix[i, j][GamePlay._matrix[i, j].Length - 1] + "") == color && !GamePlay.Instance.IsInMatchedBlocks(i, j))
                             {
                                 GamePlay.Instance._listOfMatchedBlock.Add(new Block(i, j, "Color_Blast"));
-                                _list_of_shooting_point.Add(new Shoot(position, i, j, index));
-                                index += 5;
+                                _list_of_shooting_point.Add(new Shoot(position, i, j, delay));
+                                delay += 5;
                             }
                         }
                     }
@@ -110,8 +110,8 @@ namespace Toy_Blast.Code_Files
                                 if ((GamePlay._matrix[i, j][GamePlay._matrix[i, j].Length - 1] + "") == color && !GamePlay.Instance.IsInMatchedBlocks(i, j))
                                 {
                                     GamePlay.Instance._listOfMatchedBlock.Add(new Block(i, j, "Color_Blast"));
-                                    _list_of_shooting_point.Add(new Shoot(position, i, j, index));
-                                    index += 5;
+                                    _list_of_shooting_point.Add(new Shoot(position, i, j, delay));
+                                    delay += 5;
                                 }
                             }
                         }
@@ -146,7 +146,7 @@ namespace Toy_Blast.Code_Files
                     max = 3;
                     break;
             }
-            int index = 0;
+            int delay = 0;
             for (int i = 0; i < GamePlay.rows; i++)
             {
                 for (int j = 0; j < GamePlay.cols; j++)
@@ -158,21 +158,21 @@ namespace Toy_Blast.Code_Files
                             if ((GamePlay._matrix[i, j][GamePlay._matrix[i, j].Length - 1] + "") == color)
                             {
                                 int rand = Shared.MainPage.ran.Next(min, max);
-                                string temp_code = "";
+                                string power_code = "";
                                 switch (rand)
                                 {
                                     case (0):
-                                        temp_code = "Move_Horizontal_Blast";
+                                        power_code = "Move_Horizontal_Blast";
                                         break;
                                     case (1):
-                                        temp_code = "Move_Vertical_Blast";
+                                        power_code = "Move_Vertical_Blast";
                                         break;
                                     case (2):
-                                        temp_code = "Move_Bomb_Blast";
+                                        power_code = "Move_Bomb_Blast";
                                         break;
                                 }
-                                _list_of_shooting_point.Add(new Shoot(position, i, j, index, temp_code));
-                                index += 3;
+                                _list_of_shooting_point.Add(new Shoot(position, i, j, delay, power_code));
+                                delay += 3;
                             }
                         }
                     }
@@ -214,13 +214,13 @@ namespace Toy_Blast.Code_Files
             {
                 if (!is_create_power && _check_for_collect)
                 {
-                    int rand_index = -1;
+                    int target_index = -1;
                     if (
                         GamePlay.Instance.ResourcesToCollect("Collect_Color_Blast",
-                        out rand_index))
+                        out target_index))
                     {
                         GamePlay.Instance._listOfCollect.Add(new Collect(position,
-                            rand_index, 13, GamePlay.Instance._image_mapping_data["Move_Color_Blast_" + color].image_name, 0.5f, 0));
+                            target_index, 13, GamePlay.Instance._image_mapping_data["Move_Color_Blast_" + color].image_name, 0.5f, 0));
                     }
                 }
                 GamePlay.Instance._list_of_color_blast.RemoveAt(remove);
@@ -234,7 +234,7 @@ namespace Toy_Blast.Code_Files
         {
             for (int i = 0; i < _list_of_shooting_point.Count; i++)
             {
-                if (!_list_of_shooting_point[i].canMove)
+                if (!_list_of_shooting_point[i].hasLanded)
                     return false;
             }
             return true;

@@ -20,7 +20,7 @@ namespace Toy_Blast.Code_Files
         int _row, _col;
         string _action;
         string _image;
-        int _count;
+        int _color_number;
         bool _can_check_for_collect;
         SpineAnimation _spine;
         Xml_Animation _effect;
@@ -34,15 +34,15 @@ namespace Toy_Blast.Code_Files
         public int Col { get => _col; }
 
         /// <summary>
-        /// image and count are the timer bomb's "Timer_" sprite and colour number (1 to 6).
+        /// image and color_number are the timer bomb's "Timer_" sprite and colour number (1 to 6).
         /// </summary>
-        public Merge_Power_Action(int row, int col, string action, string image = "", int count = -1, bool canCheckForCollect = false)
+        public Merge_Power_Action(int row, int col, string action, string image = "", int color_number = -1, bool canCheckForCollect = false)
         {
             _row = row;
             _col = col;
             _action = action;
             _image = image;
-            _count = count;
+            _color_number = color_number;
             _can_check_for_collect = canCheckForCollect;
             if (action == "Bomb")
             {
@@ -105,7 +105,7 @@ namespace Toy_Blast.Code_Files
             {
                 // The timer bomb grows from its board size and takes on its count's colour.
                 float grow = delay / 30f;
-                Color color = Color.Lerp(Color.White, GamePlay.Instance._timer_bomb_moves_color_actual[_count - 1], grow);
+                Color color = Color.Lerp(Color.White, GamePlay.Instance._timer_bomb_moves_color_actual[_color_number - 1], grow);
                 spriteBatch.Draw(GamePlay.Instance._assets[13], Vector2(GamePlay.leftGap + _col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.upperGap + _row * GamePlay.imageHeight + GamePlay.imageHeight / 2),
                     GamePlay._sprites[_image]._source, color, GamePlay._sprites[_image].angle, GamePlay._sprites[_image].center,
                     (0.66f + 0.5f * grow) * GamePlay.Instance.scale_for_orientation, SpriteEffects.None, 0f);

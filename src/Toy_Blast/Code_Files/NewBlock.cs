@@ -1,7 +1,7 @@
 /*
  * One piece on its way down in a round of falling that GamePlay.SetMoveIndexMatrix plans. A piece
- * already on the board (flag true) is read from its cell, which the planner then sets to "Blank",
- * and falls gap cells; its timer-bomb count and toy flag go with it. A new piece (flag false) is
+ * already on the board (from_board true) is read from its cell, which the planner then sets to "Blank",
+ * and falls gap cells; its timer-bomb count and toy flag go with it. A new piece (from_board false) is
  * chosen here from the level's spawn lists and comes in from above the board: _gap counts the new
  * pieces of each column in this round, so the second one starts a cell above the first and they
  * come down as a stack. Every piece falls with the same speed-up, so pieces of one column keep
@@ -27,11 +27,11 @@ namespace Toy_Blast.Code_Files
         float final_y;
         float speed;
 
-        public NewBlock(int row, int col, int gap, bool flag)
+        public NewBlock(int row, int col, int gap, bool from_board)
         {
             final_col = col;
             bomb_count = -1;
-            if (flag)
+            if (from_board)
             {
                 final_row = row + gap;
                 matrix_value = GamePlay._matrix[row, col];

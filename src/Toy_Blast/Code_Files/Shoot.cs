@@ -2,7 +2,7 @@
  * Draws one lightning beam from a start point to the centre of a board cell and reports when the
  * beam reaches full length. The beam is a dianhu_ frame rotated along the start-to-end line and
  * scaled so that its full width spans the distance. After a start delay, each Movement call widens
- * its source rectangle by 25 pixels. Color_Blast calls Movement, reads canMove, and then calls
+ * its source rectangle by 25 pixels. Color_Blast calls Movement, reads hasLanded, and then calls
  * RemoveElement to clear the tile or set off the power tile the beam placed.
  */
 using System;
@@ -21,7 +21,7 @@ namespace Toy_Blast.Code_Files
         /// Turns true once the beam is at full width; Color_Blast waits until all its beams reach
         /// this state.
         /// </summary>
-        public bool canMove;
+        public bool hasLanded;
         /// <summary>
         /// Board code the beam writes into its cell when it lands; it is empty for a clearing beam.
         /// </summary>
@@ -44,7 +44,7 @@ namespace Toy_Blast.Code_Files
         {
             rowIndex = row;
             colIndex = col;
-            canMove = false;
+            hasLanded = false;
             max_delay = _max_delay;
             setIndex = _set_index;
             start = inCurrent;
@@ -74,7 +74,7 @@ namespace Toy_Blast.Code_Files
         /// <summary>
         /// Cycles the flicker frame through 0..29 on every call, waits max_delay calls, and then
         /// widens the beam by 25 pixels per call. With a 180-pixel frame, seven steps reach 175 and
-        /// the eighth clamps to 180. Landing plays the sound, sets canMove and queues a score: 150
+        /// the eighth clamps to 180. Landing plays the sound, sets hasLanded and queues a score: 150
         /// with the new code written to the cell for a power beam, or 50 tagged with the tile code
         /// otherwise. Every path returns false.
         /// </summary>
@@ -85,7 +85,7 @@ namespace Toy_Blast.Code_Files
             else
                 light_number = 0;
 
-            if (!canMove)
+            if (!hasLanded)
             {
                 if (delay < max_delay)
                 {
@@ -103,7 +103,7 @@ namespace Toy_Blast.Code_Files
                         {
                             progress = GamePlay._sprites["dianhu_1"]._source.Width;
                             AudioManager.PlaySound("MagnetShoot");
-                            canMove = true;
+                            hasLanded = true;
                             if (setIndex != "")
                             {
                                 GamePlay._matrix[rowIndex, colIndex] = setIndex;
