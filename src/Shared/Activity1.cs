@@ -51,12 +51,12 @@ namespace Shared
             }
             DBHelper.DatabaseHelperClass dbclass = new DBHelper.DatabaseHelperClass();
             dbclass.CreateDatabase();
-            Start run = new Start();
-            SetContentView((View)run.Services.GetService(typeof(View)));
+            Start game = new Start();
+            SetContentView((View)game.Services.GetService(typeof(View)));
             CreateAd();
             Do_full_screen();
             free_coins = false;
-            run.Run();
+            game.Run();
             
 
             Window.SetFlags(WindowManagerFlags.KeepScreenOn, WindowManagerFlags.KeepScreenOn);
@@ -499,8 +499,8 @@ namespace Shared
             if (resultString != null && resultString != "")
             {
                 string[] adSections = resultString.Split('~');
-                int ran = MainPage.ran.Next(0, adSections.Length);
-                String[] ads = adSections[ran].Split('#');
+                int sectionIndex = MainPage.ran.Next(0, adSections.Length);
+                String[] ads = adSections[sectionIndex].Split('#');
                 clickURL = ads[1];
                 try
                 {

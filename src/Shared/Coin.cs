@@ -33,10 +33,10 @@ namespace Shared
                 Timeline.createParallel()
                     .beginParallel()
                         .beginSequence()
-                            .push(Tween.to(_coins[i], 3, 0.5f).target(1.2f, 1.2f).ease(TweenEquations.easeNone))
-                            .push(Tween.to(_coins[i], 3, 1f).target(1f, 1f).ease(TweenEquations.easeNone))
+                            .push(Tween.to(_coins[i], TweenType.scale, 0.5f).target(1.2f, 1.2f).ease(TweenEquations.easeNone))
+                            .push(Tween.to(_coins[i], TweenType.scale, 1f).target(1f, 1f).ease(TweenEquations.easeNone))
                         .end()
-                        .push(Tween.to(_coins[i], 1, 1.5f).target(47, 744).ease(TweenEquations.easeInBack))
+                        .push(Tween.to(_coins[i], TweenType.position, 1.5f).target(47, 744).ease(TweenEquations.easeInBack))
                     .end()
                     .Delay(delay)
                     .start(screenManager.tweenManager);

@@ -220,8 +220,8 @@ namespace Shared
         /// </summary>
         public GestureSample gesture
         {
-            get { return ScreenManager.gesture1; }
-            protected set { ScreenManager.gesture1 = value; }
+            get { return ScreenManager.currentGesture; }
+            protected set { ScreenManager.currentGesture = value; }
         }
 
         /// <summary>
@@ -229,8 +229,8 @@ namespace Shared
         /// </summary>
         public MouseState MouseState
         {
-            get { return ScreenManager.mouseState1; }
-            protected set { ScreenManager.mouseState1 = value; }
+            get { return ScreenManager.currentMouseState; }
+            protected set { ScreenManager.currentMouseState = value; }
         }
 
         /// <summary>

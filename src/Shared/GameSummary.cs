@@ -336,9 +336,9 @@ namespace Shared
                         {
                             TweenEngine.Timeline.createParallel().beginParallel().
                                 beginSequence().
-                                push(TweenEngine.Tween.to(_coins[i], (int)TweenType.SCALE, 0.5f).target(120 / 100f, 120 / 100f).ease(TweenEngine.TweenEquations.easeNone)).
-                                push(TweenEngine.Tween.to(_coins[i], (int)TweenType.SCALE, 1f).target(100 / 100f, 100 / 100f).ease(TweenEngine.TweenEquations.easeNone)).end().
-                                push(TweenEngine.Tween.to(_coins[i], (int)TweenType.MOVE, 1.5f).target(47, 44).ease(TweenEngine.TweenEquations.easeInBack)).end().Delay(del).start(screenManager.tweenManager);
+                                push(TweenEngine.Tween.to(_coins[i], TweenType.SCALE, 0.5f).target(120 / 100f, 120 / 100f).ease(TweenEngine.TweenEquations.easeNone)).
+                                push(TweenEngine.Tween.to(_coins[i], TweenType.SCALE, 1f).target(100 / 100f, 100 / 100f).ease(TweenEngine.TweenEquations.easeNone)).end().
+                                push(TweenEngine.Tween.to(_coins[i], TweenType.MOVE, 1.5f).target(47, 44).ease(TweenEngine.TweenEquations.easeInBack)).end().Delay(del).start(screenManager.tweenManager);
                             del += 0.2f;
                         }
                         isStartCoins = true;

@@ -268,7 +268,7 @@ namespace Shared
 
 		public void LoadLevelPageMap()
 		{
-			var _assets = ((Activity1._instance) as Context).Assets;
+			var _assets = Activity1._instance.Assets;
 			for (int i = 0; i < _backGround.Length; i++)
 			{
 				using (var stream = _assets.Open("map_" + (i + 1) + ".jpg"))
@@ -283,20 +283,20 @@ namespace Shared
 			GamePlay._sprites.Clear();
 			PList p = new PList();
 
-			PList f = new PList();
-			string[] arr = new string[] { "_images.xml", "animation.xml", "numbers.xml" };
-			for (int i = 0; i < arr.Length; i++)
+			PList frames = new PList();
+			string[] sheetFiles = new string[] { "_images.xml", "animation.xml", "numbers.xml" };
+			for (int i = 0; i < sheetFiles.Length; i++)
 			{
-				PList test = new PList();
-				test.Load(arr[i]);
-				f = (PList)test["frames"];
-				foreach (var entry in f)
+				PList plist = new PList();
+				plist.Load(sheetFiles[i]);
+				frames = (PList)plist["frames"];
+				foreach (var entry in frames)
 				{
 					string name = entry.Key.Replace(".png", "");
-					PList meta = (PList)f[entry.Key];
+					PList meta = (PList)frames[entry.Key];
 					string frame = (string)meta["frame"];
 					bool rotated = (bool)meta["rotated"];
-					if (arr[i] == "bubble_animation.xml")
+					if (sheetFiles[i] == "bubble_animation.xml")
 					{
 						GamePlay._sprites.Add(name, new SpriteFrame(frame, rotated, false, true));
 					}
@@ -312,17 +312,17 @@ namespace Shared
 		{
 			PList p = new PList();
 
-			PList f = new PList();
-			string[] arr = new string[] { "480X320_3.xml" };
-			for (int i = 0; i < arr.Length; i++)
+			PList frames = new PList();
+			string[] sheetFiles = new string[] { "480X320_3.xml" };
+			for (int i = 0; i < sheetFiles.Length; i++)
 			{
-				PList test = new PList();
-				test.Load(arr[i]);
-				f = (PList)test["frames"];
-				foreach (var entry in f)
+				PList plist = new PList();
+				plist.Load(sheetFiles[i]);
+				frames = (PList)plist["frames"];
+				foreach (var entry in frames)
 				{
 					string name = entry.Key.Replace(".png", "");
-					PList meta = (PList)f[entry.Key];
+					PList meta = (PList)frames[entry.Key];
 					string frame = (string)meta["textureRect"];
 					bool rotated = (bool)meta["textureRotated"];
 					GamePlay._sprites.Add(name, new SpriteFrame(frame, rotated, false));
@@ -467,12 +467,12 @@ namespace Shared
 		{
 			for (int i = 0; i < Max_Level; i++)
 			{
-				int temp = initialNumber_of_page + i + 1;
+				int levelNumber = initialNumber_of_page + i + 1;
 
-				if (MainPage.LevelNumber >= temp)
+				if (MainPage.LevelNumber >= levelNumber)
 				{
 					spriteBatch.Draw(GamePlay.Instance.SpriteArray[36], _levelPositions[i] + new Vector2(0, CurrentYCord), new Rectangle(0, 0, 170, 131), Color.White, 0, new Vector2(85, 131 / 2.0f), level_button_scale, SpriteEffects.None, 0);
-					switch (MainPage.Instance.adventure_starList_[temp - 1])
+					switch (MainPage.Instance.adventure_starList_[levelNumber - 1])
 					{
 						case 1:
 							spriteBatch.Draw(GamePlay.Instance.SpriteArray[36], _levelPositions[i] + new Vector2(0, CurrentYCord + 24), new Rectangle(272, 79, 56, 57), Color.White, 0, new Vector2(28, 28), level_button_scale, SpriteEffects.None, 0);
@@ -494,8 +494,8 @@ namespace Shared
 				{
 					spriteBatch.Draw(GamePlay.Instance.SpriteArray[36], _levelPositions[i] + new Vector2(0, CurrentYCord), new Rectangle(0, 133, 134, 95), Color.White, 0, new Vector2(67, 95 / 2.0f), level_button_scale, SpriteEffects.None, 0);
 				}
-				string str1 = "" + temp;
-				spriteBatch.DrawString(gameFont, str1, _levelPositions[i] + new Vector2(0, CurrentYCord) - new Vector2(5 * str1.Length, 19), Color.White, 0, new Vector2(0, 0), level_button_scale - 0.05f, SpriteEffects.None, 0);
+				string levelLabel = "" + levelNumber;
+				spriteBatch.DrawString(gameFont, levelLabel, _levelPositions[i] + new Vector2(0, CurrentYCord) - new Vector2(5 * levelLabel.Length, 19), Color.White, 0, new Vector2(0, 0), level_button_scale - 0.05f, SpriteEffects.None, 0);
 			}
 		}
 
@@ -540,11 +540,11 @@ namespace Shared
 			spriteBatch.Draw(_textures[0], new Vector2(Device_Width / 2 - 4, 375) + _extraY, null, Color.White, 0, new Vector2(_textures[0].Width / 2, _textures[0].Height / 2), 0.9f + scalefactor, SpriteEffects.None, 0f);
 			spriteBatch.DrawString(Bitmap_Font, "Start Level With:", new Vector2((Device_Width - 0.65f * Bitmap_Font.MeasureString("Start Level With:").Width) / 2, 425) + _extraY, Color.White, 0, new Vector2(0, 0), 0.65f + scalefactor, SpriteEffects.None, 0);
 			spriteBatch.DrawString(Bitmap_Font, "Goal", new Vector2((Device_Width - 0.65f * Bitmap_Font.MeasureString("Goal").Width) / 2, 320) + _extraY, Color.White, 0, new Vector2(0, 0), 0.65f + scalefactor, SpriteEffects.None, 0);
-			float temp = (Device_Width - GamePlay.Instance._list_of_target.Count * 65) / 2 - 2.5f * GamePlay.Instance._list_of_target.Count;
+			float targetsX = (Device_Width - GamePlay.Instance._list_of_target.Count * 65) / 2 - 2.5f * GamePlay.Instance._list_of_target.Count;
 			for (int i = 0; i < GamePlay.Instance._list_of_target.Count; i++)
 			{
-				GamePlay.Instance._list_of_target[i].Draw(spriteBatch, new Vector2(temp + i * 65, 350) + _extraY, 0.9f);
-				spriteBatch.DrawString(Bitmap_Font, "" + GamePlay.Instance._list_of_target[i]._level_display_count, new Vector2(temp + i * 65, 350 + 27) + new Vector2(45, -10) + _extraY, Color.White, 0, new Vector2(0, 0), 0.5f + scalefactor, SpriteEffects.None, 0);
+				GamePlay.Instance._list_of_target[i].Draw(spriteBatch, new Vector2(targetsX + i * 65, 350) + _extraY, 0.9f);
+				spriteBatch.DrawString(Bitmap_Font, "" + GamePlay.Instance._list_of_target[i]._level_display_count, new Vector2(targetsX + i * 65, 350 + 27) + new Vector2(45, -10) + _extraY, Color.White, 0, new Vector2(0, 0), 0.5f + scalefactor, SpriteEffects.None, 0);
 			}
 
 
@@ -664,11 +664,11 @@ namespace Shared
 
 			spriteBatch.Draw(_textures[0], new Vector2(Device_Width / 2, 393) + _extraY, null, Color.White, 0, new Vector2(_textures[0].Width / 2, _textures[0].Height / 2), 1f + scalefactor, SpriteEffects.None, 0f);
 			spriteBatch.DrawString(Bitmap_Font, "GOAL", new Vector2((Device_Width - 0.6f * Bitmap_Font.MeasureString("GOAL").Width) / 2, 350) + _extraY, Color.White, 0, new Vector2(0, 0), 0.6f, SpriteEffects.None, 0);
-			float temp = (Device_Width - GamePlay.Instance._list_of_target.Count * 75) / 2;
+			float targetsX = (Device_Width - GamePlay.Instance._list_of_target.Count * 75) / 2;
 			for (int i = 0; i < GamePlay.Instance._list_of_target.Count; i++)
 			{
-				GamePlay.Instance._list_of_target[i].Draw(spriteBatch, new Vector2(temp + i * 75, 380) + _extraY, 1f);
-				spriteBatch.DrawString(Bitmap_Font, "" + GamePlay.Instance._list_of_target[i]._level_display_count, new Vector2(temp + i * 75 + 1, 380 + 28) + new Vector2(48, -10) + _extraY, Color.White, 0, new Vector2(0, 0), 0.55f + scalefactor, SpriteEffects.None, 0);
+				GamePlay.Instance._list_of_target[i].Draw(spriteBatch, new Vector2(targetsX + i * 75, 380) + _extraY, 1f);
+				spriteBatch.DrawString(Bitmap_Font, "" + GamePlay.Instance._list_of_target[i]._level_display_count, new Vector2(targetsX + i * 75 + 1, 380 + 28) + new Vector2(48, -10) + _extraY, Color.White, 0, new Vector2(0, 0), 0.55f + scalefactor, SpriteEffects.None, 0);
 			}
 
 			int width = (int)(MainPage.Instance.button.Width * _scale_button);
@@ -767,7 +767,7 @@ namespace Shared
 						if (screenManager.checkPoints(new Rectangle(385, 45, 65, 65)) && screenManager.Is_Any_Vidoe_Ad_Available())
 						{
 							Activity1.free_coins = true;
-							(screenManager._activiy as Activity).RunOnUiThread(screenManager.ShowRewardedVideo);
+							screenManager._activiy.RunOnUiThread(screenManager.ShowRewardedVideo);
 						}
 						else if (isSettingScreen)
 						{
@@ -881,8 +881,8 @@ namespace Shared
 								}
 								else
 								{
-									width = (int)(_textures[2].Width * 1);
-									height = (int)(_textures[2].Height * 1);
+									width = _textures[2].Width * 1;
+									height = _textures[2].Height * 1;
 									for (int i = 0; i < 3; i++)
 									{
 										if (screenManager.checkPoints(new Rectangle(335 + i * 65 - width / 2, 507 - height / 2 + (int)_tweenObject.Location.Y - 160, width, height)))
@@ -940,7 +940,7 @@ namespace Shared
 				screenManager.Do_full_screen();
 			});
 
-			(screenManager._activiy as Activity).RunOnUiThread(() =>
+			screenManager._activiy.RunOnUiThread(() =>
 			{
 				alert.Show();
 			});
@@ -948,11 +948,11 @@ namespace Shared
 		void ReInitializeNew()
 		{
 			actualLevel = MainPage.LevelNumber;
-			int temp = MainPage.LevelNumber;
+			int highestLevel = MainPage.LevelNumber;
 
 			if (actualLevel > (noOfPages) * (Max_Level))
 			{
-				temp = (noOfPages) * (Max_Level);
+				highestLevel = (noOfPages) * (Max_Level);
 				actualLevel = (noOfPages) * (Max_Level);
 			}
 
@@ -999,7 +999,7 @@ namespace Shared
 			int local_level = initialNumber_of_page + actualLevel;
 			Vector2 finalPosition = new Vector2(0f, 0f);
 
-			if (local_level == temp)
+			if (local_level == highestLevel)
 			{
 				icon_transparency = 1f;
 				is_first_time = true;

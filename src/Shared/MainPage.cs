@@ -118,9 +118,9 @@ namespace Shared
             _play_button.setScale(1, 1);
             this.onComlpete = new OnComlpete();
             Timeline.createSequence().beginSequence().
-                                push(Tween.to(_play_button, 3, 1).target(0.93f, 1.07f)
+                                push(Tween.to(_play_button, TweenAccesors.TweenType.scale, 1).target(0.93f, 1.07f)
            .ease(TweenEquations.easeNone))
-           .push(Tween.to(_play_button, 3, 1).target(1.07f, 0.93f)
+           .push(Tween.to(_play_button, TweenAccesors.TweenType.scale, 1).target(1.07f, 0.93f)
            .ease(TweenEquations.easeNone)).end().start(screenManager.tweenManager).setCallback(this.onComlpete);
 
             if (screenNumber != -1)
@@ -190,65 +190,65 @@ namespace Shared
             }
 
             DatabaseHelperClass db = new DatabaseHelperClass();
-            IList<tblScore> reader = db.ReadModeInformation();
-            IList<tblStar> reader2 = db.ReadLevelInformation();
+            IList<tblScore> scoreRows = db.ReadModeInformation();
+            IList<tblStar> starRows = db.ReadLevelInformation();
 
-            if (reader.Count > 0)
+            if (scoreRows.Count > 0)
             {
-                LevelNumber = Convert.ToInt32(reader[0].Level);
-                if (reader[0].Sound != "")
+                LevelNumber = Convert.ToInt32(scoreRows[0].Level);
+                if (scoreRows[0].Sound != "")
                 {
-                    settingArray[0] = Convert.ToInt32(reader[0].Sound);
+                    settingArray[0] = Convert.ToInt32(scoreRows[0].Sound);
                 }
                 else
                 {
                     settingArray[0] = 0;
                 }
-                if (reader[0].Music != "")
+                if (scoreRows[0].Music != "")
                 {
-                    settingArray[1] = Convert.ToInt32(reader[0].Music);
+                    settingArray[1] = Convert.ToInt32(scoreRows[0].Music);
                 }
                 else
                 {
                     settingArray[1] = 0;
                 }
-                if (reader[0].Review != "")
+                if (scoreRows[0].Review != "")
                 {
-                    settingArray[2] = Convert.ToInt32(reader[0].Review);
+                    settingArray[2] = Convert.ToInt32(scoreRows[0].Review);
                 }
                 else
                 {
                     settingArray[2] = 0;
                 }
-                if (reader[0].Launch != "")
+                if (scoreRows[0].Launch != "")
                 {
-                    settingArray[3] = Convert.ToInt32(reader[0].Launch);
+                    settingArray[3] = Convert.ToInt32(scoreRows[0].Launch);
                 }
                 else
                 {
                     settingArray[3] = 0;
                 }
-                if (reader[0].Language != "")
+                if (scoreRows[0].Language != "")
                 {
-                    settingArray[4] = Convert.ToInt32(reader[0].Language);
+                    settingArray[4] = Convert.ToInt32(scoreRows[0].Language);
                 }
                 else
                 {
                     settingArray[4] = -1;
                 }
 
-                if (reader.Count == 4)
+                if (scoreRows.Count == 4)
                 {
                     #region Getting Toyblast Values
-                    AssignToyBlastValues(reader[1]);
+                    AssignToyBlastValues(scoreRows[1]);
                     #endregion
 
                     #region Getting Level Page
-                     AssignLevelPagePower(reader[2]);
+                     AssignLevelPagePower(scoreRows[2]);
                     #endregion
 
                     #region Getting Game Values
-                    AssignGamePowerStatus(reader[3]);
+                    AssignGamePowerStatus(scoreRows[3]);
                     #endregion
                 }
 
@@ -268,25 +268,25 @@ namespace Shared
                 _power_count[3] = 0;
                 _power_count[4] = 0;
             }
-            if (reader2.Count > 0)
+            if (starRows.Count > 0)
             {
-                for (int j = 0; j < reader2.Count; j++)
+                for (int j = 0; j < starRows.Count; j++)
                 {
-                    if (reader2[j].Star == "")
+                    if (starRows[j].Star == "")
                     {
                         Instance.adventure_starList_[j] = 0;
                     }
                     else
                     {
-                        Instance.adventure_starList_[Convert.ToInt32(reader2[j].Level) - 1] = Convert.ToInt32(reader2[j].Star);
+                        Instance.adventure_starList_[Convert.ToInt32(starRows[j].Level) - 1] = Convert.ToInt32(starRows[j].Star);
                     }
-                    if (reader2[j].Score == "")
+                    if (starRows[j].Score == "")
                     {
                         Instance.score_list[j] = 0;
                     }
                     else
                     {
-                        Instance.score_list[Convert.ToInt32(reader2[j].Level) - 1] = Convert.ToInt32(reader2[j].Score);
+                        Instance.score_list[Convert.ToInt32(starRows[j].Level) - 1] = Convert.ToInt32(starRows[j].Score);
                     }
                 }
             }
@@ -641,9 +641,9 @@ namespace Shared
             {
                 this.onComlpete.is_finished = false;
                 Timeline.createSequence().beginSequence().
-                                push(Tween.to(_play_button, 3, 1).target(0.93f, 1.07f)
+                                push(Tween.to(_play_button, TweenAccesors.TweenType.scale, 1).target(0.93f, 1.07f)
                .ease(TweenEquations.easeNone))
-               .push(Tween.to(_play_button, 3, 1).target(1.07f, 0.93f)
+               .push(Tween.to(_play_button, TweenAccesors.TweenType.scale, 1).target(1.07f, 0.93f)
                .ease(TweenEquations.easeNone)).end().start(screenManager.tweenManager).setCallback(this.onComlpete);
             }
             if (IsButtonClicked)
@@ -797,9 +797,7 @@ namespace Shared
                 
                 case 5:
                     {
-                        int tem;
-                        tem = settingArray[0];
-                        switch (tem)
+                        switch (settingArray[0])
                         {
                             case 0:
 
@@ -816,9 +814,7 @@ namespace Shared
                     }
                 case 6:
                     {
-                        int tem;
-                        tem = settingArray[1];
-                        switch (tem)
+                        switch (settingArray[1])
                         {
                             case 0:
 

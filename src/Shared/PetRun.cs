@@ -24,9 +24,9 @@ namespace Shared
         Vector2 _position;
         string direction;
         float speed;
-        public PetRun(string index,float x, float y)
+        public PetRun(string toyName,float x, float y)
         {
-            Toy_Name = index;
+            Toy_Name = toyName;
             direction = "Left";
             speed = 5;
             _position = Vector2(x, y);

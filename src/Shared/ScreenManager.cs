@@ -55,12 +55,12 @@ namespace Shared
         public static SpriteFont GameFont;
         public static SpriteFont ArialFont;
         // To Get All Gestures Performed On Touch Screen
-        public static GestureSample gesture1;
+        public static GestureSample currentGesture;
 
         public Texture2D blank;
         public static Texture2D massageBox;
         private static List<string> workingList = new List<string>();
-        public static MouseState mouseState1;
+        public static MouseState currentMouseState;
         public TweenEngine.TweenManager tweenManager;
         public static GameScreen updateableGameScreen;
         public static GameScreen drawableGameScreen;
@@ -86,7 +86,7 @@ namespace Shared
         public static float _backgoundScale = 1f;
         #region Video AD Variable
         public bool requestInterstitial = false;
-        private System.Timers.Timer t;
+        private System.Timers.Timer adTimer;
         int bannerAdCount;
         public AdRequest _bannerAd;
         public Coin _coin_reward = new Coin();
@@ -139,18 +139,18 @@ namespace Shared
 
            
                 bannerAdCount = 0;
-                if (t == null)
+                if (adTimer == null)
                 {
-                    t = new System.Timers.Timer();
-                    t.Interval = 1000;
-                    t.Elapsed += t_Elapsed;
-                    t.Start();
+                    adTimer = new System.Timers.Timer();
+                    adTimer.Interval = 1000;
+                    adTimer.Elapsed += adTimer_Elapsed;
+                    adTimer.Start();
                 }
                 base.Initialize();
         }
 
         #region Video AD function
-        protected void t_Elapsed(object sender, ElapsedEventArgs e)
+        protected void adTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
             try
             {
@@ -400,9 +400,7 @@ namespace Shared
             
             GraphicsDevice.Clear(Color.Black);    // Clearing The Device 'ss
 
-            Matrix tempMatrix = _camera.GetViewMatrix(Vector2.Zero);
-
-            spriteBatch.Begin(SpriteSortMode.Deferred, null, null, null, null, null, tempMatrix);
+            spriteBatch.Begin(SpriteSortMode.Deferred, null, null, null, null, null, _camera.GetViewMatrix(Vector2.Zero));
             // Function To Handle Screen Changes
             if (fadedGameScreen == null)
             {
@@ -484,12 +482,12 @@ namespace Shared
             _tweenObject.setScale(0f, 0f);
             var hideLine = TweenEngine.Timeline.createSequence()
                 .beginParallel()
-                    .push(TweenEngine.Tween.to(_tweenObject, 3, 1.5f).target(1.5f, 1.5f).ease(TweenEngine.TweenEquations.easeOutBack))
-                    .push(TweenEngine.Tween.to(_tweenObject, 5, 1.5f).target(1f).ease(TweenEngine.TweenEquations.easeNone))// while scale the opacity from 0f to 1f. 
+                    .push(TweenEngine.Tween.to(_tweenObject, TweenAccesors.TweenType.scale, 1.5f).target(1.5f, 1.5f).ease(TweenEngine.TweenEquations.easeOutBack))
+                    .push(TweenEngine.Tween.to(_tweenObject, TweenAccesors.TweenType.Transparency, 1.5f).target(1f).ease(TweenEngine.TweenEquations.easeNone))// while scale the opacity from 0f to 1f. 
                .end()
                 .beginParallel()
-                   .push(TweenEngine.Tween.to(_tweenObject, 1, 1f).target(target.X, target.Y).ease(TweenEngine.TweenEquations.easeInSine))
-                    .push(TweenEngine.Tween.to(_tweenObject, 3, 1f).target(scale, scale).ease(TweenEngine.TweenEquations.easeInSine))
+                   .push(TweenEngine.Tween.to(_tweenObject, TweenAccesors.TweenType.position, 1f).target(target.X, target.Y).ease(TweenEngine.TweenEquations.easeInSine))
+                    .push(TweenEngine.Tween.to(_tweenObject, TweenAccesors.TweenType.scale, 1f).target(scale, scale).ease(TweenEngine.TweenEquations.easeInSine))
                .end();
             hideLine.start(tweenManager);
         }
@@ -497,10 +495,10 @@ namespace Shared
         public void Update_Point(TweenAccesors.TweenTexture2D _tweenObject, Vector2 target)
         {
             var hideLine = TweenEngine.Timeline.createSequence()
-                .push(TweenEngine.Tween.to(_tweenObject, 3, 1f).target(1f, 1f).ease(TweenEngine.TweenEquations.easeOutBack))
+                .push(TweenEngine.Tween.to(_tweenObject, TweenAccesors.TweenType.scale, 1f).target(1f, 1f).ease(TweenEngine.TweenEquations.easeOutBack))
                 .beginParallel()
-                    .push(TweenEngine.Tween.to(_tweenObject, 1, 0.75f).target(target.X, target.Y).ease(TweenEngine.TweenEquations.easeInSine))
-                    .push(TweenEngine.Tween.to(_tweenObject, 5, 0.75f).target(0f).ease(TweenEngine.TweenEquations.easeInSine))
+                    .push(TweenEngine.Tween.to(_tweenObject, TweenAccesors.TweenType.position, 0.75f).target(target.X, target.Y).ease(TweenEngine.TweenEquations.easeInSine))
+                    .push(TweenEngine.Tween.to(_tweenObject, TweenAccesors.TweenType.Transparency, 0.75f).target(0f).ease(TweenEngine.TweenEquations.easeInSine))
                .end();
 
             hideLine.start(tweenManager);
@@ -516,7 +514,7 @@ namespace Shared
             _tweenObject.setScale(0.5f, 0.5f);
             if (isRotateBolck)
             {
-                var hideLine = TweenEngine.Tween.to(_tweenObject, 3, 1f).target(0.3f, 0.3f).ease(TweenEngine.TweenEquations.easeNone)
+                var hideLine = TweenEngine.Tween.to(_tweenObject, TweenAccesors.TweenType.scale, 1f).target(0.3f, 0.3f).ease(TweenEngine.TweenEquations.easeNone)
                    .Delay(0f)
                    .repeatYoyo(100, 0);
                 hideLine.start(tweenManager);
@@ -526,8 +524,8 @@ namespace Shared
             {
                 var hideLine = TweenEngine.Timeline.createParallel()
                     .beginParallel()
-                        .push(TweenEngine.Tween.to(_tweenObject, 1, 1f).target(target.X, target.Y).ease(TweenEngine.TweenEquations.easeNone))
-                        .push(TweenEngine.Tween.to(_tweenObject, 5, 2f).target(0.1f, 0.1f).ease(TweenEngine.TweenEquations.easeNone))
+                        .push(TweenEngine.Tween.to(_tweenObject, TweenAccesors.TweenType.position, 1f).target(target.X, target.Y).ease(TweenEngine.TweenEquations.easeNone))
+                        .push(TweenEngine.Tween.to(_tweenObject, TweenAccesors.TweenType.Transparency, 2f).target(0.1f, 0.1f).ease(TweenEngine.TweenEquations.easeNone))
                    .end().Delay(0f)
                      .repeat(100, 0);
 
@@ -579,8 +577,6 @@ namespace Shared
                 updateableGameScreen = ScreenInstance;
 
                 updateableGameScreen.Initialize();
-
-                int wordListCount = updateableGameScreen.wordsList.Count;
             }
             updateableGameScreen = ScreenInstance;
             drawableGameScreen = updateableGameScreen;
@@ -631,20 +627,20 @@ namespace Shared
         }
 
         #region checkPoints
-        public bool checkPoints(Rectangle rectangleName)
+        public bool checkPoints(Rectangle hitBox)
         {
 
-            Vector2 TouchPoint = _camera.ScreenToWorld(gesture1.Position);
-            return rectangleName.Contains(Convert.ToInt32(TouchPoint.X), Convert.ToInt32(TouchPoint.Y));// For checking User Touch, its position and particular rectangle
+            Vector2 TouchPoint = _camera.ScreenToWorld(currentGesture.Position);
+            return hitBox.Contains(Convert.ToInt32(TouchPoint.X), Convert.ToInt32(TouchPoint.Y));// For checking User Touch, its position and particular rectangle
         }
 
         #region checkPoints for flat color rect (availble from start to any)
-        public bool checkPoints(Vector2 vectorName, int assets_Width, int assets_height)
+        public bool checkPoints(Vector2 topLeft, int assets_Width, int assets_height)
         {
-            Vector2 TouchPoint = _camera.ScreenToWorld(gesture1.Position);
-            if (TouchPoint.X > vectorName.X && TouchPoint.X < vectorName.X + assets_Width)
+            Vector2 TouchPoint = _camera.ScreenToWorld(currentGesture.Position);
+            if (TouchPoint.X > topLeft.X && TouchPoint.X < topLeft.X + assets_Width)
             {
-                if (TouchPoint.Y > vectorName.Y && TouchPoint.Y < vectorName.Y + assets_height)
+                if (TouchPoint.Y > topLeft.Y && TouchPoint.Y < topLeft.Y + assets_height)
                 {
                     return true;
                 }
@@ -655,11 +651,11 @@ namespace Shared
         }
         #endregion
 
-        public bool checkPoints(Rectangle rectangleName,Vector2 tappingPos)
+        public bool checkPoints(Rectangle hitBox,Vector2 tappingPos)
         {
 
             Vector2 TouchPoint = _camera.ScreenToWorld(tappingPos);
-            return rectangleName.Contains(TouchPoint.X,TouchPoint.Y);// For checking User Touch, its position and particular rectangle
+            return hitBox.Contains(TouchPoint.X,TouchPoint.Y);// For checking User Touch, its position and particular rectangle
         }
         #endregion
         // creates rectangle with x ,y ,width and height 

@@ -64,7 +64,7 @@ namespace Shared
 
         void LoadAssetOnBackgroundThread()
         {
-            Thread t = new Thread(()=>
+            Thread loadThread = new Thread(()=>
             {
                 #region Loading Level page
 
@@ -82,7 +82,7 @@ namespace Shared
                 #endregion
 
             });
-            t.Start();            
+            loadThread.Start();            
         }
         #endregion
 
