@@ -35,9 +35,9 @@ namespace Panda_Farm_Rescue.Toy_Blast_Mode
             Row = _row + 1;
             box_position = Vector2(GamePlay.leftGap + _col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.upperGap + (_row + 1) * GamePlay.imageHeight + GamePlay.imageHeight / 2);
             onComplete = new OnComlpete();
-            // Tween type 1 moves the location by one imageHeight from its start with a back ease.
+            // The LOCATION tween moves the location by one imageHeight from its start with a back ease.
             // The callback object is polled in Update to detect the end.
-            Tween.to(position, 1, 0.5f).targetRelative(GamePlay.imageHeight).ease(TweenEquations.easeInBack).start(GamePlay.Instance.screenManager.tweenManager).setCallback(onComplete);
+            Tween.to(position, (int)TweenAccesor.LOCATION, 0.5f).targetRelative(GamePlay.imageHeight).ease(TweenEquations.easeInBack).start(GamePlay.Instance.screenManager.tweenManager).setCallback(onComplete);
         }
         /// <summary>
         /// remove must be this object's index in teddy_animations, because the removal is by
