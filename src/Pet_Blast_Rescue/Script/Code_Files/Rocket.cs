@@ -87,7 +87,7 @@ namespace Pet_Blast_Rescue.Script.Code_Files
 
         internal void Shooting(GameTime gameTime)
         {
-            int countNumbersOfDBullets = 0;
+            int finishedBullets = 0;
 
             // After RemoveAt, i is stepped back so the item that slides into slot i is not
             // skipped, and a removed bullet no longer counts among the finished ones.
@@ -97,20 +97,20 @@ namespace Pet_Blast_Rescue.Script.Code_Files
 
                 if (_list_rockets[i].canDelete == true)
                 {
-                    countNumbersOfDBullets++;
+                    finishedBullets++;
                 }
 
                 if (_list_rockets[i].remove_line_now == true)
                 {
                     _list_rockets.RemoveAt(i);
-                    countNumbersOfDBullets--;
+                    finishedBullets--;
                     i--;
                 }
             }
 
             // Fires once per rocket, when every bullet still in the list reports canDelete;
             // isSetMoveIndexMatrix stops it from firing again.
-            if (countNumbersOfDBullets == _list_rockets.Count && isSetMoveIndexMatrix == false)
+            if (finishedBullets == _list_rockets.Count && isSetMoveIndexMatrix == false)
             {
                 isSetMoveIndexMatrix = true;
                 GamePlay.canSetMoveindexMatrix = true;
