@@ -209,9 +209,9 @@ namespace Toy_Blast
             // rearranging, and the tween update is switched off.
             if (_list_of_new_created_blocks.Count==0)
             {
-                for(int iii = 0; iii < NewBlock._gap.Length;++iii)
+                for(int i = 0; i < NewBlock._gap.Length;++i)
                 {
-                    NewBlock._gap[iii] = 0;
+                    NewBlock._gap[i] = 0;
                 }
                 ReArrangeMatrix(gametime);
                 isUpdateTween = false;
@@ -612,12 +612,12 @@ namespace Toy_Blast
             {
                 canSetMoveindexMatrix = true;
             }
-            int number1 = -1;
+            int target_index = -1;
          
             if (_Bubble_matrix[row, col] == true)
             {
-                if (ResourcesToCollect("Bubble", out number1))
-                    Instance._listOfCollect.Add(new Collect(row, col, number1, 13, "Bubble", GamePlay.Instance._image_mapping_data["Bubble"].scale, 0.0f));
+                if (ResourcesToCollect("Bubble", out target_index))
+                    Instance._listOfCollect.Add(new Collect(row, col, target_index, 13, "Bubble", GamePlay.Instance._image_mapping_data["Bubble"].scale, 0.0f));
                 _xml_animations.Add(new Xml_Animation(row, col, "bubble", true, false));
                 _Bubble_matrix[row, col] = false;
             }

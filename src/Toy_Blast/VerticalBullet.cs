@@ -146,10 +146,10 @@ namespace Toy_Blast
                     {
                         for (int i = 0; i < 10; i++)
                         {
-                            Vector3 small = new Vector3(current.X, current.Y, 1);
-                            small.X += Shared.MainPage.ran.Next(30) - 5;
-                            small.Y += Shared.MainPage.ran.Next(-fogRange, fogRange);
-                            _smoke_positions.Add(small);
+                            Vector3 puff = new Vector3(current.X, current.Y, 1);
+                            puff.X += Shared.MainPage.ran.Next(30) - 5;
+                            puff.Y += Shared.MainPage.ran.Next(-fogRange, fogRange);
+                            _smoke_positions.Add(puff);
                         }
                     }
                 }
@@ -169,10 +169,10 @@ namespace Toy_Blast
                     {
                         for (int i = 0; i < 10; i++)
                         {
-                            Vector3 small = new Vector3(current.X, current.Y, 1);
-                            small.X += Shared.MainPage.ran.Next(-fogRange, fogRange);
-                            small.Y += Shared.MainPage.ran.Next(30) - 5;
-                            _smoke_positions.Add(small);
+                            Vector3 puff = new Vector3(current.X, current.Y, 1);
+                            puff.X += Shared.MainPage.ran.Next(-fogRange, fogRange);
+                            puff.Y += Shared.MainPage.ran.Next(30) - 5;
+                            _smoke_positions.Add(puff);
                         }
                     }
                 }
@@ -182,9 +182,9 @@ namespace Toy_Blast
             {
                 if (_smoke_positions[i].Z - 0.05f > 0)
                 {
-                    var v3 = _smoke_positions[i];
-                    v3.Z -= 0.05f;
-                    _smoke_positions[i] = v3;
+                    var puff = _smoke_positions[i];
+                    puff.Z -= 0.05f;
+                    _smoke_positions[i] = puff;
                 }
                 else
                 {
