@@ -555,10 +555,9 @@ namespace Shared
         public void setCurrentScreen(GameScreen ScreenInstance, bool isPreviousScreenFaded = false,  bool isWordListAlwaysUpdates = false)
         {
            
-            bool temp = true;
             if (isPreviousScreenFaded)
             {
-                if (isPreviousScreenFaded == temp)
+                if (isPreviousScreenFaded == true)
                 {
                     fadedGameScreen = drawableGameScreen;
                 }
