@@ -147,7 +147,7 @@ namespace Shared
                             , new Vector2(GamePlay.Instance.SpriteArray[29].Width / 2, GamePlay.Instance.SpriteArray[29].Height / 2), 1f, 0, 0);
             spriteBatch.DrawString(Bitmap_Font, "GAME PAUSED", new Vector2((Device_Width - Bitmap_Font.MeasureString("GAME PAUSED").Width * 0.65f) / 2 + 80, 360) + this._tweenObject.Location, Color.White, 0, new Vector2(0, 0), 0.65f, 0, 0);
 
-            for (int i = 0; i < numberOfButton; i++)
+            for (int i = 0; i < 3; i++)
             {
 
                                     spriteBatch.Draw(GamePlay.Instance._assets[31+i], Rectangle(175 + i * (90) - _scale[i], 422 + (int)_tweenObject.Location.Y - _scale[i], 80 + 2 * _scale[i], 80 + 2 * _scale[i]), Color.White);
@@ -184,7 +184,7 @@ namespace Shared
                     }
                             if (!isButtonClicked && this.clickedButton == -1)                       //Is before animtion is finished
                             {
-                                for (int j = 0; j < numberOfButton; j++)
+                                for (int j = 0; j < 3; j++)
                                 {
                                     if (screenManager.checkPoints(Rectangle(175 + j * (90), 422 + (int)this._tweenObject.Location.Y, 80, 80)))
                                     {
