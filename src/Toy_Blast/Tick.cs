@@ -29,11 +29,11 @@ namespace Toy_Blast
 
             Timeline.createSequence().
                    beginSequence().
-                   push(Tween.to(tick, TweenObject.TYPE_SCALE, 0.6f).target(3, 3).ease(TweenEquations.easeNone)).
+                   push(Tween.to(tick, TweenType.scale, 0.6f).target(3, 3).ease(TweenEquations.easeNone)).
 
                    beginParallel().
-                   push(Tween.to(tick, TweenObject.TYPE_POS_XY, 0.6f).target(tick_final.X, tick_final.Y).ease(TweenEquations.easeNone)).
-                   push(Tween.to(tick, TweenObject.TYPE_SCALE, 0.6f).target(0.8f, 0.8f).ease(TweenEquations.easeNone)).
+                   push(Tween.to(tick, TweenType.position, 0.6f).target(tick_final.X, tick_final.Y).ease(TweenEquations.easeNone)).
+                   push(Tween.to(tick, TweenType.scale, 0.6f).target(0.8f, 0.8f).ease(TweenEquations.easeNone)).
                    end().
 
 

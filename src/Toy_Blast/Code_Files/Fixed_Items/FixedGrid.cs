@@ -102,8 +102,8 @@ namespace Toy_Blast.Code_Files.Fixed_Items
             GamePlay.Instance.screenManager.tweenManager.killTarget(Image);
             Image.setScale(scale, scale);
             Timeline.createSequence()
-                .push(Tween.to(Image, TweenObject.TYPE_SCALE, 0.1f).target(scale * 1.2f, scale * 1.2f).ease(TweenEquations.easeNone))
-                .push(Tween.to(Image, TweenObject.TYPE_SCALE, 0.1f).target(scale, scale).ease(TweenEquations.easeNone))
+                .push(Tween.to(Image, TweenType.scale, 0.1f).target(scale * 1.2f, scale * 1.2f).ease(TweenEquations.easeNone))
+                .push(Tween.to(Image, TweenType.scale, 0.1f).target(scale, scale).ease(TweenEquations.easeNone))
                 .start(GamePlay.Instance.screenManager.tweenManager);
         }
 
